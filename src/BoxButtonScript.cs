@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; it only exists as a component.
+/// </summary>
+public class BoxButtonScript : MonoBehaviour {
+
+	// Use this for initialization
+
+	void Start() {
+		
+	}
+
+
+	
+	// Update is called once per frame
+	void Update () {
+	}
+	
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CoinsInventoryScript : GeneralInventoryScript
+{
+	public override void Examine ()
+	{
+		// Examining only queues one line.
+		QueueDisplayStringWithNumber (2592);
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+	
+/// <summary>
+/// Relies entirely on the ObjectInteractive base behaviour.
+/// </summary>
+public class CourtRoomTrilbyScript : ObjectInteractive
+{
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class RQCabinScript : ObjectInteractive 
+{
+	public override void Examine(RaycastHit hit, PositionAndNameEventArgs posAName)
+	{
+        NellyLookingDirectionTowardsThisObject();
+		QueueDisplayStringWithNumber(4937);
+	}
+}

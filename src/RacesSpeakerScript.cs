@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class RacesSpeakerScript : ObjectInteractive 
+{
+	public override void Examine(RaycastHit hit, PositionAndNameEventArgs posAName)
+	{
+        NellyLookingDirectionTowardsThisObject();
+		QueueDisplayStringWithNumber(3314);
+	}
+}

@@ -1,0 +1,10 @@
+public class SandwichInventoryScript : GeneralInventoryScript {
+
+	/// <summary>
+	/// Examining queues two descriptive strings in order.
+	/// </summary>
+	public override void Examine() {
+        QueueDisplayStringWithNumber(2545);
+        QueueDisplayStringWithNumber(2546);
+    }
+}

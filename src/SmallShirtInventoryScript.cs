@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class SmallShirtInventoryScript : GeneralInventoryScript
+{
+	/// <summary>
+	/// Examining only queues one descriptive string.
+	/// </summary>
+	public override void Examine ()
+	{
+				QueueDisplayStringWithNumber (2521);
+		
+		}
+
+
+}

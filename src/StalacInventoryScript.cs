@@ -1,0 +1,11 @@
+using UnityEngine; //Unity
+using System; //C#
+
+public class StalacInventoryScript : GeneralInventoryScript {
+	/// <summary>
+	/// Examining only queues one descriptive string.
+	/// </summary>
+	public override void Examine() {
+		QueueDisplayStringWithNumber(5091);
+	}
+}

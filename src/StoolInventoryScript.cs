@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds nothing, so every action uses the GeneralInventoryScript defaults.
+/// </summary>
+public class StoolInventoryScript : GeneralInventoryScript {
+	
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to ObjectInteractive.
+/// </summary>
+public class ThePickerScript : ObjectInteractive {
+}

@@ -1,0 +1,10 @@
+public class WillInventoryScript : GeneralInventoryScript {
+
+	/// <summary>
+	/// Examining only queues one descriptive string.
+	/// </summary>
+	public override void Examine() {
+		QueueDisplayStringWithNumber(2611);
+	}
+
+}
