@@ -4166,6 +4166,14 @@ public partial class FunctionCalls : MonoBehaviour {
             }
         }
     }
+    // The reverb preset of that name, case aside; an empty or unknown name gives Off
+    public AudioReverbPreset GetPresetForString(string presetName) {
+        AudioReverbPreset preset;
+        if (!string.IsNullOrEmpty(presetName) && Enum.TryParse(presetName.Trim(), true, out preset) && Enum.IsDefined(typeof(AudioReverbPreset), preset)) {
+            return preset;
+        }
+        return AudioReverbPreset.Off;
+    }
     /// <summary>
     /// Ignores Vector3zero, the shared "no position" value.
     /// </summary>

@@ -2012,6 +2012,45 @@ public partial class Gui : MonoBehaviour {
         }
     }
 
+    // Display the current dialogue line (lineToDisplay) in its speaker's bubble, as DisplayString does for a single line
+    void DisplayDialogueLine() {
+        DialogueLine theLine = dialogueToDisplay[activeDialoguePosition];
+        string speaker = theLine.Speaker;
+        if (!String.IsNullOrEmpty(speaker)) {
+            speaker = speaker.Trim();
+        }
+        soundEffects.StopAudio();
+        SetNellysActiveSide();
+        timerForGui = TimeForSentence(theLine.ID, lineToDisplay);
+        soundEffects.PlaySound(theLine.ID);
+        toExecuteAfter = new List<string>(theLine.GetToExecuteAfter());
+        if (!String.IsNullOrEmpty(theLine.Reverb)) {
+            GameObject nelly = theCalls.FindProtagonist();
+            if (nelly) {
+                theFilter = nelly.GetComponent<AudioReverbFilter>();
+                if (theFilter) {
+                    theFilter.reverbPreset = theCalls.GetPresetForString(theLine.Reverb);
+                }
+            }
+        }
+        displaying = true;
+
+		if (nellyMover == null) {
+			nellyMover = theCalls.GetNellyMover();
+		}
+		if (nellyMover != null && nellyMover.GetVisible()) {
+            Vector3 nmPos = nellyMover.GetPosition();
+            nmPos.y += nellyMover.GetSize().y * 5.0f;
+			dialogueMO.SetTargetPosition(nmPos, true);
+			dialogueMO.Unsuspend();
+		}
+		else {
+			dialogueMO.SetTargetPosition(Camera.main.transform.position, true);
+			dialogueMO.Unsuspend();
+		}
+        DisplayLineInBubble(lineToDisplay, speaker);
+    }
+
 	// Either display the next dialogue or the dialog options set
 	void DialogueOrChoice() {
 		// A changed plan forces a new pass even when the position has not moved.

@@ -256,7 +256,7 @@ public class NCGUIGenericUIList : MonoBehaviour
 		}
 	}
 
-	internal void Add(string text, int id, Texture2D tex, bool inventory)
+	internal void Add(string text, int id, Texture2D tex = null, bool inventory = false)
 	{
 		// The clone is reparented under the template's parent so it joins the same layout group;
 		// scale is copied because SetParent keeps the world scale and can leave a different local

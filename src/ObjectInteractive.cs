@@ -851,7 +851,7 @@ public class ObjectInteractive : MonoBehaviour
 		theCalls.UnDimLights();
 	}
 
-	public void MakeInvisible(string on, bool immediately)
+	public void MakeInvisible(string on, bool immediately = true)
 	{
 		theCalls.MakeInvisible(on, immediately);
 	}
@@ -1735,7 +1735,7 @@ public class ObjectInteractive : MonoBehaviour
 		theCalls.QueueDoDialogue(dn, chapter, duration);
 	}
 
-	public void QueueSetFlag(string toSet, bool value)
+	public void QueueSetFlag(string toSet, bool value = true)
 	{
 		theCalls.QueueSetFlag(toSet, value);
 	}
@@ -1755,7 +1755,8 @@ public class ObjectInteractive : MonoBehaviour
 		theCalls.QueueSetTutorialNote(theNote);
 	}
 
-	public void QueueDisplayStringWithNumber(int theNumber)
+	// Callers that pass more pass 0 (and false): the line is queued the same way.
+	public void QueueDisplayStringWithNumber(int theNumber, float wait = 0.0F, bool noWait = false)
 	{
 		theCalls.QueueDisplayStringWithNumber(theNumber);
 	}
@@ -1824,7 +1825,7 @@ public class ObjectInteractive : MonoBehaviour
 		}
 	}
 
-	public void QueueInvokeInThisObject(string functionName)
+	public void QueueInvokeInThisObject(string functionName, float wait = 0.0F)
 	{
 		// This resolves to the first ObjectInteractive on the GameObject, which may be a different
 		// component from this one.

@@ -1,0 +1,149 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Audio;
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+// The engine's part of the build's scenes: scene files are engine assets and are not written, so
+// each registered scene is a method that builds the objects the game's code looks up in it, with
+// plain components and no more. Rooms 1-39 and 41 have no scene data here and load empty.
+public static class Scenes
+{
+	public const string LoadingScene = "00 LoadingScene";
+
+	// Registers the build's scenes and loads scene 0, as the engine does when the game starts.
+	public static void Start()
+	{
+		Register();
+		Engine.LoadFirstScene(0);
+	}
+
+	public static void Register()
+	{
+		Engine.RegisterScene(0, LoadingScene, BuildLoadingScene);
+		Engine.RegisterScene(40, "Loading", () => new GameObject("LevelLoader").AddComponent<LevelLoaderScript>());
+		Engine.RegisterScene(42, "IntroLoader", () => new GameObject("IntroLoader").AddComponent<IntroLoaderScript>());
+		Engine.RegisterScene(43, "HexEntry", () => new GameObject("Preloader").AddComponent<PreloaderScript>());
+		Engine.RegisterPrefab("GUI/Overlays/Logos", () => Overlay("Logos"));
+	}
+
+	static void BuildLoadingScene()
+	{
+		// The persistent object outlives the scene (DontDestroyOnLoad): a scene 0 loaded again
+		// finds it and does not hold a second one.
+		if (GameObject.FindGameObjectWithTag("PersistentTag") == null) Persistent();
+		Gui();
+		GameObject camera = new GameObject("Main Camera", typeof(Camera), typeof(AudioListener));
+		camera.tag = "MainCamera";
+		GameObject background = new GameObject("Background", typeof(AudioSource), typeof(LoadingSceneScript));
+		background.tag = "BackgroundTag";
+		new GameObject("Blackout2", typeof(SpriteRenderer));
+		IntroSequence();
+	}
+
+	public static GameObject Persistent()
+	{
+		GameObject go = new GameObject("PersistentSettings", typeof(PersistentScript), typeof(FunctionCalls), typeof(BackgroundEventsClass),
+			typeof(Gui), typeof(Inventory), typeof(AudioSource), typeof(EffectsPlayer), typeof(FileLoader), typeof(AnimationLengthScript),
+			typeof(AGSParser), typeof(VideoPlayer), typeof(GameCenterController), typeof(MoveObject));
+		go.tag = "PersistentTag";
+		PersistentScript persistent = go.GetComponent<PersistentScript>();
+		persistent.UnitsPerSecond = 3f;
+		persistent.Mastermixer = new AudioMixer("Mastermixer", "Unpaused", "Paused", "LevelChange");
+		persistent.unpaused = persistent.Mastermixer.FindSnapshot("Unpaused");
+		persistent.paused = persistent.Mastermixer.FindSnapshot("Paused");
+		persistent.levelChange = persistent.Mastermixer.FindSnapshot("LevelChange");
+		return go;
+	}
+
+	static GameObject Child(GameObject parent, string name, params Type[] components)
+	{
+		GameObject go = new GameObject(name, components);
+		go.transform.SetParent(parent.transform, false);
+		return go;
+	}
+
+	static GameObject Gui()
+	{
+		GameObject root = new GameObject("NCootalotGUI", typeof(RectTransform), typeof(Canvas), typeof(GraphicRaycaster), typeof(NCGUI));
+		Child(root, "EventSystem", typeof(EventSystem), typeof(StandaloneInputModule));
+		NCGUI gui = root.GetComponent<NCGUI>();
+		gui.SpeakBox = SpeakBox(root);
+		gui.DialogChoices = List(root, "DialogChoices");
+		gui.InventoryChoices = List(root, "InventoryChoices");
+		gui.inventoryPanel = Child(root, "InventoryPanel", typeof(RectTransform), typeof(NCGUIPullTabPanel)).GetComponent<NCGUIPullTabPanel>();
+		gui.concealables = new GameObject[0];
+		// Every other part NCGUI binds: an object of that name with the component the field holds.
+		foreach (FieldInfo field in typeof(NCGUI).GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			if (field.GetValue(gui) != null) continue;
+			if (field.FieldType == typeof(GameObject)) field.SetValue(gui, Child(root, field.Name, typeof(RectTransform), typeof(Image)));
+			else if (typeof(Component).IsAssignableFrom(field.FieldType))
+				field.SetValue(gui, Child(root, field.Name, typeof(RectTransform), field.FieldType == typeof(Transform) ? typeof(RectTransform) : field.FieldType).GetComponent(field.FieldType));
+		}
+		return root;
+	}
+
+	// The speech bubble template that NCGUI clones for each line: its text, tails and rails.
+	static GameObject SpeakBox(GameObject root)
+	{
+		GameObject speakBox = Child(root, "SpeakBox", typeof(RectTransform), typeof(NCGUISpeakBox), typeof(Image));
+		NCGUISpeakBox box = speakBox.GetComponent<NCGUISpeakBox>();
+		box.background = speakBox.GetComponent<Image>();
+		box.BubbleRegion = Child(speakBox, "BubbleRegion", typeof(RectTransform)).GetComponent<RectTransform>();
+		box.MaxWidth = Child(speakBox, "MaxWidth", typeof(RectTransform)).GetComponent<RectTransform>();
+		box.MaxWidth.sizeDelta = new Vector2(400, 200);
+		box.content = Child(box.MaxWidth.gameObject, "Content", typeof(RectTransform), typeof(Text)).GetComponent<Text>();
+		box.nippleBottomLeft = Child(speakBox, "NippleBottomLeft", typeof(RectTransform), typeof(Image));
+		box.nippleBottomRight = Child(speakBox, "NippleBottomRight", typeof(RectTransform), typeof(Image));
+		box.nippleTopLeft = Child(speakBox, "NippleTopLeft", typeof(RectTransform), typeof(Image));
+		box.nippleTopRight = Child(speakBox, "NippleTopRight", typeof(RectTransform), typeof(Image));
+		box.nippleRailF = Child(speakBox, "RailFrom", typeof(RectTransform)).transform;
+		box.nippleRailT = Child(speakBox, "RailTo", typeof(RectTransform)).transform;
+		box.nippleRailTopF = Child(speakBox, "RailTopFrom", typeof(RectTransform)).transform;
+		box.nippleRailTopT = Child(speakBox, "RailTopTo", typeof(RectTransform)).transform;
+		return speakBox;
+	}
+
+	// A choice list: its elements are clones of the prototype element.
+	static NCGUIGenericUIList List(GameObject root, string name)
+	{
+		GameObject list = Child(root, name, typeof(RectTransform), typeof(VerticalLayoutGroup), typeof(NCGUIGenericUIList));
+		NCGUIGenericUIList ui = list.GetComponent<NCGUIGenericUIList>();
+		ui.spacingPlacer = list.GetComponent<VerticalLayoutGroup>();
+		ui.PrototypicalElement = Child(list, "Element", typeof(RectTransform), typeof(Text), typeof(Button), typeof(NCGUIGenericUIListElement));
+		ui.ScrollObjects = new GameObject[0];
+		return ui;
+	}
+
+	// The start menu: the animated intro sequence with the menu's buttons, each button's onClick
+	// calling the SequenceFunctions method it stands for.
+	static void IntroSequence()
+	{
+		GameObject intro = new GameObject("IntroSequence", typeof(Animator), typeof(AudioSource), typeof(SequenceFunctions));
+		intro.GetComponent<Animator>().AddParameter("Lang", AnimatorControllerParameterType.Int);
+		SequenceFunctions menu = intro.GetComponent<SequenceFunctions>();
+		GameObject buttons = Child(intro, "MenuButtonList", typeof(RectTransform), typeof(VerticalLayoutGroup));
+		Child(intro, "MenuShadowList", typeof(RectTransform), typeof(VerticalLayoutGroup));
+		MenuButton(buttons, "StartGame", menu.PrimeNewGame);
+		MenuButton(buttons, "Continue", menu.PrimeContinueGame);
+		MenuButton(buttons, "Load", menu.PrimeLoadGame);
+		MenuButton(buttons, "Settings", menu.PrimeSettings);
+		MenuButton(buttons, "Extras", menu.PrimeExtras);
+		MenuButton(buttons, "Quit", menu.PrimeQuit);
+	}
+
+	static void MenuButton(GameObject list, string name, UnityAction action)
+	{
+		GameObject go = Child(list, name, typeof(RectTransform), typeof(Text), typeof(Button));
+		go.GetComponent<Text>().text = name;
+		go.GetComponent<Button>().onClick.AddListener(action);
+	}
+
+	public static GameObject Overlay(string name)
+	{
+		return new GameObject(name, typeof(RectTransform));
+	}
+}
