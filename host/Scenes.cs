@@ -31,16 +31,21 @@ public static class Scenes
 
 	static void BuildLoadingScene()
 	{
-		// The persistent object outlives the scene (DontDestroyOnLoad): a scene 0 loaded again
-		// finds it and does not hold a second one.
-		if (GameObject.FindGameObjectWithTag("PersistentTag") == null) Persistent();
-		Gui();
+		PersistentObjects();
 		GameObject camera = new GameObject("Main Camera", typeof(Camera), typeof(AudioListener));
 		camera.tag = "MainCamera";
 		GameObject background = new GameObject("Background", typeof(AudioSource), typeof(LoadingSceneScript));
 		background.tag = "BackgroundTag";
 		new GameObject("Blackout2", typeof(SpriteRenderer));
 		IntroSequence();
+	}
+
+	// The objects of scene 0 that the game keeps (DontDestroyOnLoad) and every room needs: the
+	// persistent object, which a scene 0 loaded again finds and does not hold twice, and the GUI.
+	public static void PersistentObjects()
+	{
+		if (GameObject.FindGameObjectWithTag("PersistentTag") == null) Persistent();
+		Gui();
 	}
 
 	public static GameObject Persistent()

@@ -59,8 +59,9 @@ public abstract class GameTest : IDisposable
 		for (float t = 0; t < seconds && !done(); t += 1f / 60f) Engine.Step();
 	}
 
-	protected static string Errors()
+	protected static void AssertNoErrors()
 	{
-		return string.Join("\n", Engine.Log.Where(l => l.StartsWith("Exception") || l.StartsWith("Error")));
+		string errors = string.Join("\n", Engine.Log.Where(l => l.StartsWith("Exception") || l.StartsWith("Error")));
+		Assert.True(errors == "", errors);
 	}
 }

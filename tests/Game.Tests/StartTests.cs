@@ -15,7 +15,7 @@ public class StartTests : GameTest
 		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
 		Assert.Equal("IntroSequence", SequenceManager.CurrentTarget);
 		Assert.False(GameObject.Find("Continue").GetComponent<Button>().enabled);
-		Assert.Equal("", Errors());
+		AssertNoErrors();
 	}
 
 	// HexEntry is entered once per process (LoadingSceneScript.seenHex); scene 0 loaded again in

@@ -1,0 +1,88 @@
+using System;
+using UnityEngine;
+
+// Builds the objects a room's scene would hold (shared/ROOM.md), with the persistent objects of
+// scene 0 from the host's builder, and loads it as the engine loads a scene.
+public static class Room
+{
+	// Scene 0 with the objects the game keeps from it, then the room's scene under its build index.
+	public static void Load(int level, Action build)
+	{
+		Engine.RegisterScene(0, Scenes.LoadingScene, Scenes.PersistentObjects);
+		Engine.LoadFirstScene(0);
+		Engine.Step();
+		Engine.RegisterScene(level, "Room " + level, build);
+		UnityEngine.SceneManagement.SceneManager.LoadScene(level);
+		Engine.RunSeconds(0.5f);
+	}
+
+	public static GameObject Camera(params Type[] more)
+	{
+		GameObject go = new GameObject("Main Camera", typeof(Camera), typeof(AudioListener), typeof(MoveObject));
+		foreach (Type t in more) go.AddComponent(t);
+		go.tag = "MainCamera";
+		Camera camera = go.GetComponent<Camera>();
+		camera.orthographic = true;
+		camera.orthographicSize = 5f;
+		return go;
+	}
+
+	// The background: the floor's collider covering the view at z 22, and the room's script.
+	public static T Background<T>(Vector3 nellyStart) where T : BackgroundClassInteractive
+	{
+		GameObject go = new GameObject("Background", typeof(SpriteRenderer), typeof(BoxCollider), typeof(CameraController), typeof(AudioSource), typeof(T));
+		go.tag = "BackgroundTag";
+		go.transform.position = new Vector3(0, 0, 22f);
+		go.GetComponent<BoxCollider>().size = new Vector3(20f, 10f, 0.1f);
+		go.GetComponent<SpriteRenderer>().sprite = Sprite.Create(new Texture2D(2000, 1000), new Rect(0, 0, 2000, 1000), new Vector2(0.5f, 0.5f));
+		T room = go.GetComponent<T>();
+		room.NellyPrefab = Nelly();
+		room.ShowNelly = true;
+		room.NellysStartPosition = nellyStart;
+		room.CameraControllerInUse = 0;
+		return room;
+	}
+
+	// The protagonist's prefab, which the room instantiates and names "Nelly".
+	public static GameObject Nelly()
+	{
+		return Engine.BuildAsset(() =>
+		{
+			GameObject go = new GameObject("NellyPrefab", typeof(SpriteRenderer), typeof(Animator), typeof(MoveObject), typeof(AnimationPicker), typeof(TheNellyScript));
+			go.tag = "NellyTag";
+			go.GetComponent<SpriteRenderer>().sprite = Sprite.Create(new Texture2D(100, 200), new Rect(0, 0, 100, 200), new Vector2(0.5f, 0f));
+			Animator animator = go.GetComponent<Animator>();
+			animator.AddParameter("Direction", AnimatorControllerParameterType.Int);
+			animator.AddParameter("State", AnimatorControllerParameterType.Int);
+			return go;
+		});
+	}
+
+	// A walkable area: its renderer's bounds are the floor Nelly can stand on.
+	public static GameObject Walkway(string name, Vector3 center, Vector2 size)
+	{
+		GameObject go = new GameObject(name, typeof(SpriteRenderer), typeof(Walkways));
+		go.tag = "WalkwayTag";
+		go.transform.position = center;
+		go.GetComponent<SpriteRenderer>().sprite = Sprite.Create(new Texture2D((int)(size.x * 100), (int)(size.y * 100)), new Rect(0, 0, size.x * 100, size.y * 100), new Vector2(0.5f, 0.5f));
+		return go;
+	}
+
+	// A hotspot: a uniquely named object with a collider in front of the background and its script.
+	public static T Hotspot<T>(string name, Vector3 center, Vector2 size, int localizedNameNo = 0) where T : ObjectInteractive
+	{
+		GameObject go = new GameObject(name, typeof(BoxCollider), typeof(SpriteRenderer), typeof(MoveObject), typeof(T));
+		go.tag = "InteractiveObjectTag";
+		go.transform.position = center;
+		go.GetComponent<BoxCollider>().size = new Vector3(size.x, size.y, 0.1f);
+		T hotspot = go.GetComponent<T>();
+		hotspot.LocalizedNameNo = localizedNameNo;
+		return hotspot;
+	}
+
+	// The screen point where a world point on the camera's view shows.
+	public static Vector2 Screen(Vector3 world)
+	{
+		return UnityEngine.Camera.main.WorldToScreenPoint(world);
+	}
+}
