@@ -54,6 +54,10 @@ public static class Scenes
 			typeof(Gui), typeof(Inventory), typeof(AudioSource), typeof(EffectsPlayer), typeof(FileLoader), typeof(AnimationLengthScript),
 			typeof(AGSParser), typeof(VideoPlayer), typeof(GameCenterController), typeof(MoveObject));
 		go.tag = "PersistentTag";
+		BackgroundEventsClass events = go.GetComponent<BackgroundEventsClass>();
+		events.ThePickerPrefab = Picker("Picker");
+		events.TheCharacterPickerPrefab = Picker("CharacterPicker");
+		events.ThePickerExitPrefab = Picker("ExitPicker");
 		PersistentScript persistent = go.GetComponent<PersistentScript>();
 		persistent.UnitsPerSecond = 3f;
 		persistent.Mastermixer = new AudioMixer("Mastermixer", "Unpaused", "Paused", "LevelChange");
@@ -63,10 +67,25 @@ public static class Scenes
 		return go;
 	}
 
+	// A picker prefab: touch builds show it over a tapped hotspot; its left half is a left click,
+	// its right half a right click.
+	static GameObject Picker(string name)
+	{
+		return Engine.BuildAsset(() =>
+		{
+			GameObject picker = new GameObject(name, typeof(SpriteRenderer), typeof(BoxCollider), typeof(MoveObject));
+			picker.tag = "PickerTag";
+			picker.GetComponent<BoxCollider>().size = new Vector3(2f, 1f, 0.1f);
+			return picker;
+		});
+	}
+
+	// A part of the GUI: it takes no room on the screen until the game gives it some.
 	static GameObject Child(GameObject parent, string name, params Type[] components)
 	{
 		GameObject go = new GameObject(name, components);
 		go.transform.SetParent(parent.transform, false);
+		if (go.transform is RectTransform rect) rect.sizeDelta = Vector2.zero;
 		return go;
 	}
 
@@ -76,7 +95,9 @@ public static class Scenes
 		Child(root, "EventSystem", typeof(EventSystem), typeof(StandaloneInputModule));
 		NCGUI gui = root.GetComponent<NCGUI>();
 		gui.SpeakBox = SpeakBox(root);
+		// The choice list is the dialogue base: PopChoice shows the base, picking a choice hides the list.
 		gui.DialogChoices = List(root, "DialogChoices");
+		gui.DialogueBase = gui.DialogChoices.gameObject;
 		gui.InventoryChoices = List(root, "InventoryChoices");
 		gui.inventoryPanel = Child(root, "InventoryPanel", typeof(RectTransform), typeof(NCGUIPullTabPanel)).GetComponent<NCGUIPullTabPanel>();
 		gui.concealables = new GameObject[0];
