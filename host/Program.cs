@@ -76,7 +76,7 @@ public static class Program
 	// Prints the text of the speech bubbles and subtitles that show now.
 	static void ShowText()
 	{
-		string now = string.Join(" | ", UnityEngine.Object.FindObjectsOfType<Text>().Where(t => !string.IsNullOrEmpty(t.text) && t.text.Trim().Length > 0).Select(t => t.text));
+		string now = string.Join(" | ", UnityEngine.Object.FindObjectsOfType<Text>().Where(t => !string.IsNullOrEmpty(t.text) && t.text.Trim().Length > 0 && t.color.a > 0f).Select(t => t.text));
 		if (now != shown && now.Length > 0) Console.WriteLine("Shows: " + now);
 		shown = now;
 	}

@@ -15,6 +15,8 @@ public class StartTests : GameTest
 		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
 		Assert.Equal("IntroSequence", SequenceManager.CurrentTarget);
 		Assert.False(GameObject.Find("Continue").GetComponent<Button>().enabled);
+		Assert.False(GameObject.Find("Load").GetComponent<Button>().enabled);
+		Assert.True(GameObject.Find("StartGame").GetComponent<Button>().enabled);
 		AssertNoErrors();
 	}
 
