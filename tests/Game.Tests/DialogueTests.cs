@@ -1,0 +1,144 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+// A talk with the card dealer (dHombre_root, rows 1880-1889 of the test table): chunk 0 greets,
+// topic 1 sets askedGame and turns itself off, topic 2 has a line shown only with askedGame,
+// topic 3 starts the card game, topic 4 ends the talk.
+public class DialogueTests : GameTest
+{
+	static readonly Vector3 HombreAt = new Vector3(1f, -1f, 21.5f);
+	readonly List<string> said = new List<string>();
+	string talker, lastBubble = "";
+
+	void Room15()
+	{
+		Room.Load(15, () =>
+		{
+			Room.Camera();
+			Room.Background<WalkOfShameBG>(new Vector3(-3f, -4f, 21.99f));
+			Room.Walkway("Floor", new Vector3(0f, -4f, 22f), new Vector2(12f, 3f));
+			Room.Hotspot<WOSHombreScript>("Hombre", HombreAt, new Vector2(1f, 2f));
+			Room.Hotspot<ObjectInteractive>("Crate", new Vector3(-4f, -1f, 21.5f), new Vector2(1f, 1f));
+		});
+		Engine.RunSeconds(4f);
+		GameObject.FindWithTag("PersistentTag").GetComponent<BackgroundEventsClass>().Dialogue += d => { if (d.Talking) talker = d.Name; };
+	}
+
+	static void Tap(Vector3 world)
+	{
+		Engine.BeginTouch(Room.Screen(world));
+		Engine.Step();
+		Engine.EndTouch();
+		Engine.Step();
+		Engine.RunSeconds(0.3f);
+	}
+
+	static void Talk() { Tap(HombreAt); Tap(HombreAt + new Vector3(-0.5f, 0.3f, 0)); }
+
+	static string Bubble()
+	{
+		return string.Join(" | ", Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
+	}
+
+	static List<NCGUIGenericUIListElement> Choices()
+	{
+		NCGUIGenericUIList list = GameObject.Find("NCootalotGUI").GetComponent<NCGUI>().DialogChoices;
+		if (!list.gameObject.activeInHierarchy) return new List<NCGUIGenericUIListElement>();
+		return Object.FindObjectsOfType<NCGUIGenericUIListElement>().Where(e => e.parent == list && e.GetComponent<Text>().text != "").ToList();
+	}
+
+	static string[] ChoiceTexts() { return Choices().Select(e => e.GetComponent<Text>().text).ToArray(); }
+
+	// Lets the game run, noting each new line in the bubble with the speaker the talk event named.
+	void Run(float seconds)
+	{
+		for (float t = 0; t < seconds && (t < 1f || ChoiceTexts().Length == 0 && Gui.theMode != Gui.activeMode.Nothing); t += 1f / 60f)
+		{
+			Engine.Step();
+			string bubble = Bubble();
+			if (bubble != lastBubble && bubble != "") said.Add(talker + ": " + bubble);
+			lastBubble = bubble;
+		}
+	}
+
+	void Pick(string text)
+	{
+		Engine.RunSeconds(0.5f);
+		NCGUIGenericUIListElement choice = Choices().Single(e => e.GetComponent<Text>().text == text);
+		choice.OnPointerClick(new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left });
+		said.Clear();
+		Run(20f);
+	}
+
+	static bool Flag(string name) { return GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>().GetFlag(name); }
+
+	[Fact]
+	public void ATalkPlaysItsLinesOffersTopicsRunsCommandsAndEnds()
+	{
+		Room15();
+		Talk();
+		Run(20f);
+		Assert.Equal(new[] { "Hombre: Roll up, find the lady.", "Nelly: Hello, card man." }, said);
+		Assert.Equal(new[] { "How does it work?", "Any tips?", "Let's play.", "Goodbye." }, ChoiceTexts());
+
+		Pick("Any tips?");
+		Assert.Equal(new[] { "Nelly: Any tips?", "Hombre: That is all." }, said);
+		Pick("How does it work?");
+		Assert.Equal(new[] { "Nelly: How does it work?", "Hombre: Watch the red queen." }, said);
+		Assert.True(Flag("askedGame"));
+		Assert.True(Flag("heardRules"));
+		Assert.Equal(new[] { "Any tips?", "Let's play.", "Goodbye." }, ChoiceTexts());
+		Pick("Any tips?");
+		Assert.Equal(new[] { "Nelly: Any tips?", "Hombre: Keep your eyes open.", "Hombre: That is all." }, said);
+		Assert.False(Flag("dHombre_root"));
+		Pick("Goodbye.");
+		Assert.Equal(new[] { "Nelly: Goodbye." }, said);
+		Assert.Empty(ChoiceTexts());
+		Assert.True(Flag("dHombre_root"));
+		AssertNoErrors();
+
+		said.Clear();
+		Talk();
+		Run(20f);
+		Assert.Equal(new[] { "Hombre: Roll up, find the lady.", "Nelly: Hello, card man." }, said);
+		Assert.Equal(new[] { "Any tips?", "Let's play.", "Goodbye." }, ChoiceTexts());
+	}
+
+	[Fact]
+	public void EnterSkipsTheLineShown()
+	{
+		Room15();
+		Talk();
+		RunUntil(() => Bubble() == "Roll up, find the lady.", 5f);
+		Engine.RunSeconds(0.3f);
+		Engine.Key(KeyCode.Return);
+		Engine.RunSeconds(0.2f);
+		Assert.Equal("Hello, card man.", Bubble());
+	}
+
+	// Name(a), execute.Name (a), obj.Name(a) (the object goes first), Name(a, b) and a bare Name.
+	[Fact]
+	public void EachCommandFormReachesItsRoutineWithItsArgument()
+	{
+		Room15();
+		AGSParser parser = GameObject.FindWithTag("PersistentTag").GetComponent<AGSParser>();
+		GameObject nelly = GameObject.Find("Nelly");
+		Vector3 nellyWas = nelly.transform.position;
+		parser.ParseCommand("SetTrue(metDealer)");
+		parser.ParseCommand("execute.SetTrue (sawCards)");
+		parser.ParseCommand("cNelly.MakeInvisible(Crate)");
+		parser.ParseCommand("WalkTo(500, 400)");
+		parser.ParseCommand("EnableMap");
+		Engine.RunSeconds(4f);
+		Assert.True(Flag("metDealer"));
+		Assert.True(Flag("sawCards"));
+		Assert.False(GameObject.Find("Crate").GetComponent<MoveObject>().GetVisible());
+		Assert.True(Vector3.Distance(nellyWas, nelly.transform.position) > 1f, nelly.transform.position.ToString());
+		Assert.True(Flag("gotMap"));
+		AssertNoErrors();
+	}
+}
