@@ -12,7 +12,7 @@ public class RacesAnnieScript : ObjectInteractive
 	
 	public override void Interact(UnityEngine.RaycastHit hit, PositionAndNameEventArgs posAName)
 	{
-		if(!GetFlag("admiralWonRace") && (!GetFlag("habaneraShoed") || !GetFlag("fouDoped")))
+		if(!GetFlag("admiralWonRace") && (!GetFlag("habernaraShoed") || !GetFlag("fouDoped")))
 		{
 			MoveNellyToPosition(new UnityEngine.Vector3(-2.05f, -3.85f, 21.4f), true);
 			QueueBlockTouchEvent();
