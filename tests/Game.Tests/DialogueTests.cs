@@ -14,9 +14,9 @@ public class DialogueTests : GameTest
 	readonly List<string> said = new List<string>();
 	string talker, lastBubble = "";
 
-	void Room15()
+	void WalkOfShame()
 	{
-		Room.Load(15, () =>
+		Room.Load(28, () =>
 		{
 			Room.Camera();
 			Room.Background<WalkOfShameBG>(new Vector3(-3f, -4f, 21.99f));
@@ -79,7 +79,7 @@ public class DialogueTests : GameTest
 	[Fact]
 	public void ATalkPlaysItsLinesOffersTopicsRunsCommandsAndEnds()
 	{
-		Room15();
+		WalkOfShame();
 		Talk();
 		Run(20f);
 		Assert.Equal(new[] { "Hombre: Roll up, find the lady.", "Nelly: Hello, card man." }, said);
@@ -111,7 +111,7 @@ public class DialogueTests : GameTest
 	[Fact]
 	public void EnterSkipsTheLineShown()
 	{
-		Room15();
+		WalkOfShame();
 		Talk();
 		RunUntil(() => Bubble() == "Roll up, find the lady.", 5f);
 		Engine.RunSeconds(0.3f);
@@ -120,11 +120,24 @@ public class DialogueTests : GameTest
 		Assert.Equal("Hello, card man.", Bubble());
 	}
 
+	[Fact]
+	public void ALineWithAReverbSetsItOnNellyUntilTheTalkEnds()
+	{
+		WalkOfShame();
+		AudioReverbFilter filter = GameObject.Find("Nelly").AddComponent<AudioReverbFilter>();
+		Talk();
+		RunUntil(() => Bubble() == "Hello, card man.", 10f);
+		Assert.Equal(AudioReverbPreset.Bathroom, filter.reverbPreset);
+		Run(20f);
+		Pick("Goodbye.");
+		Assert.Equal(AudioReverbPreset.Off, filter.reverbPreset);
+	}
+
 	// Name(a), execute.Name (a), obj.Name(a) (the object goes first), Name(a, b) and a bare Name.
 	[Fact]
 	public void EachCommandFormReachesItsRoutineWithItsArgument()
 	{
-		Room15();
+		WalkOfShame();
 		AGSParser parser = GameObject.FindWithTag("PersistentTag").GetComponent<AGSParser>();
 		GameObject nelly = GameObject.Find("Nelly");
 		Vector3 nellyWas = nelly.transform.position;

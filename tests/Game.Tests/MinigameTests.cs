@@ -16,7 +16,7 @@ public class MinigameTests : GameTest
 
 	void WalkOfShame()
 	{
-		Room.Load(15, () =>
+		Room.Load(28, () =>
 		{
 			Room.Camera();
 			Room.Background<WalkOfShameBG>(new Vector3(-3f, -4f, 21.99f));
@@ -37,6 +37,7 @@ public class MinigameTests : GameTest
 			padlock.transform.position = new Vector3(-1.85f, 15f, 22f);
 			Button<WOSLeftButtonScript>(padlock, "Left", -1f);
 			Button<WOSRightButtonScript>(padlock, "Right", 1f);
+			Button<WOSCloseButtonScript>(padlock, "CloseButton", 0f, -1.5f);
 			new GameObject("LockDialArea", typeof(MoveObject)).transform.SetParent(padlock.transform, false);
 			new GameObject("LockBodyContainer", typeof(MoveObject)).transform.SetParent(padlock.transform, false);
 			new GameObject("backArrowLock", typeof(SpriteRenderer), typeof(MoveObject));
@@ -56,12 +57,12 @@ public class MinigameTests : GameTest
 		return card.GetComponent<Collider>();
 	}
 
-	static void Button<T>(GameObject padlock, string name, float x) where T : ObjectInteractive
+	static void Button<T>(GameObject padlock, string name, float x, float y = 0f) where T : ObjectInteractive
 	{
 		T button = Room.Hotspot<T>(name, Vector3.zero, new Vector2(1f, 1f));
 		button.tag = "TappableTag";
 		button.transform.SetParent(padlock.transform, false);
-		button.transform.localPosition = new Vector3(x, 0f, -0.1f);
+		button.transform.localPosition = new Vector3(x, y, -0.1f);
 	}
 
 	static void Tap(Vector3 world)
@@ -154,10 +155,14 @@ public class MinigameTests : GameTest
 	}
 
 	[Fact]
-	public void TheLockStaysShutOnAnotherOrder()
+	public void TheLockStaysShutOnAnotherOrderAndItsCloseButtonEndsIt()
 	{
 		WalkOfShame();
 		PressDial("LLRLLR");
 		Assert.False(Flag("changedTune"));
+		Tap(LockAt + new Vector3(0f, -1.5f, -0.1f));
+		Engine.RunSeconds(3.5f);
+		Assert.True(GameObject.Find("Lock").transform.position.y > 14f);
+		Assert.False(GameObject.FindWithTag("BackgroundTag").GetComponent<WalkOfShameBG>().lockVisible);
 	}
 }
