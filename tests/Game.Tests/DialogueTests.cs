@@ -53,7 +53,8 @@ public class DialogueTests : GameTest
 
 	static string[] ChoiceTexts() { return Choices().Select(e => e.GetComponent<Text>().text).ToArray(); }
 
-	// Lets the game run, noting each new line in the bubble with the speaker the talk event named.
+	// Lets the game run until choices show or the talk ends, noting each new line in the bubble with
+	// the speaker the talk event named.
 	void Run(float seconds)
 	{
 		for (float t = 0; t < seconds && (t < 1f || ChoiceTexts().Length == 0 && Gui.theMode != Gui.activeMode.Nothing); t += 1f / 60f)
