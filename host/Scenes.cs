@@ -153,19 +153,33 @@ public static class Scenes
 		SequenceFunctions menu = intro.GetComponent<SequenceFunctions>();
 		GameObject buttons = Child(intro, "MenuButtonList", typeof(RectTransform), typeof(VerticalLayoutGroup));
 		Child(intro, "MenuShadowList", typeof(RectTransform), typeof(VerticalLayoutGroup));
-		MenuButton(buttons, "StartGame", menu.PrimeNewGame);
+		// StartGame first shows the warning (touch builds, a game in progress), then primes the new game.
+		MenuButton(buttons, "StartGame", menu.ShowNewGameWarning).onClick.AddListener(menu.PrimeNewGame);
 		MenuButton(buttons, "Continue", menu.PrimeContinueGame);
 		MenuButton(buttons, "Load", menu.PrimeLoadGame);
 		MenuButton(buttons, "Settings", menu.PrimeSettings);
 		MenuButton(buttons, "Extras", menu.PrimeExtras);
 		MenuButton(buttons, "Quit", menu.PrimeQuit);
+		menu.NgWarning = NewGameWarning();
 	}
 
-	static void MenuButton(GameObject list, string name, UnityAction action)
+	// The warning a new game shows over a game in progress (touch builds): hidden until then.
+	static GameObject NewGameWarning()
+	{
+		GameObject warning = new GameObject("NewGameWarning", typeof(RectTransform), typeof(OverwriteWarningNewGame));
+		OverwriteWarningNewGame buttons = warning.GetComponent<OverwriteWarningNewGame>();
+		MenuButton(warning, "WarningNewGame", buttons.NewGame);
+		MenuButton(warning, "WarningNoNewGame", buttons.NoNewGame);
+		warning.SetActive(false);
+		return warning;
+	}
+
+	static Button MenuButton(GameObject list, string name, UnityAction action)
 	{
 		GameObject go = Child(list, name, typeof(RectTransform), typeof(Text), typeof(Button));
 		go.GetComponent<Text>().text = name;
 		go.GetComponent<Button>().onClick.AddListener(action);
+		return go.GetComponent<Button>();
 	}
 
 	public static GameObject Overlay(string name)
