@@ -27,6 +27,7 @@ public static class Scenes
 		Engine.RegisterScene(42, "IntroLoader", () => new GameObject("IntroLoader").AddComponent<IntroLoaderScript>());
 		Engine.RegisterScene(43, "HexEntry", () => new GameObject("Preloader").AddComponent<PreloaderScript>());
 		Engine.RegisterPrefab("GUI/Overlays/Logos", () => Overlay("Logos"));
+		Engine.RegisterPrefab("GUI/Overlays/PauseMenuOverlay", PauseMenuOverlay);
 	}
 
 	static void BuildLoadingScene()
@@ -180,6 +181,17 @@ public static class Scenes
 		go.GetComponent<Text>().text = name;
 		go.GetComponent<Button>().onClick.AddListener(action);
 		return go.GetComponent<Button>();
+	}
+
+	// The pause menu: it pauses the game when it shows; Resume closes it, Quit goes to the start menu.
+	static GameObject PauseMenuOverlay()
+	{
+		GameObject go = Overlay("PauseMenuOverlay");
+		NCGUIOverlay overlay = go.AddComponent<NCGUIOverlay>();
+		overlay.PauseGameOnLoad = true;
+		MenuButton(go, "Resume", overlay.CloseOverlay);
+		MenuButton(go, "QuitToStartMenu", overlay.QuitGame);
+		return go;
 	}
 
 	public static GameObject Overlay(string name)

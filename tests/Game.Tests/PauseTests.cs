@@ -1,0 +1,63 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// The pause menu in a room (issue 13): Escape opens it, its buttons as the host presses them.
+public class PauseTests : GameTest
+{
+	// A saved game in the cabin, continued from the start menu.
+	static GameObject Cabin()
+	{
+		PlayerPrefs.SetInt("currentLevel", 3);
+		PlayerPrefs.SetInt("ContinueGamePossible", 1);
+		Scenes.Start();
+		Engine.RegisterScene(3, "Room 3", () =>
+		{
+			Room.Camera(typeof(FunAnimator));
+			Room.Background<CabinBG>(new Vector3(-3f, -3f, 21.99f));
+			Room.Walkway("Floor", new Vector3(0f, -3f, 22f), new Vector2(10f, 2f));
+		});
+		Engine.RunSeconds(12f);
+		Continue();
+		Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+		return GameObject.Find("Nelly");
+	}
+
+	static void Continue()
+	{
+		Assert.True(Program.Press("Continue"));
+		Engine.Step();
+		Program.Send("IntroSequence", "TriggerPrimedTransition", null);
+		Engine.RunSeconds(12f);
+	}
+
+	static string Snapshot() { return GameObject.FindGameObjectWithTag("PersistentTag").GetComponent<PersistentScript>().Mastermixer.CurrentSnapshot.name; }
+
+	[Fact]
+	public void EscapeInARoomPausesUntilThePauseMenuCloses()
+	{
+		GameObject nelly = Cabin();
+		Vector3 target = new Vector3(4f, -3f, 22f);
+		Engine.Click(Room.Screen(target));
+		Engine.RunSeconds(0.5f);
+		Engine.Key(KeyCode.Escape);
+		Engine.RunSeconds(0.5f);
+		Assert.NotNull(GameObject.Find("PauseMenuOverlay"));
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal("Paused", Snapshot());
+		Vector3 paused = nelly.transform.position;
+		Assert.True(paused.x > -2.5f, paused.ToString());
+		Engine.Click(Room.Screen(new Vector3(-4f, -3f, 22f)));
+		Engine.RunSeconds(2f);
+		Assert.Equal(paused, nelly.transform.position);
+		Assert.True(Program.Press("Resume"));
+		Engine.RunSeconds(0.5f);
+		Assert.Null(GameObject.Find("PauseMenuOverlay"));
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal("Unpaused", Snapshot());
+		Engine.RunSeconds(5f);
+		Assert.True(Vector2.Distance(nelly.transform.position, target) < 0.3f, nelly.transform.position.ToString());
+		AssertNoErrors();
+	}
+}
