@@ -60,4 +60,23 @@ public class PauseTests : GameTest
 		Assert.True(Vector2.Distance(nelly.transform.position, target) < 0.3f, nelly.transform.position.ToString());
 		AssertNoErrors();
 	}
+
+	[Fact]
+	public void QuitToTheStartMenuGoesThrough42AndContinueResumesTheRoom()
+	{
+		Cabin();
+		Engine.Key(KeyCode.Escape);
+		Engine.RunSeconds(0.5f);
+		Assert.True(Program.Press("QuitToStartMenu"));
+		Engine.RunSeconds(8f);
+		Assert.Contains("Scene loaded: 42 IntroLoader", Engine.Log);
+		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+		Assert.Equal("IntroSequence", SequenceManager.CurrentTarget);
+		Assert.True(GameObject.Find("Continue").GetComponent<Button>().enabled);
+		Assert.Equal(3, PlayerPrefs.GetInt("currentLevel"));
+		Continue();
+		Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+		Assert.Equal(1f, Time.timeScale);
+		AssertNoErrors();
+	}
 }
