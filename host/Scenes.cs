@@ -28,6 +28,9 @@ public static class Scenes
 		Engine.RegisterScene(43, "HexEntry", () => new GameObject("Preloader").AddComponent<PreloaderScript>());
 		Engine.RegisterPrefab("GUI/Overlays/Logos", () => Overlay("Logos"));
 		Engine.RegisterPrefab("GUI/Overlays/PauseMenuOverlay", PauseMenuOverlay);
+		Engine.RegisterPrefab("GUI/Overlays/CreditsOverlayFromVolcano", CreditsOverlayFromVolcano);
+		Engine.RegisterPrefab("GUI/Overlays/CreditsOverlay", CreditsOverlay);
+		Engine.RegisterPrefab("GUI/Overlays/ExtrasMenuOverlay", ExtrasMenuOverlay);
 	}
 
 	static void BuildLoadingScene()
@@ -191,6 +194,46 @@ public static class Scenes
 		overlay.PauseGameOnLoad = true;
 		MenuButton(go, "Resume", overlay.CloseOverlay);
 		MenuButton(go, "QuitToStartMenu", overlay.QuitGame);
+		return go;
+	}
+
+	// The credits: the scrolling list, the close button that shows the back button for a while,
+	// and the back button.
+	static GameObject Credits(string name, bool endOfGame)
+	{
+		GameObject go = Overlay(name);
+		go.AddComponent<NCGUIOverlay>().NoBackButton = endOfGame;
+		CreditsController credits = go.AddComponent<CreditsController>();
+		NCGUIConstantScroll scroll = Child(go, "Credits", typeof(RectTransform), typeof(Text), typeof(NCGUIConstantScroll)).GetComponent<NCGUIConstantScroll>();
+		scroll.PixelsPerSecond = new Vector3(0, 60, 0);
+		scroll.StopWhenYAboveHalfScreen = endOfGame;
+		MenuButton(go, "Closer", credits.ClickedCloser);
+		return go;
+	}
+
+	// The credits at the end of the game: the back button goes on to the volcano.
+	static GameObject CreditsOverlayFromVolcano()
+	{
+		GameObject go = Credits("CreditsOverlayFromVolcano", true);
+		MenuButton(go, "backButton", go.GetComponent<CreditsController>().GotoVolcano);
+		return go;
+	}
+
+	// The credits from the extras menu: the back button goes back to the menu.
+	static GameObject CreditsOverlay()
+	{
+		GameObject go = Credits("CreditsOverlay", false);
+		MenuButton(go, "backButton", go.GetComponent<NCGUIOverlay>().TryPopOverlay);
+		return go;
+	}
+
+	// The extras menu: its credits button opens the credits over it.
+	static GameObject ExtrasMenuOverlay()
+	{
+		GameObject go = Overlay("ExtrasMenuOverlay");
+		NCGUIOverlay overlay = go.AddComponent<NCGUIOverlay>();
+		// A listener with an argument: the overlay reads only its name, the prefab's and its clone's.
+		MenuButton(go, "ExtrasCredits", () => overlay.TryPushOverlay("CreditsOverlay"));
 		return go;
 	}
 
