@@ -68,6 +68,9 @@ public static class Program
 	{
 		GameObject go = GameObject.Find(name);
 		if (go == null) { Console.WriteLine("No object: " + name); return; }
+		// A switched-off animator plays nothing, so it sends no event.
+		Animator animator = go.GetComponent<Animator>();
+		if (animator != null && !animator.enabled) { Console.WriteLine("Animator off: " + name); return; }
 		if (argument == null) go.SendMessage(method);
 		else go.SendMessage(method, argument);
 	}

@@ -50,6 +50,9 @@ public class MenuTests : GameTest
 		Assert.True(Program.Press("StartGame"));
 		Engine.Step();
 		Assert.Equal(0f, Time.timeScale);
+		Program.Send("IntroSequence", "TriggerPrimedTransition", null);
+		Engine.RunSeconds(2f);
+		Assert.NotNull(GameObject.Find("WarningNoNewGame"));
 		Assert.True(Program.Press("WarningNoNewGame"));
 		Engine.RunSeconds(2f);
 		Assert.Equal(1f, Time.timeScale);
