@@ -9,7 +9,7 @@ using UnityEngine.UI;
 //   click X Y | rclick X Y | tap X Y   a left click, right click or touch at a screen point
 //   key NAME                           a key (Escape, Return, Space, M, the arrows)
 //   press NAME                         the named object's button, as a click on it does
-//   event NAME METHOD [ARG]            an animation event: the message sent to the named object
+//   event NAME METHOD [ARG]            an animation event: the message sent to the named object (not while its animator is off)
 //   wait SECONDS                       let the game run
 //   quit
 // It prints what the game logs and the text it shows. Options: --save DIR (the save folder).

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -86,6 +85,8 @@ public class MenuTests : GameTest
 		Engine.Key(KeyCode.Escape);
 		Engine.RunSeconds(3f);
 		Assert.True(Engine.QuitRequested);
-		Assert.Contains("VolumeMusic", System.IO.File.ReadAllText(System.IO.Path.Combine(SaveFolder, "PlayerPrefs.txt")));
+		Engine.PersistentDataPath = SaveFolder; // PlayerPrefs read back from the saved file
+		Assert.Equal(4, PlayerPrefs.GetInt("VolumeMusic"));
+		Assert.Equal(0, PlayerPrefs.GetInt("crashedApp"));
 	}
 }
