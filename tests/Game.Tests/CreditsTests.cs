@@ -53,6 +53,19 @@ public class CreditsTests : GameTest
 		AssertNoErrors();
 	}
 
+	// The close button shows the back button, which leaves the credits for the crater at once.
+	[Fact]
+	public void TheBackButtonLeavesTheEndCreditsEarly()
+	{
+		Crater().ShowCredits();
+		Engine.RunSeconds(8f + 18f);
+		Assert.True(Program.Press("Closer"));
+		Engine.Step();
+		Assert.True(Program.Press("backButton"));
+		RunUntil(() => SceneManager.GetActiveScene().buildIndex == 33, 10f);
+		Assert.Equal(33, SceneManager.GetActiveScene().buildIndex);
+	}
+
 	[Fact]
 	public void TheCreditsFromTheExtrasMenuCloseBackToTheMenu()
 	{
