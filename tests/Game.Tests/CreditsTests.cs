@@ -42,8 +42,9 @@ public class CreditsTests : GameTest
 		Assert.Equal(41, SceneManager.GetActiveScene().buildIndex);
 		Assert.NotNull(GameObject.Find("CreditsOverlayFromVolcano"));
 		Assert.Equal(1, PlayerPrefs.GetInt("seenCredits"));
-		Engine.RunSeconds(17f + 209f);
-		RunUntil(() => SceneManager.GetActiveScene().buildIndex == 33, 10f);
+		Engine.RunSeconds(17f + 205f); // the wait, then the scroll's time
+		Assert.Equal(41, SceneManager.GetActiveScene().buildIndex);
+		RunUntil(() => SceneManager.GetActiveScene().buildIndex == 33, 15f);
 		Assert.Equal(33, SceneManager.GetActiveScene().buildIndex);
 		Engine.RunSeconds(30f);
 		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
