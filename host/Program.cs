@@ -9,7 +9,7 @@ using UnityEngine.UI;
 //   click X Y | rclick X Y | tap X Y   a left click, right click or touch at a screen point
 //   key NAME                           a key (Escape, Return, Space, M, the arrows)
 //   press NAME                         the named object's button, as a click on it does
-//   event NAME METHOD [ARG]            an animation event: the message sent to the named object
+//   event NAME METHOD [ARG]            an animation event: the message sent to the named object (not while its animator is off)
 //   wait SECONDS                       let the game run
 //   quit
 // It prints what the game logs and the text it shows. Options: --save DIR (the save folder).
@@ -68,6 +68,9 @@ public static class Program
 	{
 		GameObject go = GameObject.Find(name);
 		if (go == null) { Console.WriteLine("No object: " + name); return; }
+		// A switched-off animator plays nothing, so it sends no event.
+		Animator animator = go.GetComponent<Animator>();
+		if (animator != null && !animator.enabled) { Console.WriteLine("Animator off: " + name); return; }
 		if (argument == null) go.SendMessage(method);
 		else go.SendMessage(method, argument);
 	}

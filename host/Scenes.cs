@@ -27,6 +27,10 @@ public static class Scenes
 		Engine.RegisterScene(42, "IntroLoader", () => new GameObject("IntroLoader").AddComponent<IntroLoaderScript>());
 		Engine.RegisterScene(43, "HexEntry", () => new GameObject("Preloader").AddComponent<PreloaderScript>());
 		Engine.RegisterPrefab("GUI/Overlays/Logos", () => Overlay("Logos"));
+		Engine.RegisterPrefab("GUI/Overlays/PauseMenuOverlay", PauseMenuOverlay);
+		Engine.RegisterPrefab("GUI/Overlays/CreditsOverlayFromVolcano", CreditsOverlayFromVolcano);
+		Engine.RegisterPrefab("GUI/Overlays/CreditsOverlay", CreditsOverlay);
+		Engine.RegisterPrefab("GUI/Overlays/ExtrasMenuOverlay", ExtrasMenuOverlay);
 	}
 
 	static void BuildLoadingScene()
@@ -153,19 +157,84 @@ public static class Scenes
 		SequenceFunctions menu = intro.GetComponent<SequenceFunctions>();
 		GameObject buttons = Child(intro, "MenuButtonList", typeof(RectTransform), typeof(VerticalLayoutGroup));
 		Child(intro, "MenuShadowList", typeof(RectTransform), typeof(VerticalLayoutGroup));
-		MenuButton(buttons, "StartGame", menu.PrimeNewGame);
+		// StartGame first shows the warning (touch builds, a game in progress), then primes the new game.
+		MenuButton(buttons, "StartGame", menu.ShowNewGameWarning).onClick.AddListener(menu.PrimeNewGame);
 		MenuButton(buttons, "Continue", menu.PrimeContinueGame);
 		MenuButton(buttons, "Load", menu.PrimeLoadGame);
 		MenuButton(buttons, "Settings", menu.PrimeSettings);
 		MenuButton(buttons, "Extras", menu.PrimeExtras);
 		MenuButton(buttons, "Quit", menu.PrimeQuit);
+		menu.NgWarning = NewGameWarning();
 	}
 
-	static void MenuButton(GameObject list, string name, UnityAction action)
+	// The warning a new game shows over a game in progress (touch builds): hidden until then.
+	static GameObject NewGameWarning()
+	{
+		GameObject warning = new GameObject("NewGameWarning", typeof(RectTransform), typeof(OverwriteWarningNewGame));
+		OverwriteWarningNewGame buttons = warning.GetComponent<OverwriteWarningNewGame>();
+		MenuButton(warning, "WarningNewGame", buttons.NewGame);
+		MenuButton(warning, "WarningNoNewGame", buttons.NoNewGame);
+		warning.SetActive(false);
+		return warning;
+	}
+
+	static Button MenuButton(GameObject list, string name, UnityAction action)
 	{
 		GameObject go = Child(list, name, typeof(RectTransform), typeof(Text), typeof(Button));
 		go.GetComponent<Text>().text = name;
 		go.GetComponent<Button>().onClick.AddListener(action);
+		return go.GetComponent<Button>();
+	}
+
+	// The pause menu: it pauses the game when it shows; Resume closes it, Quit goes to the start menu.
+	static GameObject PauseMenuOverlay()
+	{
+		GameObject go = Overlay("PauseMenuOverlay");
+		NCGUIOverlay overlay = go.AddComponent<NCGUIOverlay>();
+		overlay.PauseGameOnLoad = true;
+		MenuButton(go, "Resume", overlay.CloseOverlay);
+		MenuButton(go, "QuitToStartMenu", overlay.QuitGame);
+		return go;
+	}
+
+	// The credits: the scrolling list, the close button that shows the back button for a while,
+	// and the back button.
+	static GameObject Credits(string name, bool endOfGame)
+	{
+		GameObject go = Overlay(name);
+		go.AddComponent<NCGUIOverlay>().NoBackButton = endOfGame;
+		CreditsController credits = go.AddComponent<CreditsController>();
+		NCGUIConstantScroll scroll = Child(go, "Credits", typeof(RectTransform), typeof(Text), typeof(NCGUIConstantScroll)).GetComponent<NCGUIConstantScroll>();
+		scroll.PixelsPerSecond = new Vector3(0, 60, 0);
+		scroll.StopWhenYAboveHalfScreen = endOfGame;
+		MenuButton(go, "Closer", credits.ClickedCloser);
+		return go;
+	}
+
+	// The credits at the end of the game: the back button goes on to the volcano.
+	static GameObject CreditsOverlayFromVolcano()
+	{
+		GameObject go = Credits("CreditsOverlayFromVolcano", true);
+		MenuButton(go, "backButton", go.GetComponent<CreditsController>().GotoVolcano);
+		return go;
+	}
+
+	// The credits from the extras menu: the back button goes back to the menu.
+	static GameObject CreditsOverlay()
+	{
+		GameObject go = Credits("CreditsOverlay", false);
+		MenuButton(go, "backButton", go.GetComponent<NCGUIOverlay>().TryPopOverlay);
+		return go;
+	}
+
+	// The extras menu: its credits button opens the credits over it.
+	static GameObject ExtrasMenuOverlay()
+	{
+		GameObject go = Overlay("ExtrasMenuOverlay");
+		NCGUIOverlay overlay = go.AddComponent<NCGUIOverlay>();
+		// A listener with an argument: the overlay reads only its name, the prefab's and its clone's.
+		MenuButton(go, "ExtrasCredits", () => overlay.TryPushOverlay("CreditsOverlay"));
+		return go;
 	}
 
 	public static GameObject Overlay(string name)
