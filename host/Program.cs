@@ -31,6 +31,8 @@ public static class Program
 			try { Run(word); }
 			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException) { Console.WriteLine("? " + line); }
 		}
+		// The end of input closes the game as closing its window would.
+		Application.Quit();
 		return 0;
 	}
 

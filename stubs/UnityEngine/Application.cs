@@ -22,7 +22,12 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = -1;
 
 		public static void OpenURL(string url) { Engine.OpenedUrls.Add(url); Engine.Write("OpenURL: " + url); }
-		public static void Quit() { Engine.QuitRequested = true; }
+		public static void Quit()
+		{
+			if (Engine.QuitRequested) return;
+			Engine.QuitRequested = true;
+			Engine.SendToAll("OnApplicationQuit");
+		}
 		public static void LoadLevel(string name) { Engine.RequestLoad(-1, name); }
 
 		internal static void Reset() { targetFrameRate = -1; systemLanguage = SystemLanguage.English; }

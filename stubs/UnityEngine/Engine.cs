@@ -341,6 +341,12 @@ namespace UnityEngine
 		public static void Click(Vector2 at, int button = 0) { PressMouse(button, at); Step(); ReleaseMouse(button); Step(); }
 		public static void Key(KeyCode key) { PressKey(key); Step(); ReleaseKey(key); Step(); }
 
+		internal static void SendToAll(string message)
+		{
+			foreach (MonoBehaviour mb in Behaviours().ToArray())
+				if (mb.awoken && !mb.destroyed) Messages.Call(mb, message, null, false);
+		}
+
 		static void Broadcast(string message)
 		{
 			foreach (MonoBehaviour mb in Behaviours().ToArray())
