@@ -27,6 +27,36 @@ public static class Scenes
 		Engine.RegisterScene(42, "IntroLoader", () => new GameObject("IntroLoader").AddComponent<IntroLoaderScript>());
 		Engine.RegisterScene(43, "HexEntry", () => new GameObject("Preloader").AddComponent<PreloaderScript>());
 		Engine.RegisterPrefab("GUI/Overlays/Logos", () => Overlay("Logos"));
+		TutorialOverlays();
+	}
+
+	// The tutorial popups ("TutorialPopup<name>") and the map: overlays NCGUI shows.
+	static void TutorialOverlays()
+	{
+		foreach (string name in new[] { "Clue", "InvTut", "Combine", "Map", "Rubicund", "RightClickReminder", "SebastianHelp", "SebastianTalk",
+			"RememberSebastianHelp", "ClickBloodbeard", "ClickMop" })
+			Engine.RegisterPrefab("GUI/Overlays/TutorialPopup" + name, () => TutorialPopup("TutorialPopup" + name));
+		Engine.RegisterPrefab("GUI/Overlays/MapOverlay", () => GuiOverlay("MapOverlay"));
+	}
+
+	// An overlay NCGUI shows: its NCGUIOverlay and the components given.
+	public static GameObject GuiOverlay(string name, params Type[] more)
+	{
+		GameObject go = Overlay(name);
+		go.AddComponent<NCGUIOverlay>();
+		foreach (Type t in more) go.AddComponent(t);
+		return go;
+	}
+
+	// A tutorial popup: the dimmed background, the hint text and the button that closes it.
+	static GameObject TutorialPopup(string name)
+	{
+		GameObject popup = GuiOverlay(name, typeof(TutorialPopup));
+		Child(popup, "BgTrans", typeof(RectTransform), typeof(Image));
+		Child(popup, "HintText", typeof(RectTransform), typeof(Text));
+		GameObject close = Child(popup, "FreeToScene", typeof(RectTransform), typeof(Button));
+		close.GetComponent<Button>().onClick.AddListener(popup.GetComponent<TutorialPopup>().ClosePopup);
+		return popup;
 	}
 
 	static void BuildLoadingScene()
@@ -58,6 +88,7 @@ public static class Scenes
 		events.ThePickerPrefab = Picker("Picker");
 		events.TheCharacterPickerPrefab = Picker("CharacterPicker");
 		events.ThePickerExitPrefab = Picker("ExitPicker");
+		HintMarks(go.GetComponent<Gui>());
 		PersistentScript persistent = go.GetComponent<PersistentScript>();
 		persistent.UnitsPerSecond = 3f;
 		persistent.Mastermixer = new AudioMixer("Mastermixer", "Unpaused", "Paused", "LevelChange");
@@ -65,6 +96,13 @@ public static class Scenes
 		persistent.paused = persistent.Mastermixer.FindSnapshot("Paused");
 		persistent.levelChange = persistent.Mastermixer.FindSnapshot("LevelChange");
 		return go;
+	}
+
+	// The hint marks' prefabs: the X Gui puts on each hotspot and the arrow on each exit.
+	static void HintMarks(Gui gui)
+	{
+		gui.TheX = Engine.BuildAsset(() => new GameObject("TheX", typeof(SpriteRenderer), typeof(MoveObject)));
+		gui.TheArrowAsHint = Engine.BuildAsset(() => new GameObject("TheArrowAsHint", typeof(SpriteRenderer), typeof(MoveObject)));
 	}
 
 	// A picker prefab: touch builds show it over a tapped hotspot; its left half is a left click,

@@ -488,6 +488,10 @@ public class NCGUI : MonoBehaviour
 
     internal static void HideTutorialNote()
     {
+        if (me && me.currentOverlay && me.currentOverlay.GetComponent<TutorialPopup>())
+        {
+            ClearOverlay();
+        }
     }
 
     internal static void DisplayString(string s, float p)

@@ -337,6 +337,8 @@ namespace UnityEngine
 		public static void ReleaseKey(KeyCode key) { Input.KeyUp(key); }
 		public static void BeginTouch(Vector2 at) { Input.TouchBegin(at); }
 		public static void EndTouch() { Input.TouchEnd(); }
+		/// <summary>Moves the mouse, and the finger that is down if there is one, to a screen point.</summary>
+		public static void MovePointer(Vector2 at) { Input.Move(at); }
 		/// <summary>A press in one frame and its release in the next (button 0 left, 1 right).</summary>
 		public static void Click(Vector2 at, int button = 0) { PressMouse(button, at); Step(); ReleaseMouse(button); Step(); }
 		public static void Key(KeyCode key) { PressKey(key); Step(); ReleaseKey(key); Step(); }

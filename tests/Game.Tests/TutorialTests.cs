@@ -1,0 +1,88 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class TutorialTests : GameTest
+{
+	static readonly Vector3 BinAt = new Vector3(2f, -1f, 21.5f);
+	static readonly Vector3 CrateAt = new Vector3(-2f, -1f, 21.5f);
+
+	void Cabin()
+	{
+		Scenes.Register();
+		Room.Load(3, () =>
+		{
+			Room.Camera(typeof(FunAnimator));
+			Room.Background<CabinBG>(new Vector3(-3f, -3f, 21.99f));
+			Room.Walkway("Floor", new Vector3(0f, -3.5f, 22f), new Vector2(10f, 3f));
+			Room.Hotspot<CabinBinScript>("Bin", BinAt, new Vector2(1f, 1f));
+			Room.Hotspot<ObjectInteractive>("Crate", CrateAt, new Vector2(1f, 1f));
+		});
+		Engine.RunSeconds(6f);
+		Engine.MovePointer(Room.Screen(new Vector3(0f, -3.5f, 22f)));
+	}
+
+	static FunctionCalls Calls { get { return GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>(); } }
+
+	[Fact]
+	public void ATutorialShowsTheFirstTimeAndNotAgainInTheSameSavedGame()
+	{
+		Cabin();
+		TutorialManager.ShowTutorial("Clue");
+		Engine.RunSeconds(0.5f);
+		Assert.NotNull(GameObject.Find("TutorialPopupClue"));
+		Assert.Equal(1, NCPlayerPrefs.GetInt("ClueSeen", 0));
+		Engine.RunSeconds(1f);
+		Assert.True(Program.Press("FreeToScene"));
+		Engine.RunSeconds(1f);
+		Assert.Null(GameObject.Find("TutorialPopupClue"));
+		TutorialManager.ShowTutorial("Clue");
+		Engine.RunSeconds(0.5f);
+		Assert.Null(GameObject.Find("TutorialPopupClue"));
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void HideTutorialNoteTakesAShownNoteAway()
+	{
+		Cabin();
+		TutorialManager.ShowTutorial("Map");
+		Engine.RunSeconds(0.5f);
+		Assert.NotNull(GameObject.Find("TutorialPopupMap"));
+		GameObject.FindWithTag("PersistentTag").GetComponent<Gui>().HideTutorialNote();
+		Engine.RunSeconds(0.2f);
+		Assert.Null(GameObject.Find("TutorialPopupMap"));
+		Assert.Equal(1f, Time.timeScale);
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void SpaceMarksTheRoomsHotspotsAndTheMarksGoAfterTheirTime()
+	{
+		Cabin();
+		Engine.Key(KeyCode.Space);
+		Engine.RunSeconds(1.6f);
+		Renderer[] marks = Object.FindObjectsOfType<SpriteRenderer>().Where(r => r.name.StartsWith("TheX")).ToArray();
+		Assert.Equal(2, marks.Length);
+		Assert.All(marks, m => Assert.True(m.enabled));
+		Assert.Contains(marks, m => Vector2.Distance(m.transform.position, BinAt) < 0.1f);
+		Engine.RunSeconds(3f);
+		Assert.All(marks, m => Assert.False(m.enabled));
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void MOpensTheMapOnlyInTheSecondActWithTheMap()
+	{
+		Cabin();
+		Calls.SetFlag("inSecondAct", true);
+		Engine.Key(KeyCode.M);
+		Engine.RunSeconds(0.5f);
+		Assert.Null(GameObject.Find("MapOverlay"));
+		Calls.SetFlag("gotMap", true);
+		Engine.Key(KeyCode.M);
+		Engine.RunSeconds(0.5f);
+		Assert.NotNull(GameObject.Find("MapOverlay"));
+		AssertNoErrors();
+	}
+}
