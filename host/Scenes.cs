@@ -28,6 +28,7 @@ public static class Scenes
 		Engine.RegisterScene(43, "HexEntry", () => new GameObject("Preloader").AddComponent<PreloaderScript>());
 		Engine.RegisterPrefab("GUI/Overlays/Logos", () => Overlay("Logos"));
 		TutorialOverlays();
+		Engine.RegisterPrefab("GUI/Overlays/Closeup Locket New", () => GuiOverlay("Closeup Locket New"));
 	}
 
 	// The tutorial popups ("TutorialPopup<name>") and the map: overlays NCGUI shows.

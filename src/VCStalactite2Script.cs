@@ -23,7 +23,7 @@ public class VCStalactite2Script : ObjectInteractive {
 	}
 	
 	public override void Interact(RaycastHit hit, PositionAndNameEventArgs posAName) {
-        if(GetFlag("minigameRunning") && GetFlag("rayGunning") && !GetFlag("vent0Filled")){
+        if(GetFlag("minigameRunning") && GetFlag("rayGunning") && !GetFlag("vent0filled")){
 			// Touch is blocked at once and again in the queue, so no click slips in before the
 			// queued reaction starts.
 			theCalls.BlockTouchEvents();

@@ -23,7 +23,7 @@ public class VCStalactite3Script : ObjectInteractive {
 	}
 	
 	public override void Interact(RaycastHit hit, PositionAndNameEventArgs posAName) {
-        if(GetFlag("minigameRunning") && GetFlag("rayGunning") && !GetFlag("vent2Filled")){
+        if(GetFlag("minigameRunning") && GetFlag("rayGunning") && !GetFlag("vent2filled")){
 			// Touch is blocked immediately and again in the queue so the reaction cannot be
 			// interrupted.
 			theCalls.BlockTouchEvents();

@@ -34,7 +34,7 @@ public class VCStalactite4Script : ObjectInteractive {
 	public override void Interact(RaycastHit hit, PositionAndNameEventArgs posAName) {
 		// ray stuff is here :D
 
-		if(GetFlag("minigameRunning") && GetFlag("rayGunning") && !GetFlag("vent3Filled") && !GetFlag("vent3NearlyFilled") ) {
+		if(GetFlag("minigameRunning") && GetFlag("rayGunning") && !GetFlag("vent3filled") && !GetFlag("vent3NearlyFilled") ) {
 						
 			// Touch is blocked at once so a second tap can't start another sequence before the
 			// queued block takes effect.
