@@ -29,6 +29,19 @@ public static class Scenes
 		Engine.RegisterPrefab("GUI/Overlays/Logos", () => Overlay("Logos"));
 		TutorialOverlays();
 		Engine.RegisterPrefab("GUI/Overlays/Closeup Locket New", () => GuiOverlay("Closeup Locket New"));
+		Engine.RegisterPrefab("GUI/Overlays/CloseUp Log Book", LogBook);
+	}
+
+	// The logbook close-up: its page animator and the buttons that turn to and read each page.
+	static GameObject LogBook()
+	{
+		GameObject book = GuiOverlay("CloseUp Log Book", typeof(Animator), typeof(DockingBoardLogBookControllerScript));
+		book.GetComponent<Animator>().AddParameter("tPageZeroToTwo", AnimatorControllerParameterType.Trigger);
+		book.GetComponent<Animator>().AddParameter("tPageZeroToThree", AnimatorControllerParameterType.Trigger);
+		DockingBoardLogBookControllerScript pages = book.GetComponent<DockingBoardLogBookControllerScript>();
+		foreach (UnityAction action in new UnityAction[] { pages.GotoOne, pages.GotoTwo, pages.GotoThree, pages.InspectOne, pages.InspectTwo, pages.InspectThree })
+			Child(book, action.Method.Name, typeof(RectTransform), typeof(Button)).GetComponent<Button>().onClick.AddListener(action);
+		return book;
 	}
 
 	// The tutorial popups ("TutorialPopup<name>") and the map: overlays NCGUI shows.

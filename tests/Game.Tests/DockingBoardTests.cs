@@ -109,4 +109,25 @@ public class DockingBoardTests : GameTest
 		Assert.Equal(new Vector3(-6f, 2f, 20f), At(Ships[1]));
 		AssertNoErrors();
 	}
+
+	[Fact]
+	public void TheLogbookOpensOnItsLastPageAndReadingItSetsKnowsBaronDest()
+	{
+		Board();
+		Tap(LogBookAt);
+		Assert.True(calls.GetFlag("knowsBaronDest"));
+		Engine.RunSeconds(1f);
+		Assert.Equal("Board line 4595.", Bubble());
+		Engine.RunSeconds(6f);
+		Assert.NotNull(GameObject.Find("CloseUp Log Book"));
+		Assert.True(Program.Press("GotoTwo"));
+		Assert.Equal(2, calls.GetValueForSetting("currentLogBookPage"));
+		GameObject.Find("CloseUp Log Book").GetComponent<NCGUIOverlay>().CloseOverlay();
+		Engine.RunSeconds(1f);
+		Assert.Null(GameObject.Find("CloseUp Log Book"));
+		Tap(LogBookAt);
+		Engine.RunSeconds(1f);
+		Assert.True(GameObject.Find("CloseUp Log Book").GetComponent<Animator>().GetBool("tPageZeroToTwo"));
+		AssertNoErrors();
+	}
 }
