@@ -51,6 +51,13 @@ public static class Scenes
 			"RememberSebastianHelp", "ClickBloodbeard", "ClickMop" })
 			Engine.RegisterPrefab("GUI/Overlays/TutorialPopup" + name, () => TutorialPopup("TutorialPopup" + name));
 		Engine.RegisterPrefab("GUI/Overlays/MapOverlay", () => GuiOverlay("MapOverlay"));
+		Engine.RegisterPrefab("GUI/Overlays/MeanwhileOverlay", () =>
+		{
+			GameObject popup = GuiOverlay("MeanwhileOverlay", typeof(MeanwhilePopup));
+			Child(popup, "BgTrans", typeof(RectTransform), typeof(Image));
+			Child(popup, "HintText", typeof(RectTransform), typeof(Text));
+			return popup;
+		});
 	}
 
 	// An overlay NCGUI shows: its NCGUIOverlay and the components given.
