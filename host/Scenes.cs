@@ -44,7 +44,7 @@ public static class Scenes
 		return book;
 	}
 
-	// The tutorial popups ("TutorialPopup<name>") and the map: overlays NCGUI shows.
+	// The tutorial popups ("TutorialPopup<name>"), the map and the meanwhile popup: overlays NCGUI shows.
 	static void TutorialOverlays()
 	{
 		foreach (string name in new[] { "Clue", "InvTut", "Combine", "Map", "Rubicund", "RightClickReminder", "SebastianHelp", "SebastianTalk",
@@ -168,7 +168,15 @@ public static class Scenes
 			else if (typeof(Component).IsAssignableFrom(field.FieldType))
 				field.SetValue(gui, Child(root, field.Name, typeof(RectTransform), field.FieldType == typeof(Transform) ? typeof(RectTransform) : field.FieldType).GetComponent(field.FieldType));
 		}
+		HintAndMapButtons(gui);
 		return root;
+	}
+
+	// The hint button and the map button: each click tells NCGUI, which Gui reads in its Update.
+	static void HintAndMapButtons(NCGUI gui)
+	{
+		gui.hintButton.onClick.AddListener(gui.HintClicked);
+		gui.MapButton.AddComponent<Button>().onClick.AddListener(gui.MapClicked);
 	}
 
 	// The speech bubble template that NCGUI clones for each line: its text, tails and rails.

@@ -85,4 +85,13 @@ public class TutorialTests : GameTest
 		Assert.NotNull(GameObject.Find("MapOverlay"));
 		AssertNoErrors();
 	}
+
+	[Fact]
+	public void TheHintButtonMarksTheHotspotsAsSpaceDoes()
+	{
+		Cabin();
+		Assert.True(Program.Press("hintButton"));
+		Engine.RunSeconds(1.6f);
+		Assert.Equal(2, Object.FindObjectsOfType<SpriteRenderer>().Count(r => r.name.StartsWith("TheX") && r.enabled));
+	}
 }
