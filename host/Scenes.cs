@@ -31,6 +31,57 @@ public static class Scenes
 		Engine.RegisterPrefab("GUI/Overlays/CreditsOverlayFromVolcano", CreditsOverlayFromVolcano);
 		Engine.RegisterPrefab("GUI/Overlays/CreditsOverlay", CreditsOverlay);
 		Engine.RegisterPrefab("GUI/Overlays/ExtrasMenuOverlay", ExtrasMenuOverlay);
+		TutorialOverlays();
+		Engine.RegisterPrefab("GUI/Overlays/Closeup Locket New", () => GuiOverlay("Closeup Locket New"));
+		Engine.RegisterPrefab("GUI/Overlays/CloseUp Log Book", LogBook);
+	}
+
+	// The logbook close-up: its page animator and the buttons that turn to and read each page.
+	static GameObject LogBook()
+	{
+		GameObject book = GuiOverlay("CloseUp Log Book", typeof(Animator), typeof(DockingBoardLogBookControllerScript));
+		book.GetComponent<Animator>().AddParameter("tPageZeroToTwo", AnimatorControllerParameterType.Trigger);
+		book.GetComponent<Animator>().AddParameter("tPageZeroToThree", AnimatorControllerParameterType.Trigger);
+		DockingBoardLogBookControllerScript pages = book.GetComponent<DockingBoardLogBookControllerScript>();
+		foreach (UnityAction action in new UnityAction[] { pages.GotoOne, pages.GotoTwo, pages.GotoThree, pages.InspectOne, pages.InspectTwo, pages.InspectThree })
+			Child(book, action.Method.Name, typeof(RectTransform), typeof(Button)).GetComponent<Button>().onClick.AddListener(action);
+		return book;
+	}
+
+	// The tutorial popups ("TutorialPopup<name>"), the map and the meanwhile popup: overlays NCGUI shows.
+	static void TutorialOverlays()
+	{
+		foreach (string name in new[] { "Clue", "InvTut", "Combine", "Map", "Rubicund", "RightClickReminder", "SebastianHelp", "SebastianTalk",
+			"RememberSebastianHelp", "ClickBloodbeard", "ClickMop" })
+			Engine.RegisterPrefab("GUI/Overlays/TutorialPopup" + name, () => TutorialPopup("TutorialPopup" + name));
+		Engine.RegisterPrefab("GUI/Overlays/MapOverlay", () => GuiOverlay("MapOverlay"));
+		Engine.RegisterPrefab("GUI/Overlays/MeanwhileOverlay", () =>
+		{
+			GameObject popup = GuiOverlay("MeanwhileOverlay", typeof(MeanwhilePopup));
+			Child(popup, "BgTrans", typeof(RectTransform), typeof(Image));
+			Child(popup, "HintText", typeof(RectTransform), typeof(Text));
+			return popup;
+		});
+	}
+
+	// An overlay NCGUI shows: its NCGUIOverlay and the components given.
+	public static GameObject GuiOverlay(string name, params Type[] more)
+	{
+		GameObject go = Overlay(name);
+		go.AddComponent<NCGUIOverlay>();
+		foreach (Type t in more) go.AddComponent(t);
+		return go;
+	}
+
+	// A tutorial popup: the dimmed background, the hint text and the button that closes it.
+	static GameObject TutorialPopup(string name)
+	{
+		GameObject popup = GuiOverlay(name, typeof(TutorialPopup));
+		Child(popup, "BgTrans", typeof(RectTransform), typeof(Image));
+		Child(popup, "HintText", typeof(RectTransform), typeof(Text));
+		GameObject close = Child(popup, "FreeToScene", typeof(RectTransform), typeof(Button));
+		close.GetComponent<Button>().onClick.AddListener(popup.GetComponent<TutorialPopup>().ClosePopup);
+		return popup;
 	}
 
 	static void BuildLoadingScene()
@@ -62,6 +113,7 @@ public static class Scenes
 		events.ThePickerPrefab = Picker("Picker");
 		events.TheCharacterPickerPrefab = Picker("CharacterPicker");
 		events.ThePickerExitPrefab = Picker("ExitPicker");
+		HintMarks(go.GetComponent<Gui>());
 		PersistentScript persistent = go.GetComponent<PersistentScript>();
 		persistent.UnitsPerSecond = 3f;
 		persistent.Mastermixer = new AudioMixer("Mastermixer", "Unpaused", "Paused", "LevelChange");
@@ -69,6 +121,13 @@ public static class Scenes
 		persistent.paused = persistent.Mastermixer.FindSnapshot("Paused");
 		persistent.levelChange = persistent.Mastermixer.FindSnapshot("LevelChange");
 		return go;
+	}
+
+	// The hint marks' prefabs: the X Gui puts on each hotspot and the arrow on each exit.
+	static void HintMarks(Gui gui)
+	{
+		gui.TheX = Engine.BuildAsset(() => new GameObject("TheX", typeof(SpriteRenderer), typeof(MoveObject)));
+		gui.TheArrowAsHint = Engine.BuildAsset(() => new GameObject("TheArrowAsHint", typeof(SpriteRenderer), typeof(MoveObject)));
 	}
 
 	// A picker prefab: touch builds show it over a tapped hotspot; its left half is a left click,
@@ -113,7 +172,15 @@ public static class Scenes
 			else if (typeof(Component).IsAssignableFrom(field.FieldType))
 				field.SetValue(gui, Child(root, field.Name, typeof(RectTransform), field.FieldType == typeof(Transform) ? typeof(RectTransform) : field.FieldType).GetComponent(field.FieldType));
 		}
+		HintAndMapButtons(gui);
 		return root;
+	}
+
+	// The hint button and the map button: each click tells NCGUI, which Gui reads in its Update.
+	static void HintAndMapButtons(NCGUI gui)
+	{
+		gui.hintButton.onClick.AddListener(gui.HintClicked);
+		gui.MapButton.AddComponent<Button>().onClick.AddListener(gui.MapClicked);
 	}
 
 	// The speech bubble template that NCGUI clones for each line: its text, tails and rails.
