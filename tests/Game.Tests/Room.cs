@@ -5,9 +5,11 @@ using UnityEngine;
 // scene 0 from the host's builder, and loads it as the engine loads a scene.
 public static class Room
 {
-	// Scene 0 with the objects the game keeps from it, then the room's scene under its build index.
+	// Scene 0 with the objects the game keeps from it, then the room's scene under its build index
+	// (the host's other scenes, such as the loading scene 40, registered as the start does).
 	public static void Load(int level, Action build)
 	{
+		Scenes.Register();
 		Engine.RegisterScene(0, Scenes.LoadingScene, Scenes.PersistentObjects);
 		Engine.LoadFirstScene(0);
 		Engine.Step();
@@ -78,6 +80,18 @@ public static class Room
 		T hotspot = go.GetComponent<T>();
 		hotspot.LocalizedNameNo = localizedNameNo;
 		return hotspot;
+	}
+
+	// An inventory item's prefab (an engine asset under "InventoryItemPrefabs/<lowercase name>Prefab"):
+	// its sprite is the icon, its script answers when the item is examined or used on another.
+	public static void Item(string name, Type script = null)
+	{
+		Engine.RegisterPrefab("InventoryItemPrefabs/" + name.ToLower() + "Prefab", () =>
+		{
+			GameObject go = new GameObject(name + "Prefab", typeof(SpriteRenderer), script ?? typeof(GeneralInventoryScript));
+			go.GetComponent<SpriteRenderer>().sprite = Sprite.Create(new Texture2D(80, 80), new Rect(0, 0, 80, 80), new Vector2(0.5f, 0.5f));
+			return go;
+		});
 	}
 
 	// The screen point where a world point on the camera's view shows.

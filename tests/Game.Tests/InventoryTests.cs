@@ -1,0 +1,78 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class InventoryTests : GameTest
+{
+	static readonly Vector3 HorseshoeAt = new Vector3(-1f, -1f, 21.5f);
+	static readonly Vector3 BoardAt = new Vector3(2f, 1f, 21.5f);
+
+	// The cabin with the horseshoe and the departure board; held: items saved in the inventory before.
+	void Cabin(string held = "")
+	{
+		foreach (string item in new[] { "Horseshoe", "Boards", "Port Rubicund Tag", "Port Rubicund Tag with Tape" }) Room.Item(item);
+		Room.Item("Parcel Tape", typeof(ParcelTapeInventoryScript));
+		if (held != "") PlayerPrefs.SetString("InInventory", held);
+		Room.Load(3, () =>
+		{
+			Room.Camera(typeof(FunAnimator));
+			Room.Background<CabinBG>(new Vector3(-3f, -3f, 21.99f));
+			Room.Walkway("Floor", new Vector3(0f, -3.5f, 22f), new Vector2(10f, 3f));
+			Room.Hotspot<CabinHorseShoeScript>("Horseshoe", HorseshoeAt, new Vector2(1f, 1f));
+			Room.Hotspot<CabinDeptBoardScript>("Departure Board", BoardAt, new Vector2(1f, 1f));
+		});
+		Engine.RunSeconds(6f);
+	}
+
+	static void Tap(Vector3 world)
+	{
+		Engine.BeginTouch(Room.Screen(world));
+		Engine.Step();
+		Engine.EndTouch();
+		Engine.Step();
+		Engine.RunSeconds(0.3f);
+	}
+
+	// The inventory list's entries, as the GUI shows them.
+	static string[] Shown()
+	{
+		return Object.FindObjectsOfType<NCGUIGenericUIListElement>().Where(e => e.PartOfInventory).Select(e => e.HoverString).OrderBy(s => s).ToArray();
+	}
+
+	// A click on an item in the inventory list, as the event system sends it.
+	static void ClickItem(string item, PointerEventData.InputButton button = PointerEventData.InputButton.Left)
+	{
+		NCGUIGenericUIListElement element = Object.FindObjectsOfType<NCGUIGenericUIListElement>().First(e => e.PartOfInventory && e.HoverString == item);
+		element.OnPointerClick(new PointerEventData(EventSystem.current) { button = button });
+		Engine.RunSeconds(0.3f);
+	}
+
+	static string Bubble()
+	{
+		return string.Join(" | ", Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
+	}
+
+	static string Held() { return PlayerPrefs.GetString("ActiveInventory", ""); }
+
+	[Fact]
+	public void CollectingTheHorseshoePutsItInTheInventoryAndHidesItAlsoOnTheNextVisit()
+	{
+		Cabin();
+		Tap(HorseshoeAt);
+		Tap(HorseshoeAt + new Vector3(-0.5f, 0.3f, 0));
+		Engine.RunSeconds(6f);
+		Assert.Equal("Horseshoe", PlayerPrefs.GetString("InInventory", ""));
+		Assert.Equal(new[] { "Horseshoe" }, Shown());
+		Assert.False(GameObject.Find("Horseshoe").GetComponent<SpriteRenderer>().enabled);
+		AssertNoErrors();
+
+		// Back into the cabin as a room change does (through the loading scene 40).
+		Object.FindObjectOfType<BackgroundEventsClass>().LoadLevelForApp(3);
+		Engine.RunSeconds(8f);
+		Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+		Assert.False(GameObject.Find("Horseshoe").GetComponent<SpriteRenderer>().enabled);
+	}
+}
