@@ -99,7 +99,8 @@ public static class Scenes
 		gui.DialogChoices = List(root, "DialogChoices");
 		gui.DialogueBase = gui.DialogChoices.gameObject;
 		gui.InventoryChoices = List(root, "InventoryChoices");
-		gui.inventoryPanel = Child(root, "InventoryPanel", typeof(RectTransform), typeof(NCGUIPullTabPanel)).GetComponent<NCGUIPullTabPanel>();
+		gui.inventoryPanel = InventoryPanel(root, gui);
+		gui.inventoryPicker = InventoryPicker(root, gui);
 		gui.concealables = new GameObject[0];
 		// Every other part NCGUI binds: an object of that name with the component the field holds.
 		foreach (FieldInfo field in typeof(NCGUI).GetFields(BindingFlags.Public | BindingFlags.Instance))
@@ -110,6 +111,28 @@ public static class Scenes
 				field.SetValue(gui, Child(root, field.Name, typeof(RectTransform), field.FieldType == typeof(Transform) ? typeof(RectTransform) : field.FieldType).GetComponent(field.FieldType));
 		}
 		return root;
+	}
+
+	// The inventory's pull-tab drawer: a tap on it pulls it out, and pulled out it has the list shown.
+	static NCGUIPullTabPanel InventoryPanel(GameObject root, NCGUI gui)
+	{
+		NCGUIPullTabPanel panel = Child(root, "InventoryPanel", typeof(RectTransform), typeof(NCGUIPullTabPanel)).GetComponent<NCGUIPullTabPanel>();
+		panel.MovementRange = new Vector2(0f, 200f);
+		panel.onClick = new UnityEvent();
+		panel.onClick.AddListener(panel.ShowInventory);
+		panel.onUnseat = new UnityEvent();
+		panel.onUnseat.AddListener(gui.RebuildInventory);
+		panel.onSeat = new UnityEvent();
+		return panel;
+	}
+
+	// The picker over a tapped inventory item (touch builds): its hand uses the item, its eye examines it.
+	static GameObject InventoryPicker(GameObject root, NCGUI gui)
+	{
+		GameObject picker = Child(root, "InventoryPicker", typeof(RectTransform), typeof(RawImage));
+		Child(picker, "InventoryPickerHand", typeof(RectTransform), typeof(Image), typeof(Button)).GetComponent<Button>().onClick.AddListener(gui.InvPickerHand);
+		Child(picker, "InventoryPickerSpy", typeof(RectTransform), typeof(Image), typeof(Button)).GetComponent<Button>().onClick.AddListener(gui.InvPickerSpy);
+		return picker;
 	}
 
 	// The speech bubble template that NCGUI clones for each line: its text, tails and rails.

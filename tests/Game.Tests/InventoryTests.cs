@@ -50,6 +50,21 @@ public class InventoryTests : GameTest
 		Engine.RunSeconds(0.3f);
 	}
 
+	// A tap on the inventory's pull tab, as the event system sends it: the drawer comes out with the list.
+	static void OpenInventory()
+	{
+		Object.FindObjectOfType<NCGUIPullTabPanel>().OnPointerClick(new PointerEventData(EventSystem.current));
+		Engine.RunSeconds(0.5f);
+	}
+
+	// On touch a tap on an item opens its picker: its hand takes the item, its eye examines it.
+	static void TakeItem(string item)
+	{
+		ClickItem(item);
+		Assert.True(Program.Press("InventoryPickerHand"));
+		Engine.RunSeconds(0.3f);
+	}
+
 	static string Bubble()
 	{
 		return string.Join(" | ", Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
@@ -74,5 +89,61 @@ public class InventoryTests : GameTest
 		Engine.RunSeconds(8f);
 		Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
 		Assert.False(GameObject.Find("Horseshoe").GetComponent<SpriteRenderer>().enabled);
+	}
+
+	[Fact]
+	public void TheBoardsUsedOnTheDepartureBoardLeaveTheInventoryAndLevel35Loads()
+	{
+		Cabin("Boards");
+		OpenInventory();
+		TakeItem("Boards");
+		Assert.Equal("Boards", Held());
+		Tap(BoardAt);
+		Engine.RunSeconds(8f);
+		Assert.Equal(35, SceneManager.GetActiveScene().buildIndex);
+		Assert.Equal("", PlayerPrefs.GetString("InInventory", ""));
+		Assert.Equal("", Held());
+	}
+
+	[Fact]
+	public void AnotherItemOnTheDepartureBoardGetsItsLineAndStaysInTheInventory()
+	{
+		Cabin("Horseshoe;Boards");
+		OpenInventory();
+		TakeItem("Horseshoe");
+		Tap(BoardAt);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal("That won't fit on the board.", Bubble());
+		Engine.RunSeconds(4f);
+		Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+		Assert.Equal(new[] { "Boards", "Horseshoe" }, Shown());
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void TheHeldTagOnTheParcelTapeRunsTheTapesScript()
+	{
+		Cabin("Port Rubicund Tag;Parcel Tape");
+		OpenInventory();
+		TakeItem("Port Rubicund Tag");
+		OpenInventory();
+		ClickItem("Parcel Tape");
+		Engine.RunSeconds(2f);
+		Assert.Equal("Port Rubicund Tag with Tape", PlayerPrefs.GetString("InInventory", ""));
+		Assert.Equal(new[] { "Port Rubicund Tag with Tape" }, Shown());
+		Assert.Equal("", Held());
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void ARightClickInTheInventoryDropsTheHeldItem()
+	{
+		Cabin("Horseshoe;Boards");
+		OpenInventory();
+		TakeItem("Horseshoe");
+		OpenInventory();
+		ClickItem("Boards", PointerEventData.InputButton.Right);
+		Assert.Equal("", Held());
+		Assert.Equal(new[] { "Boards", "Horseshoe" }, Shown());
 	}
 }
