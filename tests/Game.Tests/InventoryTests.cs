@@ -37,13 +37,15 @@ public class InventoryTests : GameTest
 	}
 
 	// The inventory list's entries, as the GUI shows them.
-	static string[] Shown()
+	internal static string[] Shown()
 	{
 		return Object.FindObjectsOfType<NCGUIGenericUIListElement>().Where(e => e.PartOfInventory).Select(e => e.HoverString).OrderBy(s => s).ToArray();
 	}
 
+	// The inventory GUI as the player works it (the cellar's tests use it too).
+
 	// A click on an item in the inventory list, as the event system sends it.
-	static void ClickItem(string item, PointerEventData.InputButton button = PointerEventData.InputButton.Left)
+	internal static void ClickItem(string item, PointerEventData.InputButton button = PointerEventData.InputButton.Left)
 	{
 		NCGUIGenericUIListElement element = Object.FindObjectsOfType<NCGUIGenericUIListElement>().First(e => e.PartOfInventory && e.HoverString == item);
 		element.OnPointerClick(new PointerEventData(EventSystem.current) { button = button });
@@ -51,14 +53,14 @@ public class InventoryTests : GameTest
 	}
 
 	// A tap on the inventory's pull tab, as the event system sends it: the drawer comes out with the list.
-	static void OpenInventory()
+	internal static void OpenInventory()
 	{
 		Object.FindObjectOfType<NCGUIPullTabPanel>().OnPointerClick(new PointerEventData(EventSystem.current));
 		Engine.RunSeconds(0.5f);
 	}
 
 	// On touch a tap on an item opens its picker: its hand takes the item, its eye examines it.
-	static void TakeItem(string item)
+	internal static void TakeItem(string item)
 	{
 		ClickItem(item);
 		Assert.True(Program.Press("InventoryPickerHand"));
