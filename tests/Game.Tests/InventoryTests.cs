@@ -123,6 +123,18 @@ public class InventoryTests : GameTest
 	}
 
 	[Fact]
+	public void AnItemExaminedThroughItsPickerGetsOneOfTheBaseReplies()
+	{
+		Cabin("Horseshoe");
+		OpenInventory();
+		ClickItem("Horseshoe");
+		Assert.True(Program.Press("InventoryPickerSpy"));
+		Engine.RunSeconds(0.5f);
+		Assert.Contains(Bubble(), new[] { "Just what it looks like.", "That won't work.", "No.", "Not a chance.", "Nope." });
+		Assert.Equal("", Held());
+	}
+
+	[Fact]
 	public void TheHeldTagOnTheParcelTapeRunsTheTapesScript()
 	{
 		Cabin("Port Rubicund Tag;Parcel Tape");
