@@ -2,7 +2,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 public class InventoryTests : GameTest
@@ -36,13 +35,13 @@ public class InventoryTests : GameTest
 		Engine.RunSeconds(0.3f);
 	}
 
+	// The inventory GUI as the player works it (the cellar's tests use it too).
+
 	// The inventory list's entries, as the GUI shows them.
 	internal static string[] Shown()
 	{
 		return Object.FindObjectsOfType<NCGUIGenericUIListElement>().Where(e => e.PartOfInventory).Select(e => e.HoverString).OrderBy(s => s).ToArray();
 	}
-
-	// The inventory GUI as the player works it (the cellar's tests use it too).
 
 	// A click on an item in the inventory list, as the event system sends it.
 	internal static void ClickItem(string item, PointerEventData.InputButton button = PointerEventData.InputButton.Left)

@@ -84,7 +84,8 @@ public class LeaveRoomTests : GameTest
 		});
 		Engine.RunSeconds(3f);
 		Tap(exitAt);
-		Assert.True(GameObject.Find("ExitPicker(Clone)").activeInHierarchy);
+		Assert.True(Vector2.Distance(GameObject.Find("ExitPicker(Clone)").transform.position, exitAt) < 1.5f);
+		Assert.True(Vector2.Distance(GameObject.Find("Picker(Clone)").transform.position, exitAt) > 1.5f);
 		Tap(exitAt + new Vector3(-0.5f, 0.3f, 0));
 		Engine.RunSeconds(10f);
 		Assert.Equal(new[] { 0, 21, 40, 22 }, ScenesLoaded());
