@@ -143,4 +143,18 @@ public class CellarLabelTests : GameTest
 		Assert.False(Shows("Brown Label Sour"));
 		Assert.Equal("", PlayerPrefs.GetString("InInventory", ""));
 	}
+
+	[Fact]
+	public void TheLabelsOnTheFloorArePickedUpIntoTheInventory()
+	{
+		Cellar("");
+		Vector3 pile = new Vector3(-4f, 3.5f, 21.5f);
+		Tap(pile);
+		Tap(pile + new Vector3(-0.5f, 0.3f, 0));
+		Engine.RunSeconds(8f);
+		Assert.Equal(new[] { "Label 2", "Label 5", "Label 6" }, InventoryTests.Shown());
+		Assert.False(Shows("Label 2"));
+		Assert.True(Flag("Label 2Invisible"));
+		AssertNoErrors();
+	}
 }
