@@ -44,6 +44,7 @@ namespace UnityEngine.Events
 	{
 		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
 		public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
-		public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in calls.Cast<UnityAction<T0>>().ToArray()) a(arg0); }
+		// A listener without the parameter (set in a scene file as a method taking none) is called without it.
+		public void Invoke(T0 arg0) { foreach (Delegate d in calls.ToArray()) if (d is UnityAction<T0> a) a(arg0); else ((UnityAction)d)(); }
 	}
 }

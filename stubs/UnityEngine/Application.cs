@@ -11,10 +11,10 @@ namespace UnityEngine
 	{
 		static string dataPath;
 
-		/// <summary>The save folder; the host or a test sets it through Engine.PersistentDataPath.</summary>
+		/// <summary>The save folder, which exists as in the engine; the host or a test sets it through Engine.PersistentDataPath.</summary>
 		public static string persistentDataPath
 		{
-			get { return dataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".game-standin"); }
+			get { return Directory.CreateDirectory(dataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".game-standin")).FullName; }
 			internal set { dataPath = value; }
 		}
 		public static SystemLanguage systemLanguage { get; internal set; } = SystemLanguage.English;

@@ -33,7 +33,23 @@ namespace UnityEngine
 						for (int i = 0; i < a.Length; i++) if (!ReferenceEquals(a[i], null) && map.TryGetValue(a[i], out Object c)) a[i] = c;
 						f.SetValue(this, a);
 					}
+					else if (v is Array structs && f.FieldType.GetElementType().IsValueType && !f.FieldType.GetElementType().IsPrimitive)
+						f.SetValue(this, RemapStructs(structs, map));
 				}
+		}
+		// Serialized structs in an array (e.g. a list of entries, each naming an object): their references are remapped too.
+		static Array RemapStructs(Array arr, Dictionary<Object, Object> map)
+		{
+			var a = (Array)arr.Clone();
+			FieldInfo[] fields = arr.GetType().GetElementType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			for (int i = 0; i < a.Length; i++)
+			{
+				object boxed = a.GetValue(i);
+				foreach (FieldInfo f in fields)
+					if (f.GetValue(boxed) is Object o && !ReferenceEquals(o, null) && map.TryGetValue(o, out Object copy)) f.SetValue(boxed, copy);
+				a.SetValue(boxed, i);
+			}
+			return a;
 		}
 		internal override bool IsAlive { get { return !destroyed && owner != null && !owner.destroyed; } }
 

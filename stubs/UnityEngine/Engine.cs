@@ -106,6 +106,8 @@ namespace UnityEngine
 
 		/// <summary>Registers a prefab: Resources.Load of this path gives an object built by this method.</summary>
 		public static void RegisterPrefab(string path, Func<GameObject> build) { prefabBuilders[path] = build; prefabs.Remove(path); }
+		/// <summary>A listener as a scene file sets it: a method taking no parameter on an event that passes one (a toggle's or field's change).</summary>
+		public static void AddVoidListener<T0>(Events.UnityEvent<T0> e, Events.UnityAction call) { e.calls.Add(call); }
 		internal static GameObject Prefab(string path)
 		{
 			if (prefabs.TryGetValue(path, out GameObject go) && go) return go;
