@@ -27,6 +27,12 @@ public static class Scenes
 		Engine.RegisterScene(42, "IntroLoader", () => new GameObject("IntroLoader").AddComponent<IntroLoaderScript>());
 		Engine.RegisterScene(43, "HexEntry", () => new GameObject("Preloader").AddComponent<PreloaderScript>());
 		Engine.RegisterPrefab("GUI/Overlays/Logos", () => Overlay("Logos"));
+		Engine.RegisterPrefab("GUI/Overlays/PauseMenuOverlay", PauseMenuOverlay);
+		Engine.RegisterPrefab("GUI/Overlays/FilePanelOverlay", FilePanelOverlay);
+		Engine.RegisterPrefab("InterimCamera", () => new GameObject("InterimCamera", typeof(Camera)));
+		Engine.RegisterPrefab("GUI/Overlays/SettingsMenuOverlay", SettingsMenuOverlay);
+		Engine.RegisterPrefab("GUI/Overlays/ExtrasMenuOverlay", ExtrasMenuOverlay);
+		Engine.RegisterPrefab("GUI/Overlays/RoguesGalleryOverlay", RoguesGalleryOverlay);
 	}
 
 	static void BuildLoadingScene()
@@ -171,5 +177,148 @@ public static class Scenes
 	public static GameObject Overlay(string name)
 	{
 		return new GameObject(name, typeof(RectTransform));
+	}
+
+	static GameObject Button(GameObject parent, string name, UnityAction action)
+	{
+		GameObject go = Child(parent, name, typeof(RectTransform), typeof(Image), typeof(Button));
+		go.GetComponent<Button>().image = go.GetComponent<Image>();
+		if (action != null) go.GetComponent<Button>().onClick.AddListener(action);
+		return go;
+	}
+
+	static Text Label(GameObject parent, string name, string text = "")
+	{
+		Text label = Child(parent, name, typeof(RectTransform), typeof(Text)).GetComponent<Text>();
+		label.text = text;
+		return label;
+	}
+
+	// A toggle whose change calls a handler that reads the toggle itself.
+	static Toggle Toggle(GameObject parent, string name, UnityAction action)
+	{
+		Toggle toggle = Child(parent, name, typeof(RectTransform), typeof(Toggle)).GetComponent<Toggle>();
+		Engine.AddVoidListener(toggle.onValueChanged, action);
+		return toggle;
+	}
+
+	// The pause menu over a room: save, load, settings, back to the game, quit.
+	static GameObject PauseMenuOverlay()
+	{
+		GameObject go = new GameObject("PauseMenuOverlay", typeof(RectTransform), typeof(NCGUIOverlay));
+		NCGUIOverlay overlay = go.GetComponent<NCGUIOverlay>();
+		overlay.PauseGameOnLoad = true;
+		Button(go, "SaveGame", overlay.SaveGameOverlay);
+		Button(go, "LoadGame", overlay.LoadGameOverlay);
+		Button(go, "Resume", overlay.CloseOverlay);
+		Button(go, "QuitGame", overlay.QuitGame);
+		return go;
+	}
+
+	// The file panel for saving and loading: the name field and the save list in save mode, the
+	// list of saves in load mode, the picture of the chosen save, accept and the replace question.
+	static GameObject FilePanelOverlay()
+	{
+		GameObject go = new GameObject("FilePanelOverlay", typeof(RectTransform), typeof(NCGUIOverlay), typeof(NCGUIDialogWindow));
+		NCGUIDialogWindow panel = go.GetComponent<NCGUIDialogWindow>();
+		// The panel hides itself after a save: the overlay then closes.
+		go.GetComponent<NCGUIOverlay>().AutoTerminateOnInactive = go;
+		panel.Header = Label(go, "Header");
+		panel.WatchedInput = Child(go, "SaveName", typeof(RectTransform), typeof(InputField)).GetComponent<InputField>();
+		NCGUIGenericUIList saveList = List(go, "SaveList"), loadList = List(go, "LoadList");
+		panel.modeLists = new[]
+		{
+			new NCGUIDialogWindow.modeListEntry { set = NCGUIDialogWindow.DialogModeID.Save, List = saveList },
+			new NCGUIDialogWindow.modeListEntry { set = NCGUIDialogWindow.DialogModeID.Load, List = loadList },
+		};
+		panel.configurationSets = new[]
+		{
+			new NCGUIDialogWindow.visibilityBindingSetEntry { set = NCGUIDialogWindow.DialogModeID.Save, Element = panel.WatchedInput.gameObject },
+			new NCGUIDialogWindow.visibilityBindingSetEntry { set = NCGUIDialogWindow.DialogModeID.Save, Element = saveList.gameObject },
+			new NCGUIDialogWindow.visibilityBindingSetEntry { set = NCGUIDialogWindow.DialogModeID.Load, Element = loadList.gameObject },
+		};
+		panel.ImagePreview = Child(go, "Preview", typeof(RectTransform), typeof(Image)).GetComponent<Image>();
+		panel.AcceptButton = Button(go, "Accept", panel.TriggerAccept).GetComponent<Button>();
+		panel.replaceWarning = Child(go, "ReplaceWarning", typeof(RectTransform));
+		Button(panel.replaceWarning, "ReplaceYes", panel.SetReplaceFalse);
+		Button(panel.replaceWarning, "ReplaceNo", panel.NoToReplace);
+		return go;
+	}
+
+	// The settings: language and quality choices, text speed and the other toggles, the volume
+	// steps and their shown values, the voice languages; closing it reloads the start after a
+	// language change.
+	static GameObject SettingsMenuOverlay()
+	{
+		GameObject go = new GameObject("SettingsMenuOverlay", typeof(RectTransform), typeof(NCGUIOverlay), typeof(SettingsScript));
+		NCGUIOverlay overlay = go.GetComponent<NCGUIOverlay>();
+		SettingsScript settings = go.GetComponent<SettingsScript>();
+		overlay.InvokeOnClose = new UnityEvent();
+		overlay.InvokeOnClose.AddListener(overlay.ReloadIntro);
+		Toggle(go, "ToggleDE", settings.ToggleLanguageToGerman);
+		Toggle(go, "ToggleEN", settings.ToggleLanguageToEnglish);
+		Toggle(go, "ToggleIT", settings.ToggleLanguageToItalian);
+		Toggle(go, "ToggleES", settings.ToggleLanguageToSpanish);
+		Toggle(go, "ToggleFR", settings.ToggleLanguageToFrench);
+		Toggle(go, "ToggleGood", settings.ToggleDisplayToGood);
+		Toggle(go, "ToggleBetter", settings.ToggleDisplayToBetter);
+		Toggle(go, "ToggleBest", settings.ToggleDisplayToBest);
+		Toggle(go, "ToggleClick", settings.ClickToContinue);
+		Toggle(go, "ToggleShake", settings.ToggleAntiShake);
+		Toggle(go, "ToggleDyslexic", settings.ToggleDyslexic);
+		Toggle(go, "ToggleTouch", settings.TouchScreen);
+		settings.VOToggle = Toggle(go, "ToggleVO", settings.EnableEnglishVoiceOver).gameObject;
+		settings.LanguageWarning = Child(go, "LanguageWarning", typeof(RectTransform));
+		Button(settings.LanguageWarning, "AcceptWarning", settings.AcceptLanguageWarning);
+		Button(settings.LanguageWarning, "DeclineWarning", settings.HideLanguageWarning);
+		settings.LanguageWarning.SetActive(false);
+		Label(go, "CurrentMusicValue");
+		Label(go, "CurrentSoundValue");
+		Button(go, "MusicUp", settings.IncreaseMusicVolume);
+		Button(go, "MusicDown", settings.DecreaseMusicVolume);
+		Button(go, "SoundUp", settings.IncreaseSoundVolume);
+		Button(go, "SoundDown", settings.DecreaseSoundVolume);
+		Button(go, "VoiceDE", settings.ToggleAudioToGerman);
+		Button(go, "VoiceEN", settings.ToggleAudioToEnglish);
+		Button(go, "VoiceIT", settings.ToggleAudioToItalian);
+		Button(go, "VoiceES", settings.ToggleAudioToSpanish);
+		Button(go, "VoiceFR", settings.ToggleAudioToFrench);
+		Button(go, "VoiceOff", settings.ToggleAudioOff);
+		return go;
+	}
+
+	// The extras: the links, the achievements, the version text that counts taps and the hidden
+	// level button. The backers' gallery opens from here (TryPushOverlay "RoguesGalleryOverlay").
+	static GameObject ExtrasMenuOverlay()
+	{
+		GameObject go = new GameObject("ExtrasMenuOverlay", typeof(RectTransform), typeof(NCGUIOverlay), typeof(ExtrasMobileSwitcher));
+		NCGUIOverlay overlay = go.GetComponent<NCGUIOverlay>();
+		ExtrasMobileSwitcher switcher = go.GetComponent<ExtrasMobileSwitcher>();
+		Button(go, "News", overlay.ToNews);
+		Button(go, "HiddenArmada", overlay.ToHiddenArmada);
+		Button(go, "ASH", overlay.ToASH);
+		Button(go, "Twitter", overlay.ToTwitter);
+		Button(go, "Facebook", overlay.ToFacebook);
+		Button(go, "Store", overlay.ToStore);
+		Button(go, "Achievements", overlay.ToGameCenter);
+		switcher.VersionText = Label(Button(go, "Version", switcher.VersionButtonClicked), "VersionText", "v1.0.");
+		Button(go, "LevelJump", switcher.SetNewLevel);
+		return go;
+	}
+
+	// The backers' gallery: the name list, the search field, the portrait with its nameplate and
+	// the two plaques shown for a name without a portrait.
+	static GameObject RoguesGalleryOverlay()
+	{
+		GameObject go = new GameObject("RoguesGalleryOverlay", typeof(RectTransform), typeof(NCGUIOverlay), typeof(RoguesGallery));
+		RoguesGallery gallery = go.GetComponent<RoguesGallery>();
+		gallery.NameList = List(go, "NameList");
+		gallery.nameSearch = Child(go, "NameSearch", typeof(RectTransform), typeof(InputField)).GetComponent<InputField>();
+		Engine.AddVoidListener(gallery.nameSearch.onValueChanged, gallery.FireSearch);
+		gallery.Portrait = Child(go, "Portrait", typeof(RectTransform), typeof(Image)).GetComponent<Image>();
+		gallery.Nameplate = Label(go, "Nameplate");
+		gallery.redPlaque = new Texture2D(300, 400) { name = "RedPlaque" };
+		gallery.goldPlaque = new Texture2D(300, 400) { name = "GoldPlaque" };
+		return go;
 	}
 }
