@@ -156,6 +156,7 @@ public static class Scenes
 	{
 		GameObject intro = new GameObject("IntroSequence", typeof(Animator), typeof(AudioSource), typeof(SequenceFunctions));
 		intro.GetComponent<Animator>().AddParameter("Lang", AnimatorControllerParameterType.Int);
+		intro.GetComponent<Animator>().AddParameter("tLeadIn", AnimatorControllerParameterType.Trigger);
 		SequenceFunctions menu = intro.GetComponent<SequenceFunctions>();
 		GameObject buttons = Child(intro, "MenuButtonList", typeof(RectTransform), typeof(VerticalLayoutGroup));
 		Child(intro, "MenuShadowList", typeof(RectTransform), typeof(VerticalLayoutGroup));

@@ -1,0 +1,163 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class SettingsTests : GameTest
+{
+	static readonly Vector3 BinAt = new Vector3(2f, -1f, 21.5f);
+
+	// The start as the build has it, to the start menu; its Settings button opens the settings.
+	static void StartMenu()
+	{
+		Scenes.Start();
+		Engine.RegisterScene(3, "Room 3", () =>
+		{
+			Room.Camera(typeof(FunAnimator));
+			Room.Background<CabinBG>(new Vector3(-3f, -3f, 21.99f));
+			Room.Walkway("Floor", new Vector3(0f, -3.5f, 22f), new Vector2(10f, 3f));
+			Room.Hotspot<CabinBinScript>("Bin", BinAt, new Vector2(1f, 1f));
+		});
+		Engine.RunSeconds(12f);
+	}
+
+	static void OpenSettings()
+	{
+		Assert.True(Program.Press("Settings"));
+		Program.Send("IntroSequence", "TriggerPrimedTransition", null);
+		Engine.RunSeconds(1f);
+		Assert.NotNull(GameObject.Find("SettingsMenuOverlay"));
+	}
+
+	void Restart()
+	{
+		ResetGameStatics();
+		Engine.Reset();
+		Engine.PersistentDataPath = SaveFolder;
+		Engine.ResourceFolders.Add(Path.Combine(AppContext.BaseDirectory, "Data", "Resources"));
+		StartMenu();
+	}
+
+	static void Press(string name, int times = 1)
+	{
+		for (int i = 0; i < times; i++) Assert.True(Program.Press(name));
+		Engine.Step();
+	}
+
+	static Toggle Toggle(string name) { return GameObject.Find(name).GetComponent<Toggle>(); }
+	static string Shown(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
+
+	static float Mixer(string parameter)
+	{
+		GameObject.Find("PersistentSettings").GetComponent<PersistentScript>().Mastermixer.GetFloat(parameter, out float value);
+		return value;
+	}
+
+	// From the start menu into the cabin, then the bin examined: a tap opens the picker, a tap on its right half examines.
+	static void ExamineTheBinInTheCabin()
+	{
+		GameObject.Find("PersistentSettings").GetComponent<BackgroundEventsClass>().LoadLevelForApp(3);
+		Engine.RunSeconds(10f);
+		foreach (Vector3 at in new[] { BinAt, BinAt + new Vector3(0.5f, 0.3f, 0) })
+		{
+			Engine.BeginTouch(Room.Screen(at));
+			Engine.Step();
+			Engine.EndTouch();
+			Engine.RunSeconds(0.3f);
+		}
+		Engine.RunSeconds(0.2f);
+	}
+
+	static string Bubble()
+	{
+		return string.Join(" | ", UnityEngine.Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
+	}
+
+	[Fact]
+	public void VolumeStepsAreSavedShownAndSetOnTheMixerBetweenZeroAndTen()
+	{
+		StartMenu();
+		OpenSettings();
+		Assert.Equal("10", Shown("CurrentMusicValue"));
+		Press("MusicUp");
+		Assert.Equal("10", Shown("CurrentMusicValue"));
+		Press("MusicDown");
+		Assert.Equal(9, PlayerPrefs.GetInt("VolumeMusic"));
+		Assert.Equal("9", Shown("CurrentMusicValue"));
+		Assert.Equal(-40f + (float)Math.Sqrt(0.9) * 40f, Mixer("MusicVolume"), 3);
+		Press("MusicUp");
+		Assert.Equal(10, PlayerPrefs.GetInt("VolumeMusic"));
+		Assert.Equal(0f, Mixer("MusicVolume"), 3);
+		Press("SoundDown", 12);
+		Assert.Equal(0, PlayerPrefs.GetInt("VolumeSound"));
+		Assert.Equal("0", Shown("CurrentSoundValue"));
+		Assert.Equal(-80f, Mixer("EffectsVolume"));
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void AQualityChoiceIsSavedAppliedAndAppliedAgainAtTheNextStart()
+	{
+		StartMenu();
+		OpenSettings();
+		Assert.True(Toggle("ToggleBetter").isOn);
+		Toggle("ToggleBest").isOn = true;
+		Engine.Step();
+		Assert.Equal(2, PlayerPrefs.GetInt("qualityLevel"));
+		Assert.Equal(2, QualitySettings.GetQualityLevel());
+		Assert.Equal(60, Application.targetFrameRate);
+		Assert.True(PersistentScript.UseBloom);
+		PlayerPrefs.Save();
+		Restart();
+		Assert.Equal(2, QualitySettings.GetQualityLevel());
+		Assert.Equal(60, Application.targetFrameRate);
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void ClickToContinueKeepsALineTenTimesAsLong()
+	{
+		StartMenu();
+		OpenSettings();
+		Toggle("ToggleClick").isOn = true;
+		Assert.Equal(10f, GameObject.Find("PersistentSettings").GetComponent<Gui>().timeScaler);
+		ExamineTheBinInTheCabin();
+		Assert.Equal("Nothing in the bin but old rope.", Bubble());
+		Engine.RunSeconds(8f);
+		Assert.Equal("Nothing in the bin but old rope.", Bubble());
+		Engine.RunSeconds(8f);
+		Assert.Equal("", Bubble());
+	}
+
+	[Fact]
+	public void GermanTextComesFromTheDEColumnAndFallsBackToEN()
+	{
+		StartMenu();
+		OpenSettings();
+		Toggle("ToggleDE").isOn = true;
+		Assert.Equal("DE", PlayerPrefs.GetString("systemLanguage"));
+		Assert.Equal("Nichts im Eimer als altes Seil.", FileLoader.GetLineContent(3273));
+		Assert.Equal("I had a good rummage. Still rope.", FileLoader.GetLineContent(3274));
+		int zeroLoads = Engine.Log.Count(l => l == "Scene loaded: 0 00 LoadingScene");
+		Engine.Key(KeyCode.Escape);
+		Engine.RunSeconds(2f);
+		Assert.Equal(zeroLoads + 1, Engine.Log.Count(l => l == "Scene loaded: 0 00 LoadingScene"));
+		Assert.Equal("IntroSequence", SequenceManager.CurrentTarget);
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void WithTheVoiceOffALinePlaysNoVoice()
+	{
+		StartMenu();
+		OpenSettings();
+		Press("VoiceOff");
+		Assert.Equal("ZZ", PlayerPrefs.GetString("audioLanguage"));
+		ExamineTheBinInTheCabin();
+		Assert.Equal("Nothing in the bin but old rope.", Bubble());
+		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<AudioSource>(), s => s.LastPlayed != null && s.LastPlayed.name == "n3273");
+	}
+}
