@@ -95,6 +95,9 @@ public class SettingsTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("VolumeSound"));
 		Assert.Equal("0", Shown("CurrentSoundValue"));
 		Assert.Equal(-80f, Mixer("EffectsVolume"));
+		PlayerPrefs.Save();
+		Restart();
+		Assert.Equal(-80f, Mixer("EffectsVolume"));
 		AssertNoErrors();
 	}
 
