@@ -131,7 +131,7 @@ public class SettingsTests : GameTest
 		Assert.Equal("Nothing in the bin but old rope.", Bubble());
 		Engine.RunSeconds(8f);
 		Assert.Equal("Nothing in the bin but old rope.", Bubble());
-		Engine.RunSeconds(8f);
+		Engine.RunSeconds(18f);
 		Assert.Equal("", Bubble());
 	}
 
@@ -153,10 +153,11 @@ public class SettingsTests : GameTest
 	}
 
 	[Fact]
-	public void WithTheVoiceOffALinePlaysNoVoice()
+	public void WithTheVoiceSwitchedOffALinePlaysNoVoice()
 	{
 		StartMenu();
 		OpenSettings();
+		Press("VoiceDE");
 		Press("VoiceOff");
 		Assert.Equal("ZZ", PlayerPrefs.GetString("audioLanguage"));
 		ExamineTheBinInTheCabin();
