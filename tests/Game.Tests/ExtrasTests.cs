@@ -68,8 +68,10 @@ public class ExtrasTests : GameTest
 	}
 
 	[Fact]
-	public void TwelveTapsOnTheVersionThenTheLevelButtonSetTheLevel()
+	public void TwelveTapsOnTheVersionThenTheLevelButtonSetTheLevelWhereContinueGoes()
 	{
+		PlayerPrefs.SetInt("ContinueGamePossible", 1);
+		PlayerPrefs.Save();
 		OpenExtras();
 		Text version = GameObject.Find("VersionText").GetComponent<Text>();
 		for (int i = 0; i < 11; i++) Assert.True(Program.Press("Version"));
@@ -79,6 +81,12 @@ public class ExtrasTests : GameTest
 		Assert.Equal("v1.0.1", version.text);
 		Assert.True(Program.Press("LevelJump"));
 		Assert.Equal(2, NCPlayerPrefs.GetInt("currentLevel"));
+		Engine.Key(KeyCode.Escape);
+		Engine.RunSeconds(1f);
+		Assert.True(Program.Press("Continue"));
+		Program.Send("IntroSequence", "TriggerPrimedTransition", null);
+		Engine.RunSeconds(5f);
+		Assert.Equal(2, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
 		AssertNoErrors();
 	}
 }

@@ -102,6 +102,7 @@ public class SaveLoadTests : GameTest
 		NCGUIGenericUIList list = GameObject.Find("LoadList").GetComponent<NCGUIGenericUIList>();
 		list.GetComponentsInChildren<NCGUIGenericUIListElement>().Single(e => e.HoverString == name).GetComponent<Button>().Select();
 		Engine.Step();
+		Assert.NotNull(GameObject.Find("Preview").GetComponent<Image>().overrideSprite);
 		Assert.True(Program.Press("Accept"));
 		Engine.RunSeconds(8f);
 	}
