@@ -33,7 +33,7 @@ namespace UnityEngine
 						for (int i = 0; i < a.Length; i++) if (!ReferenceEquals(a[i], null) && map.TryGetValue(a[i], out Object c)) a[i] = c;
 						f.SetValue(this, a);
 					}
-					else if (v is Array structs && f.FieldType.GetElementType().IsValueType && !f.FieldType.GetElementType().IsPrimitive)
+					else if (v is Array structs && structs.GetType().GetElementType().IsValueType && !structs.GetType().GetElementType().IsPrimitive)
 						f.SetValue(this, RemapStructs(structs, map));
 				}
 		}
