@@ -35,7 +35,7 @@ public class SaveLoadTests : GameTest
 	{
 		Engine.Key(KeyCode.Escape);
 		Engine.RunSeconds(0.5f);
-		Assert.True(Program.Press("SaveGame"), string.Join("\n", Engine.Log.TakeLast(30)));
+		Assert.True(Program.Press("SaveGame"));
 		Engine.RunSeconds(1f);
 		return GameObject.Find("FilePanelOverlay").GetComponent<NCGUIDialogWindow>();
 	}
