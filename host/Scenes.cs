@@ -25,8 +25,29 @@ public static class Scenes
 		Engine.RegisterScene(0, LoadingScene, BuildLoadingScene);
 		Engine.RegisterScene(40, "Loading", () => new GameObject("LevelLoader").AddComponent<LevelLoaderScript>());
 		Engine.RegisterScene(42, "IntroLoader", () => new GameObject("IntroLoader").AddComponent<IntroLoaderScript>());
-		Engine.RegisterScene(43, "HexEntry", () => new GameObject("Preloader").AddComponent<PreloaderScript>());
+		Engine.RegisterScene(43, "HexEntry", HexEntry);
 		Engine.RegisterPrefab("GUI/Overlays/Logos", () => Overlay("Logos"));
+	}
+
+	// The logo scene: the preloader, with the serial screen it shows where a serial is asked for
+	// (hidden until then).
+	static void HexEntry()
+	{
+		PreloaderScript preloader = new GameObject("Preloader").AddComponent<PreloaderScript>();
+		preloader.serialEntry = SerialEntry();
+	}
+
+	// The serial screen: three fields of eight characters (hex digits and dashes) and Continue.
+	static GameObject SerialEntry()
+	{
+		GameObject screen = new GameObject("SerialEntry", typeof(RectTransform));
+		screen.SetActive(false);
+		HexCodeEntry entry = screen.AddComponent<HexCodeEntry>();
+		entry.EntryElements = new HexCodeEntry.HexCodeEntryInput[3];
+		for (int i = 0; i < entry.EntryElements.Length; i++)
+			entry.EntryElements[i] = new HexCodeEntry.HexCodeEntryInput { Entry = Child(screen, "SerialField" + i, typeof(RectTransform), typeof(InputField)).GetComponent<InputField>(), chars = 8, RequireHex = true };
+		entry.ContinuePress = Child(screen, "Continue", typeof(RectTransform), typeof(Text), typeof(Button)).GetComponent<Button>();
+		return screen;
 	}
 
 	static void BuildLoadingScene()

@@ -45,7 +45,10 @@ public class Serial {
 		}
 	}
 	public string Md5Sum(string strToEncrypt) {
+		byte[] hashBytes = MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(strToEncrypt));
 		string computedHash = "";
+		foreach (byte b in hashBytes)
+			computedHash += b.ToString("x2");
 		return computedHash;
 	}
 }
