@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: WWW, a download a coroutine can wait for. file:// reads the file; http(s) really asks
-// on a background task (10 s timeout) and sets error when that fails (not Unity's code).
+// on a background task (10 s timeout) and sets error when that fails; as in the engine, a download is done no sooner
+// than the next frame (not Unity's code).
 using System;
 using System.IO;
 using System.Net.Http;
@@ -21,6 +22,7 @@ namespace UnityEngine
 		static WWW() { Engine.StateReset += () => Redirect = null; }
 
 		readonly CancellationTokenSource cancel = new CancellationTokenSource();
+		readonly int startFrame = Time.frameCount;
 		volatile bool done;
 		byte[] data;
 		string failure;
@@ -35,10 +37,10 @@ namespace UnityEngine
 		}
 
 		public string url { get; private set; }
-		public bool isDone { get { return done; } }
-		public override bool keepWaiting { get { return !done; } }
-		public string error { get { return done ? failure : null; } }
-		public byte[] bytes { get { return done && data != null ? data : new byte[0]; } }
+		public bool isDone { get { return done && Time.frameCount > startFrame; } }
+		public override bool keepWaiting { get { return !isDone; } }
+		public string error { get { return isDone ? failure : null; } }
+		public byte[] bytes { get { return isDone && data != null ? data : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public Texture2D texture
 		{
