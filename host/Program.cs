@@ -12,7 +12,8 @@ using UnityEngine.UI;
 //   event NAME METHOD [ARG]            an animation event: the message sent to the named object
 //   wait SECONDS                       let the game run
 //   quit
-// It prints what the game logs and the text it shows. Options: --save DIR (the save folder).
+// It prints what the game logs and the text it shows. Options: --save DIR (the save folder),
+// --web DIR (the folder that serves the game's downloads).
 public static class Program
 {
 	public static int Main(string[] args)
@@ -20,6 +21,11 @@ public static class Program
 		Engine.Reset();
 		int save = Array.IndexOf(args, "--save");
 		if (save >= 0 && save + 1 < args.Length) Engine.PersistentDataPath = args[save + 1];
+		// No run asks the hosts the game names: an http(s) address is read from DIR/<host>/<path>
+		// (--web DIR); without the option it fails, as with no network.
+		int web = Array.IndexOf(args, "--web");
+		string webFolder = web >= 0 && web + 1 < args.Length ? args[web + 1] : null;
+		WWW.Redirect = url => webFolder == null ? "no network/" + url : System.IO.Path.Combine(webFolder, new Uri(url).Host + new Uri(url).AbsolutePath);
 		Engine.LogSink = Console.WriteLine;
 		Scenes.Start();
 		Engine.RunSeconds(1f);

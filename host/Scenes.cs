@@ -35,6 +35,18 @@ public static class Scenes
 	{
 		PreloaderScript preloader = new GameObject("Preloader").AddComponent<PreloaderScript>();
 		preloader.serialEntry = SerialEntry();
+		Splash(preloader);
+	}
+
+	// The downloaded splash (hidden until it is ready): its image is a button to the store, and
+	// a close button goes on to the game.
+	static void Splash(PreloaderScript preloader)
+	{
+		preloader.SplashStuff = new GameObject("SplashStuff", typeof(RectTransform));
+		preloader.SplashStuff.SetActive(false);
+		preloader.SplashButton = Child(preloader.SplashStuff, "SplashButton", typeof(RectTransform), typeof(Image), typeof(Button));
+		preloader.SplashButton.GetComponent<Button>().onClick.AddListener(preloader.LoadSplash);
+		Child(preloader.SplashStuff, "SplashClose", typeof(RectTransform), typeof(Button)).GetComponent<Button>().onClick.AddListener(preloader.DismissSplash);
 	}
 
 	// The serial screen: three fields of eight characters (hex digits and dashes) and Continue.
@@ -59,6 +71,23 @@ public static class Scenes
 		background.tag = "BackgroundTag";
 		new GameObject("Blackout2", typeof(SpriteRenderer));
 		IntroSequence();
+		PromoAndNews();
+	}
+
+	// On the start menu: the promo banner (its image a button to the store; a placeholder and a
+	// loading sign) and the news star.
+	static void PromoAndNews()
+	{
+		GameObject banner = new GameObject("PromoBanner", typeof(RectTransform), typeof(Image), typeof(Button));
+		PromoBanner promo = banner.AddComponent<PromoBanner>();
+		promo.TargetImage = banner.GetComponent<Image>();
+		banner.GetComponent<Button>().onClick.AddListener(promo.BannerClicked);
+		promo.LoadingObject = Child(banner, "BannerLoading", typeof(RectTransform), typeof(Image));
+		promo.PlaceHolderAndroid = Child(banner, "BannerPlaceholder", typeof(RectTransform), typeof(Image));
+		promo.PlaceHolderDEAndroid = Child(banner, "BannerPlaceholderDE", typeof(RectTransform), typeof(Image));
+		promo.PlaceHolderAndroid.SetActive(false);
+		promo.PlaceHolderDEAndroid.SetActive(false);
+		new GameObject("NewsStar", typeof(SpriteRenderer), typeof(MoveObject), typeof(FunAnimator), typeof(NewsStarScript));
 	}
 
 	// The objects of scene 0 that the game keeps (DontDestroyOnLoad) and every room needs: the

@@ -19,6 +19,9 @@ public abstract class GameTest : IDisposable
 		Engine.Reset();
 		Engine.PersistentDataPath = SaveFolder;
 		Engine.ResourceFolders.Add(Path.Combine(AppContext.BaseDirectory, "Data", "Resources"));
+		// No test asks the network: a download reads a file that is not there and fails, as with
+		// no network; a test that needs a feed points WWW.Redirect at its file.
+		WWW.Redirect = url => Path.Combine(SaveFolder, "no network");
 	}
 
 	public void Dispose()
