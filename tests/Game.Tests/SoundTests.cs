@@ -121,7 +121,9 @@ public class SoundTests : GameTest
 		CourtHouse();
 		Listen(12f);
 		Interact(SpryAt);
-		Assert.DoesNotContain(GameObject.Find("Spry").GetComponentsInChildren<AudioSource>(), s => s.isPlaying && s.LastPlayed.name.StartsWith("verse"));
+		AudioSource[] sources = GameObject.Find("Spry").GetComponentsInChildren<AudioSource>();
+		Assert.DoesNotContain(sources, s => s.isPlaying && s.LastPlayed.name.StartsWith("verse"));
+		Assert.Contains(sources, s => s.LastPlayed.name == "outro_instant");
 		var said = new List<string>();
 		for (int i = 0; i < 300; i++) { Engine.Step(); if (Bubble() != "" && !said.Contains(Bubble())) said.Add(Bubble()); }
 		Assert.Equal(new[] { "Spare a coin for a tune?" }, said);
