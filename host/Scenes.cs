@@ -25,7 +25,7 @@ public static class Scenes
 		Engine.RegisterScene(0, LoadingScene, BuildLoadingScene);
 		Engine.RegisterScene(40, "Loading", () => new GameObject("LevelLoader").AddComponent<LevelLoaderScript>());
 		Engine.RegisterScene(42, "IntroLoader", () => new GameObject("IntroLoader").AddComponent<IntroLoaderScript>());
-		Engine.RegisterScene(43, "HexEntry", () => new GameObject("Preloader").AddComponent<PreloaderScript>());
+		Engine.RegisterScene(43, "HexEntry", HexEntry);
 		Engine.RegisterPrefab("GUI/Overlays/Logos", () => Overlay("Logos"));
 		Engine.RegisterPrefab("GUI/Overlays/PauseMenuOverlay", PauseMenuOverlay);
 		Engine.RegisterPrefab("GUI/Overlays/CreditsOverlayFromVolcano", CreditsOverlayFromVolcano);
@@ -89,6 +89,39 @@ public static class Scenes
 
 	}
 
+	// The logo scene: the preloader, with the serial screen it shows where a serial is asked for
+	// (hidden until then).
+	static void HexEntry()
+	{
+		PreloaderScript preloader = new GameObject("Preloader").AddComponent<PreloaderScript>();
+		preloader.serialEntry = SerialEntry();
+		Splash(preloader);
+	}
+
+	// The downloaded splash (hidden until it is ready): its image is a button to the store, and
+	// a close button goes on to the game.
+	static void Splash(PreloaderScript preloader)
+	{
+		preloader.SplashStuff = new GameObject("SplashStuff", typeof(RectTransform));
+		preloader.SplashStuff.SetActive(false);
+		preloader.SplashButton = Child(preloader.SplashStuff, "SplashButton", typeof(RectTransform), typeof(Image), typeof(Button));
+		preloader.SplashButton.GetComponent<Button>().onClick.AddListener(preloader.LoadSplash);
+		Child(preloader.SplashStuff, "SplashClose", typeof(RectTransform), typeof(Button)).GetComponent<Button>().onClick.AddListener(preloader.DismissSplash);
+	}
+
+	// The serial screen: three fields of eight characters (hex digits and dashes) and Continue.
+	static GameObject SerialEntry()
+	{
+		GameObject screen = new GameObject("SerialEntry", typeof(RectTransform));
+		screen.SetActive(false);
+		HexCodeEntry entry = screen.AddComponent<HexCodeEntry>();
+		entry.EntryElements = new HexCodeEntry.HexCodeEntryInput[3];
+		for (int i = 0; i < entry.EntryElements.Length; i++)
+			entry.EntryElements[i] = new HexCodeEntry.HexCodeEntryInput { Entry = Child(screen, "SerialField" + i, typeof(RectTransform), typeof(InputField)).GetComponent<InputField>(), chars = 8, RequireHex = true };
+		entry.ContinuePress = Child(screen, "Continue", typeof(RectTransform), typeof(Text), typeof(Button)).GetComponent<Button>();
+		return screen;
+	}
+
 	static void BuildLoadingScene()
 	{
 		PersistentObjects();
@@ -98,6 +131,23 @@ public static class Scenes
 		background.tag = "BackgroundTag";
 		new GameObject("Blackout2", typeof(SpriteRenderer));
 		IntroSequence();
+		PromoAndNews();
+	}
+
+	// On the start menu: the promo banner (its image a button to the store; a placeholder and a
+	// loading sign) and the news star.
+	static void PromoAndNews()
+	{
+		GameObject banner = new GameObject("PromoBanner", typeof(RectTransform), typeof(Image), typeof(Button));
+		PromoBanner promo = banner.AddComponent<PromoBanner>();
+		promo.TargetImage = banner.GetComponent<Image>();
+		banner.GetComponent<Button>().onClick.AddListener(promo.BannerClicked);
+		promo.LoadingObject = Child(banner, "BannerLoading", typeof(RectTransform), typeof(Image));
+		promo.PlaceHolderAndroid = Child(banner, "BannerPlaceholder", typeof(RectTransform), typeof(Image));
+		promo.PlaceHolderDEAndroid = Child(banner, "BannerPlaceholderDE", typeof(RectTransform), typeof(Image));
+		promo.PlaceHolderAndroid.SetActive(false);
+		promo.PlaceHolderDEAndroid.SetActive(false);
+		new GameObject("NewsStar", typeof(SpriteRenderer), typeof(MoveObject), typeof(FunAnimator), typeof(NewsStarScript));
 	}
 
 	// The objects of scene 0 that the game keeps (DontDestroyOnLoad) and every room needs: the
