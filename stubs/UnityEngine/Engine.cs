@@ -336,6 +336,8 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key) { Input.KeyDown(key); }
 		public static void ReleaseKey(KeyCode key) { Input.KeyUp(key); }
 		public static void BeginTouch(Vector2 at) { Input.TouchBegin(at); }
+		/// <summary>Moves the finger that is down to another screen point (the touch's phase is Moved in the next frame).</summary>
+		public static void MoveTouch(Vector2 to) { Input.TouchMove(to); }
 		public static void EndTouch() { Input.TouchEnd(); }
 		/// <summary>A press in one frame and its release in the next (button 0 left, 1 right).</summary>
 		public static void Click(Vector2 at, int button = 0) { PressMouse(button, at); Step(); ReleaseMouse(button); Step(); }

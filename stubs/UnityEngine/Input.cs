@@ -56,6 +56,7 @@ namespace UnityEngine
 		internal static void KeyDown(KeyCode key) { Queue(() => { held.Add(key); down.Add(key); }); }
 		internal static void KeyUp(KeyCode key) { Queue(() => { held.Remove(key); up.Add(key); if (key == KeyCode.Return) buttonsUp.Add("Submit"); }); }
 		internal static void TouchBegin(Vector2 at) { Queue(() => { mousePosition = at; touches.Add(new Touch { fingerId = 0, position = at, phase = TouchPhase.Began }); }); }
+		internal static void TouchMove(Vector2 at) { Queue(() => { mousePosition = at; touches = touches.Select(t => { t.position = at; t.phase = TouchPhase.Moved; return t; }).ToList(); }); }
 		internal static void TouchEnd() { Queue(() => { touches = touches.Select(t => { t.phase = TouchPhase.Ended; return t; }).ToList(); }); }
 	}
 }

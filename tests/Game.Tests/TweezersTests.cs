@@ -1,0 +1,152 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// Issue 21: the tweezers game (level 38) against Melly (from room 12) and Van Zandt (from room 13).
+public class TweezersTests : GameTest
+{
+	static readonly string[] Items = { "Sword", "Eye", "Leg", "Boot", "Bottle", "Hook" };
+	static readonly Vector3 TweezerAt = new Vector3(-5.16f, 2.28f, 22f);
+	static readonly Vector3 BoardAt = new Vector3(2f, 0f, 21.5f);
+	FunctionCalls calls;
+
+	static GameObject Part(string name, Vector3 at, params System.Type[] more)
+	{
+		GameObject go = new GameObject(name, more.Concat(new[] { typeof(SpriteRenderer), typeof(MoveObject) }).ToArray());
+		go.transform.position = at;
+		return go;
+	}
+
+	static GameObject Zone(string name, Vector3 at, Vector2 size, Transform parent)
+	{
+		GameObject go = new GameObject(name, typeof(BoxCollider));
+		go.transform.position = at;
+		go.GetComponent<BoxCollider>().size = new Vector3(size.x, size.y, 0.1f);
+		go.transform.SetParent(parent);
+		return go;
+	}
+
+	static Vector3 ItemAt(string item) { int i = System.Array.IndexOf(Items, item); return new Vector3(-4f + 1.6f * i, -1f, 21f); }
+	static Vector3 DangerAt(string item) { return ItemAt(item) + new Vector3(0f, 1.5f, -1f); }
+	static Vector3 RescueAt(string item) { return ItemAt(item) + new Vector3(0f, 4f, -1f); }
+
+	static GameObject Animated(GameObject go)
+	{
+		go.AddComponent<Animator>().AddParameter("Direction", AnimatorControllerParameterType.Int);
+		go.GetComponent<Animator>().AddParameter("State", AnimatorControllerParameterType.Int);
+		go.AddComponent<AnimationPicker>();
+		return go;
+	}
+
+	// Level 38: the board with six items, each with its attach point and, in its "Stuff", the
+	// danger edge and the rescue area; the player's tweezer with its point; the opponent's tweezer.
+	static void Board()
+	{
+		Room.Camera();
+		AmpBG game = Room.Background<AmpBG>(new Vector3(0f, -4f, 21.99f));
+		game.ShowNelly = false;
+		game.FullScreen = true;
+		GameObject tweezer = Part("TweezerNew", TweezerAt, typeof(BoxCollider), typeof(TweezerScript));
+		tweezer.tag = "DraggableTag";
+		tweezer.GetComponent<BoxCollider>().size = new Vector3(1f, 1f, 1f);
+		tweezer.GetComponent<TweezerScript>().Draggable = true;
+		new GameObject("TweezerPoint").transform.SetParent(tweezer.transform, false);
+		foreach (string item in Items)
+		{
+			GameObject go = Part(item, ItemAt(item), typeof(BoxCollider));
+			go.GetComponent<BoxCollider>().size = new Vector3(1f, 1f, 0.1f);
+			Zone(item + "Attach", ItemAt(item) + new Vector3(0f, 0f, -0.5f), new Vector2(0.6f, 0.6f), go.transform);
+			GameObject stuff = new GameObject(item + "Stuff");
+			Zone(item + "Danger", DangerAt(item), new Vector2(1.4f, 0.6f), stuff.transform);
+			Zone(item + "Rescue", RescueAt(item), new Vector2(1.4f, 1f), stuff.transform);
+		}
+		Part("Player2", new Vector3(5f, 3f, 17f));
+		Animated(Part("P2TweezerSprite", new Vector3(5f, 3f, 17f), typeof(ObjectInteractive))).transform.SetParent(GameObject.Find("Player2").transform);
+		Animated(Part("Win Notice", new Vector3(0f, 0f, 18f)));
+		foreach (string name in new[] { "EyeGlow", "Switch", "DeviceCUArrowWin", "DeviceCUArrowLoose" }) Part(name, new Vector3(6f, -3f, 21.5f), typeof(AudioSource));
+		foreach (string name in new[] { "Player 1 Score", "Player 2 Score", "Player 2 Label", "Winner Name" }) new GameObject(name, typeof(RectTransform), typeof(Text));
+	}
+
+	void Quartermaster()
+	{
+		Engine.RegisterScene(38, "Tweezers", Board);
+		Scenes.Register();
+		Room.Load(12, () =>
+		{
+			Room.Camera(typeof(FunAnimator));
+			Room.Background<QuartermasterBG>(new Vector3(-2.82f, -4.4f, 21.99f));
+			Room.Walkway("Floor", new Vector3(0f, -4.5f, 22f), new Vector2(16f, 2f));
+			Room.Hotspot<QuartermasterAmputationScript>("Amputation", BoardAt, new Vector2(1f, 1f));
+		});
+		calls = GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>();
+		Engine.RunSeconds(6f);
+	}
+
+	static void Tap(Vector3 world)
+	{
+		Engine.BeginTouch(Room.Screen(world));
+		Engine.Step();
+		Engine.EndTouch();
+		Engine.Step();
+		Engine.RunSeconds(0.3f);
+	}
+
+	// From a room: tap the board, pick Interact, and the tweezers game loads.
+	AmpBG StartTheGame()
+	{
+		Tap(BoardAt);
+		Tap(BoardAt + new Vector3(-0.5f, 0.3f, 0));
+		RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 38, 15f);
+		Assert.Equal(38, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+		return GameObject.Find("Background").GetComponent<AmpBG>();
+	}
+
+	// The opponent's turn: its tweezer goes for the next item and its clip plays the take, then the
+	// rescue or the drop, as the clip it was given reaches those events.
+	static void OpponentTurn(AmpBG game)
+	{
+		RunUntil(() => game.AiActive, 10f);
+		Engine.RunSeconds(3.5f);
+		GameObject p2 = GameObject.Find("P2TweezerSprite");
+		AnimationPicker.AnimState clip = (AnimationPicker.AnimState)p2.GetComponent<Animator>().GetInteger("State");
+		p2.SendMessage("PlayerTakeObject");
+		Engine.RunSeconds(0.5f);
+		p2.SendMessage(clip == AnimationPicker.AnimState.Alt1 || clip == AnimationPicker.AnimState.Alt3 ? "OpponentSaveObject" : "OpponentDropObject");
+		RunUntil(() => !game.AiActive, 3f);
+		Engine.RunSeconds(2f);
+	}
+
+	// The player's turn: the finger takes the tweezer, moves it onto the item and on to where it goes.
+	static void Carry(string item, Vector3 to)
+	{
+		Engine.BeginTouch(Room.Screen(TweezerAt));
+		Engine.RunSeconds(0.5f);
+		Engine.MoveTouch(Room.Screen(ItemAt(item)));
+		Engine.RunSeconds(0.3f);
+		Engine.MoveTouch(Room.Screen(to));
+		Engine.RunSeconds(0.3f);
+	}
+
+	static void Lift()
+	{
+		Engine.EndTouch();
+		Engine.RunSeconds(0.5f);
+	}
+
+	[Fact]
+	public void SavingAnItemThroughRescueScoresAndPassesTheTurn()
+	{
+		Quartermaster();
+		AmpBG game = StartTheGame();
+		OpponentTurn(game);
+		string item = Items.First(i => GameObject.Find(i).GetComponent<SpriteRenderer>().enabled);
+		Carry(item, RescueAt(item));
+		Lift();
+		Assert.Equal(1, game.RescuedItemsByNelly);
+		Assert.False(GameObject.Find(item).GetComponent<SpriteRenderer>().enabled);
+		Assert.True(game.AiActive);
+		Assert.Equal("1", GameObject.Find("Player 1 Score").GetComponent<Text>().text);
+		AssertNoErrors();
+	}
+}
