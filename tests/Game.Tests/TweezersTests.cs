@@ -99,6 +99,7 @@ public class TweezersTests : GameTest
 		Tap(BoardAt + new Vector3(-0.5f, 0.3f, 0));
 		RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 38, 15f);
 		Assert.Equal(38, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+		Engine.Step();
 		return GameObject.Find("Background").GetComponent<AmpBG>();
 	}
 
@@ -147,6 +148,68 @@ public class TweezersTests : GameTest
 		Assert.False(GameObject.Find(item).GetComponent<SpriteRenderer>().enabled);
 		Assert.True(game.AiActive);
 		Assert.Equal("1", GameObject.Find("Player 1 Score").GetComponent<Text>().text);
+		AssertNoErrors();
+	}
+
+	static string Bubble()
+	{
+		return string.Join(" | ", Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
+	}
+
+	static string NextItem() { return Items.First(i => GameObject.Find(i).GetComponent<SpriteRenderer>().enabled); }
+
+	[Fact]
+	public void TouchingDangerWhileCarryingDropsTheItemAndLosesTheTurn()
+	{
+		Quartermaster();
+		AmpBG game = StartTheGame();
+		OpponentTurn(game);
+		string item = NextItem();
+		Carry(item, DangerAt(item));
+		Lift();
+		Assert.Null(GameObject.Find(item).transform.parent);
+		Assert.True(Vector3.Distance(ItemAt(item), GameObject.Find(item).transform.position) < 0.01f);
+		Assert.True(game.AiActive);
+		Assert.Equal(0, game.RescuedItemsByNelly);
+		Assert.Equal("Whoops, it slipped.", Bubble());
+		AssertNoErrors();
+	}
+
+	// Turns until the six items are gone: the opponent's, then the player's rescue of the next item.
+	static void PlayToTheEnd(AmpBG game, System.Action playersTurn)
+	{
+		for (int turn = 0; turn < 12 && game.RescuedItemsByNelly + game.RescuedItemsByOpponent < 6; turn++)
+		{
+			if (game.AiActive) OpponentTurn(game);
+			else playersTurn();
+		}
+		Assert.Equal(6, game.RescuedItemsByNelly + game.RescuedItemsByOpponent);
+	}
+
+	static void Rescue()
+	{
+		string item = NextItem();
+		Carry(item, RescueAt(item));
+		Lift();
+		Engine.RunSeconds(0.5f);
+	}
+
+	[Fact]
+	public void AGameAgainstMellyIsWonAndCountsBackInTheShop()
+	{
+		Quartermaster();
+		AmpBG game = StartTheGame();
+		Assert.Equal("Melly", GameObject.Find("Player 2 Label").GetComponent<Text>().text);
+		PlayToTheEnd(game, Rescue);
+		Assert.True(game.RescuedItemsByNelly > game.RescuedItemsByOpponent);
+		Assert.True(calls.GetFlag("gameAgainstMellyWon"));
+		Assert.Equal("Nelly Cootalot", GameObject.Find("Winner Name").GetComponent<Text>().text);
+		RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 12, 15f);
+		Assert.Equal(12, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+		Engine.Step();
+		Assert.True(calls.GetFlag("gameMellyWon"));
+		RunUntil(() => Bubble() != "", 10f);
+		Assert.Equal("Beaten fair and square.", Bubble());
 		AssertNoErrors();
 	}
 }
