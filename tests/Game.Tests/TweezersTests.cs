@@ -65,6 +65,13 @@ public class TweezersTests : GameTest
 		Animated(Part("P2TweezerSprite", new Vector3(5f, 3f, 17f), typeof(ObjectInteractive))).transform.SetParent(GameObject.Find("Player2").transform);
 		Animated(Part("Win Notice", new Vector3(0f, 0f, 18f)));
 		foreach (string name in new[] { "EyeGlow", "Switch", "DeviceCUArrowWin", "DeviceCUArrowLoose" }) Part(name, new Vector3(6f, -3f, 21.5f), typeof(AudioSource));
+		GameObject closeUp = Part("DeviceCU", new Vector3(0f, 12f, 14f));
+		GameObject switcher = Part("DeviceCUSwitch", new Vector3(0f, 12f, 13.9f), typeof(BoxCollider), typeof(AmpSwitcherScript));
+		switcher.tag = "TappableTag";
+		switcher.transform.SetParent(closeUp.transform);
+		GameObject.Find("Switch").AddComponent<AmpSwitchScript>();
+		GameObject.Find("Switch").AddComponent<BoxCollider>();
+		GameObject.Find("Switch").tag = "InteractiveObjectTag";
 		foreach (string name in new[] { "Player 1 Score", "Player 2 Score", "Player 2 Label", "Winner Name" }) new GameObject(name, typeof(RectTransform), typeof(Text));
 	}
 
@@ -81,6 +88,23 @@ public class TweezersTests : GameTest
 		});
 		calls = GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>();
 		Engine.RunSeconds(6f);
+	}
+
+	void VanZandtsOffice()
+	{
+		Engine.RegisterScene(38, "Tweezers", Board);
+		Scenes.Register();
+		Room.Load(13, Office);
+		calls = GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>();
+		Engine.RunSeconds(6f);
+	}
+
+	static void Office()
+	{
+		Room.Camera(typeof(FunAnimator));
+		Room.Background<VanZandtOfficeBG>(new Vector3(-1.5f, -4.4f, 21.99f));
+		Room.Walkway("Floor", new Vector3(0f, -4.5f, 22f), new Vector2(16f, 2f));
+		Room.Hotspot<VanZandtOfficeAmputationScript>("Amputation", BoardAt, new Vector2(1f, 1f));
 	}
 
 	static void Tap(Vector3 world)
@@ -210,6 +234,42 @@ public class TweezersTests : GameTest
 		Assert.True(calls.GetFlag("gameMellyWon"));
 		RunUntil(() => Bubble() != "", 10f);
 		Assert.Equal("Beaten fair and square.", Bubble());
+		AssertNoErrors();
+	}
+
+	static void Interact(Vector3 at)
+	{
+		Tap(at);
+		Tap(at + new Vector3(-0.5f, 0.3f, 0));
+	}
+
+	static int Level { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex; } }
+
+	// Van Zandt is distracted by the candle: the board shows no game, only the device, whose
+	// switch makes the next game winnable; that game is won and counts back in the office.
+	[Fact]
+	public void AgainstVanZandtOnlyTheSwitchedDeviceMakesAWinnableGame()
+	{
+		VanZandtsOffice();
+		calls.SetFlag("AmpPlayedBefore", true); // the game against Melly came first
+		calls.SetFlag("lightingCandle", true);
+		AmpBG game = StartTheGame();
+		Engine.RunSeconds(4f);
+		Assert.False(game.AiActive);
+		Assert.False(GameObject.Find("TweezerNew").GetComponent<SpriteRenderer>().enabled);
+		Interact(GameObject.Find("Switch").transform.position);
+		Engine.RunSeconds(8f);
+		Tap(GameObject.Find("DeviceCUSwitch").transform.position);
+		RunUntil(() => Level == 13, 15f);
+		Engine.RunSeconds(6f);
+		Assert.True(calls.GetFlag("gameWinnable"));
+		game = StartTheGame();
+		Assert.Equal("Van Zandt", GameObject.Find("Player 2 Label").GetComponent<Text>().text);
+		PlayToTheEnd(game, Rescue);
+		Assert.Equal(6, game.RescuedItemsByNelly);
+		RunUntil(() => Level == 13, 15f);
+		Engine.Step();
+		Assert.True(calls.GetFlag("gameZandtWon"));
 		AssertNoErrors();
 	}
 }
