@@ -272,4 +272,35 @@ public class TweezersTests : GameTest
 		Assert.True(calls.GetFlag("gameZandtWon"));
 		AssertNoErrors();
 	}
+
+	// A game against Van Zandt without gameWinnable (the board resumed with him as the opponent):
+	// the rescue area takes nothing, so the player can only drop, and he rescues all six.
+	[Fact]
+	public void AgainstVanZandtWithoutGameWinnableThePlayerCannotWin()
+	{
+		Quartermaster();
+		Engine.RegisterScene(13, "Room 13", Office);
+		calls.SetSettingsString("AmpPlayer", "VanZandt");
+		UnityEngine.SceneManagement.SceneManager.LoadScene(38);
+		Engine.RunSeconds(0.5f);
+		AmpBG game = GameObject.Find("Background").GetComponent<AmpBG>();
+		PlayToTheEnd(game, () =>
+		{
+			string item = NextItem();
+			Carry(item, RescueAt(item));
+			Engine.RunSeconds(1f);
+			Assert.Equal("TweezerNew", GameObject.Find(item).transform.parent.name);
+			Engine.MoveTouch(Room.Screen(DangerAt(item)));
+			Engine.RunSeconds(0.3f);
+			Lift();
+			Assert.Null(GameObject.Find(item).transform.parent);
+		});
+		Assert.Equal(0, game.RescuedItemsByNelly);
+		Assert.False(calls.GetFlag("gameAgainstVanZandtWon"));
+		RunUntil(() => Level == 13, 15f);
+		Engine.Step();
+		Assert.Equal(13, Level);
+		Assert.False(calls.GetFlag("gameZandtWon"));
+		AssertNoErrors();
+	}
 }
