@@ -64,48 +64,37 @@ public class TweezersTests : GameTest
 		Part("Player2", new Vector3(5f, 3f, 17f));
 		Animated(Part("P2TweezerSprite", new Vector3(5f, 3f, 17f), typeof(ObjectInteractive))).transform.SetParent(GameObject.Find("Player2").transform);
 		Animated(Part("Win Notice", new Vector3(0f, 0f, 18f)));
-		foreach (string name in new[] { "EyeGlow", "Switch", "DeviceCUArrowWin", "DeviceCUArrowLoose" }) Part(name, new Vector3(6f, -3f, 21.5f), typeof(AudioSource));
+		foreach (string name in new[] { "EyeGlow", "DeviceCUArrowWin", "DeviceCUArrowLoose" }) Part(name, new Vector3(6f, -3f, 21.5f), typeof(AudioSource));
+		// The device's switch, and its close-up (out of view until the switch brings it in) with
+		// the switch that makes the game winnable.
+		Part("Switch", new Vector3(6f, -3f, 21.5f), typeof(BoxCollider), typeof(AmpSwitchScript)).tag = "InteractiveObjectTag";
 		GameObject closeUp = Part("DeviceCU", new Vector3(0f, 12f, 14f));
 		GameObject switcher = Part("DeviceCUSwitch", new Vector3(0f, 12f, 13.9f), typeof(BoxCollider), typeof(AmpSwitcherScript));
 		switcher.tag = "TappableTag";
 		switcher.transform.SetParent(closeUp.transform);
-		GameObject.Find("Switch").AddComponent<AmpSwitchScript>();
-		GameObject.Find("Switch").AddComponent<BoxCollider>();
-		GameObject.Find("Switch").tag = "InteractiveObjectTag";
 		foreach (string name in new[] { "Player 1 Score", "Player 2 Score", "Player 2 Label", "Winner Name" }) new GameObject(name, typeof(RectTransform), typeof(Text));
 	}
 
-	void Quartermaster()
+	// A room with the board on its table, the build's loading scene (40) and level 38.
+	void Open(int level, System.Action build)
 	{
 		Engine.RegisterScene(38, "Tweezers", Board);
 		Scenes.Register();
-		Room.Load(12, () =>
-		{
-			Room.Camera(typeof(FunAnimator));
-			Room.Background<QuartermasterBG>(new Vector3(-2.82f, -4.4f, 21.99f));
-			Room.Walkway("Floor", new Vector3(0f, -4.5f, 22f), new Vector2(16f, 2f));
-			Room.Hotspot<QuartermasterAmputationScript>("Amputation", BoardAt, new Vector2(1f, 1f));
-		});
+		Room.Load(level, build);
 		calls = GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>();
 		Engine.RunSeconds(6f);
 	}
 
-	void VanZandtsOffice()
-	{
-		Engine.RegisterScene(38, "Tweezers", Board);
-		Scenes.Register();
-		Room.Load(13, Office);
-		calls = GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>();
-		Engine.RunSeconds(6f);
-	}
-
-	static void Office()
+	static void Table<TRoom, TBoard>() where TRoom : BackgroundClassInteractive where TBoard : ObjectInteractive
 	{
 		Room.Camera(typeof(FunAnimator));
-		Room.Background<VanZandtOfficeBG>(new Vector3(-1.5f, -4.4f, 21.99f));
+		Room.Background<TRoom>(new Vector3(-1.5f, -4.4f, 21.99f));
 		Room.Walkway("Floor", new Vector3(0f, -4.5f, 22f), new Vector2(16f, 2f));
-		Room.Hotspot<VanZandtOfficeAmputationScript>("Amputation", BoardAt, new Vector2(1f, 1f));
+		Room.Hotspot<TBoard>("Amputation", BoardAt, new Vector2(1f, 1f));
 	}
+
+	void Quartermaster() { Open(12, Table<QuartermasterBG, QuartermasterAmputationScript>); }
+	static void Office() { Table<VanZandtOfficeBG, VanZandtOfficeAmputationScript>(); }
 
 	static void Tap(Vector3 world)
 	{
@@ -121,8 +110,8 @@ public class TweezersTests : GameTest
 	{
 		Tap(BoardAt);
 		Tap(BoardAt + new Vector3(-0.5f, 0.3f, 0));
-		RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 38, 15f);
-		Assert.Equal(38, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+		RunUntil(() => Level == 38, 15f);
+		Assert.Equal(38, Level);
 		Engine.Step();
 		return GameObject.Find("Background").GetComponent<AmpBG>();
 	}
@@ -165,7 +154,7 @@ public class TweezersTests : GameTest
 		Quartermaster();
 		AmpBG game = StartTheGame();
 		OpponentTurn(game);
-		string item = Items.First(i => GameObject.Find(i).GetComponent<SpriteRenderer>().enabled);
+		string item = NextItem();
 		Carry(item, RescueAt(item));
 		Lift();
 		Assert.Equal(1, game.RescuedItemsByNelly);
@@ -228,8 +217,8 @@ public class TweezersTests : GameTest
 		Assert.True(game.RescuedItemsByNelly > game.RescuedItemsByOpponent);
 		Assert.True(calls.GetFlag("gameAgainstMellyWon"));
 		Assert.Equal("Nelly Cootalot", GameObject.Find("Winner Name").GetComponent<Text>().text);
-		RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 12, 15f);
-		Assert.Equal(12, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+		RunUntil(() => Level == 12, 15f);
+		Assert.Equal(12, Level);
 		Engine.Step();
 		Assert.True(calls.GetFlag("gameMellyWon"));
 		RunUntil(() => Bubble() != "", 10f);
@@ -250,7 +239,7 @@ public class TweezersTests : GameTest
 	[Fact]
 	public void AgainstVanZandtOnlyTheSwitchedDeviceMakesAWinnableGame()
 	{
-		VanZandtsOffice();
+		Open(13, Office);
 		calls.SetFlag("AmpPlayedBefore", true); // the game against Melly came first
 		calls.SetFlag("lightingCandle", true);
 		AmpBG game = StartTheGame();
