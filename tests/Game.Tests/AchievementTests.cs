@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Room;
 
 // Achievements are counted and marked by the game; the service never signs in here.
 public class AchievementTests : GameTest
@@ -20,14 +21,6 @@ public class AchievementTests : GameTest
 		Engine.RunSeconds(6f);
 		Calls().SetFlag("fancyGravestoneRead", true);
 		Calls().SetFlag("flimsyGravestoneRead", true);
-	}
-
-	static void Tap(Vector3 world)
-	{
-		Engine.BeginTouch(Room.Screen(world));
-		Engine.Step();
-		Engine.EndTouch();
-		Engine.RunSeconds(0.3f);
 	}
 
 	// A tap opens the picker; a tap on its right half examines. The lines take their time.

@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Room;
 
 public class CellarLabelTests : GameTest
 {
@@ -55,15 +56,6 @@ public class CellarLabelTests : GameTest
 		return go;
 	}
 
-	static void Tap(Vector3 world)
-	{
-		Engine.BeginTouch(Room.Screen(world));
-		Engine.Step();
-		Engine.EndTouch();
-		Engine.Step();
-		Engine.RunSeconds(0.3f);
-	}
-
 	// The label taken from the inventory and used on the cask; Nelly walks there and puts it on.
 	static void PutOn(string colour, int label, float seconds = 6f)
 	{
@@ -71,11 +63,6 @@ public class CellarLabelTests : GameTest
 		InventoryTests.TakeItem("Label " + label);
 		Tap(CaskAt(colour));
 		Engine.RunSeconds(seconds);
-	}
-
-	static string Bubble()
-	{
-		return string.Join(" | ", UnityEngine.Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
 	}
 
 	static bool Shows(string obj) { return GameObject.Find(obj).GetComponent<SpriteRenderer>().enabled; }

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Room;
 
 // Issue 17: the claw machine in the tunnel of love.
 public class ClawMachineTests : GameTest
@@ -68,15 +69,6 @@ public class ClawMachineTests : GameTest
 		Engine.RunSeconds(6f);
 	}
 
-	static void Tap(Vector3 world)
-	{
-		Engine.BeginTouch(Room.Screen(world));
-		Engine.Step();
-		Engine.EndTouch();
-		Engine.Step();
-		Engine.RunSeconds(0.3f);
-	}
-
 	// The machine is up once the crane's interact has walked Nelly over and slid it into view.
 	void StartTheMachine()
 	{
@@ -100,11 +92,6 @@ public class ClawMachineTests : GameTest
 		Tap(GameObject.Find("Activate").transform.position);
 		Engine.RunSeconds(0.4f);
 		GameObject.Find("GrabberHand").SendMessage("grabberGrab");
-	}
-
-	static string Bubble()
-	{
-		return string.Join(" | ", Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
 	}
 
 	Vector3 Claw { get { return GameObject.Find("Grabber").transform.position; } }

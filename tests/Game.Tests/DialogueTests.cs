@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Room;
 
 // A talk with the card dealer (dHombre_root, rows 1880-1889 of the test table): chunk 0 greets,
 // topic 1 sets askedGame and turns itself off, topic 2 has a line shown only with askedGame,
@@ -28,21 +29,7 @@ public class DialogueTests : GameTest
 		GameObject.FindWithTag("PersistentTag").GetComponent<BackgroundEventsClass>().Dialogue += d => { if (d.Talking) talker = d.Name; };
 	}
 
-	static void Tap(Vector3 world)
-	{
-		Engine.BeginTouch(Room.Screen(world));
-		Engine.Step();
-		Engine.EndTouch();
-		Engine.Step();
-		Engine.RunSeconds(0.3f);
-	}
-
 	static void Talk() { Tap(HombreAt); Tap(HombreAt + new Vector3(-0.5f, 0.3f, 0)); }
-
-	static string Bubble()
-	{
-		return string.Join(" | ", Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
-	}
 
 	static List<NCGUIGenericUIListElement> Choices()
 	{

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Room;
 
 // The docking board (level 35): the ship plaques dragged onto their landers, and the logbook.
 public class DockingBoardTests : GameTest
@@ -57,11 +58,6 @@ public class DockingBoardTests : GameTest
 		Engine.Step();
 		Engine.EndTouch();
 		Engine.RunSeconds(0.5f);
-	}
-
-	static string Bubble()
-	{
-		return string.Join(" | ", Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
 	}
 
 	static Vector3 At(string name) { return GameObject.Find(name).transform.position; }

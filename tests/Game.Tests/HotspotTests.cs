@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Room;
 
 public class HotspotTests : GameTest
 {
@@ -23,23 +24,7 @@ public class HotspotTests : GameTest
 		Engine.RunSeconds(6f);
 	}
 
-	static void Tap(Vector3 world)
-	{
-		Engine.BeginTouch(Room.Screen(world));
-		Engine.Step();
-		Engine.EndTouch();
-		Engine.Step();
-		Engine.RunSeconds(0.3f);
-	}
-
 	// A tap opens the picker over the hotspot; a tap on its right half examines, its left half interacts.
-	static void Examine(Vector3 at) { Tap(at); Tap(at + new Vector3(0.5f, 0.3f, 0)); }
-	static void Interact(Vector3 at) { Tap(at); Tap(at + new Vector3(-0.5f, 0.3f, 0)); }
-
-	static string Bubble()
-	{
-		return string.Join(" | ", Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
-	}
 
 	[Fact]
 	public void ExaminingTheBinShowsItsLineInTheBubbleUntilItsTimeRunsOut()

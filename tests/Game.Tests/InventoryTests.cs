@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Room;
 
 public class InventoryTests : GameTest
 {
@@ -24,15 +25,6 @@ public class InventoryTests : GameTest
 			Room.Hotspot<CabinDeptBoardScript>("Departure Board", BoardAt, new Vector2(1f, 1f));
 		});
 		Engine.RunSeconds(6f);
-	}
-
-	static void Tap(Vector3 world)
-	{
-		Engine.BeginTouch(Room.Screen(world));
-		Engine.Step();
-		Engine.EndTouch();
-		Engine.Step();
-		Engine.RunSeconds(0.3f);
 	}
 
 	// The inventory GUI as the player works it (the cellar's tests use it too).
@@ -64,11 +56,6 @@ public class InventoryTests : GameTest
 		ClickItem(item);
 		Assert.True(Program.Press("InventoryPickerHand"));
 		Engine.RunSeconds(0.3f);
-	}
-
-	static string Bubble()
-	{
-		return string.Join(" | ", Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
 	}
 
 	static string Held() { return PlayerPrefs.GetString("ActiveInventory", ""); }

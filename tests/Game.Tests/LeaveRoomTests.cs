@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Room;
 
 public class LeaveRoomTests : GameTest
 {
@@ -31,22 +32,6 @@ public class LeaveRoomTests : GameTest
 			Room.Hotspot<CabinDeptBoardScript>("Departure Board", BoardAt, new Vector2(1f, 1f));
 		});
 		Engine.RunSeconds(settle);
-	}
-
-	static void Tap(Vector3 world)
-	{
-		Engine.BeginTouch(Room.Screen(world));
-		Engine.Step();
-		Engine.EndTouch();
-		Engine.Step();
-		Engine.RunSeconds(0.3f);
-	}
-
-	static void Interact(Vector3 at) { Tap(at); Tap(at + new Vector3(-0.5f, 0.3f, 0)); }
-
-	static string Bubble()
-	{
-		return string.Join(" | ", Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
 	}
 
 	static int[] ScenesLoaded()

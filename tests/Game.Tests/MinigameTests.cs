@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Room;
 
 // The room with the dealer's three-card game (started from the dealer's talk, dHombre_root topic 3
 // of the test table) and the organ's dial lock.
@@ -63,20 +64,6 @@ public class MinigameTests : GameTest
 		button.tag = "TappableTag";
 		button.transform.SetParent(padlock.transform, false);
 		button.transform.localPosition = new Vector3(x, y, -0.1f);
-	}
-
-	static void Tap(Vector3 world)
-	{
-		Engine.BeginTouch(Room.Screen(world));
-		Engine.Step();
-		Engine.EndTouch();
-		Engine.Step();
-		Engine.RunSeconds(0.3f);
-	}
-
-	static string Bubble()
-	{
-		return string.Join(" | ", Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
 	}
 
 	static FunctionCalls Calls() { return GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>(); }

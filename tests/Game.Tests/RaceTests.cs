@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Room;
 
 // The races after the first visit: Lucky's talk (dLucky_root, rows 2690-2693 of the test table)
 // runs DoRacing, the sliders race, the winner is announced and its flag set.
@@ -38,22 +39,6 @@ public class RaceTests : GameTest
 	static void Slider(string name, Vector3 at)
 	{
 		new GameObject(name, typeof(SpriteRenderer), typeof(MoveObject)).transform.position = at;
-	}
-
-	static void Tap(Vector3 world)
-	{
-		Engine.BeginTouch(Room.Screen(world));
-		Engine.Step();
-		Engine.EndTouch();
-		Engine.Step();
-		Engine.RunSeconds(0.3f);
-	}
-
-	static void Interact(Vector3 at) { Tap(at); Tap(at + new Vector3(-0.5f, 0.3f, 0)); }
-
-	static string Bubble()
-	{
-		return string.Join(" | ", Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
 	}
 
 	static bool Flag(string name) { return GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>().GetFlag(name); }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 // Builds the objects a room's scene would hold (shared/ROOM.md), with the persistent objects of
@@ -98,5 +99,25 @@ public static class Room
 	public static Vector2 Screen(Vector3 world)
 	{
 		return UnityEngine.Camera.main.WorldToScreenPoint(world);
+	}
+
+	// A tap at a world point: the finger down in one frame and up in the next, then a moment.
+	public static void Tap(Vector3 world)
+	{
+		Engine.BeginTouch(Screen(world));
+		Engine.Step();
+		Engine.EndTouch();
+		Engine.Step();
+		Engine.RunSeconds(0.3f);
+	}
+
+	// A tap opens the picker over a hotspot; a tap on its right half examines, on its left half interacts.
+	public static void Examine(Vector3 at) { Tap(at); Tap(at + new Vector3(0.5f, 0.3f, 0)); }
+	public static void Interact(Vector3 at) { Tap(at); Tap(at + new Vector3(-0.5f, 0.3f, 0)); }
+
+	// The text of the speech bubbles that show.
+	public static string Bubble()
+	{
+		return string.Join(" | ", UnityEngine.Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
 	}
 }

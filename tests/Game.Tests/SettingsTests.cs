@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Room;
 
 public class SettingsTests : GameTest
 {
@@ -68,11 +69,6 @@ public class SettingsTests : GameTest
 			Engine.RunSeconds(0.3f);
 		}
 		Engine.RunSeconds(0.2f);
-	}
-
-	static string Bubble()
-	{
-		return string.Join(" | ", UnityEngine.Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
 	}
 
 	[Fact]

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Room;
 
 // Issue 18: the shooting gallery in the chamber of horrors.
 public class ShootingGalleryTests : GameTest
@@ -58,15 +59,6 @@ public class ShootingGalleryTests : GameTest
 		Engine.RunSeconds(8f);
 	}
 
-	static void Tap(Vector3 world)
-	{
-		Engine.BeginTouch(Room.Screen(world));
-		Engine.Step();
-		Engine.EndTouch();
-		Engine.Step();
-		Engine.RunSeconds(0.3f);
-	}
-
 	// The gallery's interact walks Nelly to the counter, slides the gallery in, and the game runs.
 	ChamberOfHorrorsBG StartTheGallery()
 	{
@@ -93,11 +85,6 @@ public class ShootingGalleryTests : GameTest
 	{
 		return Enumerable.Range(1, 8).Select(i => GameObject.Find(kind + i))
 			.FirstOrDefault(f => f.GetComponent<BoxCollider>().enabled && f.transform.rotation.eulerAngles.x < 1f);
-	}
-
-	static string Bubble()
-	{
-		return string.Join(" | ", Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
 	}
 
 	[Fact]

@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Room;
 
 // Sound effects, voices and Spry's songs, played on the stand-in's audio sources (which play nothing).
 public class SoundTests : GameTest
@@ -11,14 +12,6 @@ public class SoundTests : GameTest
 	static readonly Vector3 SpryAt = new Vector3(3f, -1f, 21.5f);
 	static readonly Vector3 DeskAt = new Vector3(0f, 1.5f, 21.5f);
 	static readonly Vector3 BinAt = new Vector3(2f, -1f, 21.5f);
-
-	static void Tap(Vector3 world)
-	{
-		Engine.BeginTouch(Room.Screen(world));
-		Engine.Step();
-		Engine.EndTouch();
-		Engine.RunSeconds(0.3f);
-	}
 
 	// A tap opens the picker; a tap on its left half interacts, on its right half examines.
 	static void Interact(Vector3 at) { Tap(at); Tap(GameObject.Find("Picker(Clone)").transform.position + new Vector3(-0.5f, 0, 0)); }
@@ -60,11 +53,6 @@ public class SoundTests : GameTest
 		Engine.RunSeconds(4f);
 		Assert.Equal(played, effects.PlayCount);
 		AssertNoErrors();
-	}
-
-	static string Bubble()
-	{
-		return string.Join(" | ", Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
 	}
 
 	// The court house with Spry (his guitar and voice sources, and his singing and playing looks).

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Room;
 
 // Issue 21: the tweezers game (level 38) against Melly (from room 12) and Van Zandt (from room 13).
 public class TweezersTests : GameTest
@@ -96,15 +97,6 @@ public class TweezersTests : GameTest
 	void Quartermaster() { Open(12, Table<QuartermasterBG, QuartermasterAmputationScript>); }
 	static void Office() { Table<VanZandtOfficeBG, VanZandtOfficeAmputationScript>(); }
 
-	static void Tap(Vector3 world)
-	{
-		Engine.BeginTouch(Room.Screen(world));
-		Engine.Step();
-		Engine.EndTouch();
-		Engine.Step();
-		Engine.RunSeconds(0.3f);
-	}
-
 	// From a room: tap the board, pick Interact, and the tweezers game loads.
 	AmpBG StartTheGame()
 	{
@@ -164,11 +156,6 @@ public class TweezersTests : GameTest
 		AssertNoErrors();
 	}
 
-	static string Bubble()
-	{
-		return string.Join(" | ", Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
-	}
-
 	static string NextItem() { return Items.First(i => GameObject.Find(i).GetComponent<SpriteRenderer>().enabled); }
 
 	[Fact]
@@ -224,12 +211,6 @@ public class TweezersTests : GameTest
 		RunUntil(() => Bubble() != "", 10f);
 		Assert.Equal("Beaten fair and square.", Bubble());
 		AssertNoErrors();
-	}
-
-	static void Interact(Vector3 at)
-	{
-		Tap(at);
-		Tap(at + new Vector3(-0.5f, 0.3f, 0));
 	}
 
 	static int Level { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex; } }

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Room;
 
 // The volcano crater standoff (level 33): the locket's beam, the villains and the stalactites.
 public class VolcanoTests : GameTest
@@ -57,23 +58,10 @@ public class VolcanoTests : GameTest
 		go.AddComponent<AnimationPicker>();
 	}
 
-	static void Tap(Vector3 world)
-	{
-		Engine.BeginTouch(Room.Screen(world));
-		Engine.Step();
-		Engine.EndTouch();
-		Engine.Step();
-		Engine.RunSeconds(0.3f);
-	}
 	static void Interact(Vector3 at, float then = 1.5f) { Tap(at); Tap(at + new Vector3(-0.5f, 0.3f, 0)); Engine.RunSeconds(then); }
 	void Use(string item, Vector3 at) { GameObject.FindWithTag("PersistentTag").GetComponent<PersistentScript>().SetActiveInventory(item); Tap(at); Engine.RunSeconds(2.5f); }
 	// The beam target's animation reaches its event: the message the engine sends.
 	static void BeamEvent(string method) { GameObject.Find("BeamTarget").SendMessage(method); Engine.RunSeconds(0.35f); }
-
-	static string Bubble()
-	{
-		return string.Join(" | ", Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
-	}
 
 	[Fact]
 	public void TheLocketOnTheLightTurnsTheBeamOnAndBlindsAVillain()
