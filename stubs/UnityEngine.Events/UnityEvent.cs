@@ -20,7 +20,6 @@ namespace UnityEngine.Events
 		{
 			throw new ArgumentOutOfRangeException(nameof(index), "This event has no persistent listeners.");
 		}
-		public void RemoveAllListeners() { calls.Clear(); }
 
 		// For a clone made by Instantiate: its own list, with listeners on objects of the cloned tree bound to their copies.
 		internal T CopyFor<T>(T copy, Dictionary<Object, Object> map) where T : UnityEventBase

@@ -109,8 +109,6 @@ namespace UnityEngine
 			invokes = new List<Engine.Invocation>();
 		}
 
-		public bool useGUILayout { get; set; }
-		public static void print(object message) { Debug.Log(message); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -124,8 +122,7 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName) { coroutines.ForEach(c => { if (c.methodName == methodName) c.finished = true; }); }
 		public void StopAllCoroutines() { coroutines.ForEach(c => c.finished = true); }
 
-		public void Invoke(string methodName, float time) { invokes.Add(new Engine.Invocation(methodName, Time.time + time, -1f)); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add(new Engine.Invocation(methodName, Time.time + time, repeatRate)); }
+		public void Invoke(string methodName, float time) { invokes.Add(new Engine.Invocation(methodName, Time.time + time)); }
 		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.methodName == methodName); }
 		public bool IsInvoking() { return invokes.Count > 0; }

@@ -13,8 +13,8 @@ namespace UnityEngine
 	{
 		internal class Invocation
 		{
-			public readonly string methodName; public float time; public readonly float repeat;
-			public Invocation(string methodName, float time, float repeat) { this.methodName = methodName; this.time = time; this.repeat = repeat; }
+			public readonly string methodName; public readonly float time;
+			public Invocation(string methodName, float time) { this.methodName = methodName; this.time = time; }
 		}
 		class Scene { public int index; public string name; public Action build; }
 
@@ -49,7 +49,6 @@ namespace UnityEngine
 		public static string PersistentDataPath { get { return Application.persistentDataPath; } set { Application.persistentDataPath = value; PlayerPrefs.Reset(); } }
 		/// <summary>The language Application.systemLanguage reports.</summary>
 		public static SystemLanguage SystemLanguage { get { return Application.systemLanguage; } set { Application.systemLanguage = value; } }
-		public static void SetScreenSize(int width, int height) { Screen.width = width; Screen.height = height; }
 
 		/// <summary>Back to a fresh start: no objects, no time, no input, PlayerPrefs read again from persistentDataPath.</summary>
 		public static void Reset()
@@ -138,7 +137,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Runs a method that builds objects, then wakes them (Awake, OnEnable) as a loaded scene's objects wake.</summary>
-		public static void BuildDeferred(Action build)
+		static void BuildDeferred(Action build)
 		{
 			List<MonoBehaviour> outer = pendingAwake;
 			pendingAwake = new List<MonoBehaviour>();
@@ -362,7 +361,7 @@ namespace UnityEngine
 				foreach (Invocation inv in mb.invokes.ToArray())
 				{
 					if (mb.destroyed || !mb.invokes.Contains(inv) || inv.time > Time.time) continue;
-					if (inv.repeat < 0f) mb.invokes.Remove(inv); else inv.time += Math.Max(inv.repeat, 0.0001f);
+					mb.invokes.Remove(inv);
 					Messages.Invoke(mb, inv.methodName, null);
 				}
 		}

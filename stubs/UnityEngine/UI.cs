@@ -32,8 +32,6 @@ namespace UnityEngine
 	{
 		Vector2 min = new Vector2(0.5f, 0.5f), max = new Vector2(0.5f, 0.5f), pivotPoint = new Vector2(0.5f, 0.5f), size = new Vector2(100f, 100f);
 
-		public Vector2 anchorMin { get { return min; } set { Vector2 p = anchoredPosition; min = value; anchoredPosition = p; } }
-		public Vector2 anchorMax { get { return max; } set { Vector2 p = anchoredPosition; max = value; anchoredPosition = p; } }
 		public Vector2 pivot { get { return pivotPoint; } set { pivotPoint = value; } }
 		public Vector2 sizeDelta { get { return size; } set { size = value; } }
 
