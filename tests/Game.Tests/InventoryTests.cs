@@ -146,4 +146,27 @@ public class InventoryTests : GameTest
 		Assert.Equal("", Held());
 		Assert.Equal(new[] { "Boards", "Horseshoe" }, Shown());
 	}
+
+	// His talk (test table rows 2900-2901) runs ActivateSebastian after its line: he is the held
+	// item, and used on a character he gets its InteractSebastian (the base line 4728). The double
+	// tap that does the same is read only from a visible mouse pointer, which this touch build hides.
+	[Fact]
+	public void SebastianHeldAfterHisTalkAndUsedOnACharacterGivesItsLine()
+	{
+		Room.Load(7, () =>
+		{
+			Room.Camera();
+			Room.Background<BackgroundClassInteractive>(new Vector3(-3f, -3f, 21.99f));
+			Room.Walkway("Floor", new Vector3(0f, -3.5f, 22f), new Vector2(10f, 3f));
+			Room.Hotspot<TheSebastianScript>("Sebastian", new Vector3(-2f, -1f, 21.5f), new Vector2(1f, 1f)).tag = "NPCTag";
+			Room.Hotspot<ObjectInteractive>("Sailor", new Vector3(2f, -1f, 21.5f), new Vector2(1f, 2f)).tag = "NPCTag";
+		});
+		Engine.RunSeconds(6f);
+		Interact(new Vector3(-2f, -1f, 21.5f));
+		Engine.RunSeconds(6f);
+		Assert.Equal("Sebastian", GameObject.FindWithTag("PersistentTag").GetComponent<PersistentScript>().GetActiveInventory());
+		Tap(new Vector3(2f, -1f, 21.5f));
+		Engine.RunSeconds(0.5f);
+		Assert.Equal("Go on, Sebastian, ask him.", Bubble());
+	}
 }
