@@ -86,7 +86,6 @@ public static class Scenes
 		GameObject close = Child(popup, "FreeToScene", typeof(RectTransform), typeof(Button));
 		close.GetComponent<Button>().onClick.AddListener(popup.GetComponent<TutorialPopup>().ClosePopup);
 		return popup;
-
 	}
 
 	// The logo scene: the preloader, with the serial screen it shows where a serial is asked for
