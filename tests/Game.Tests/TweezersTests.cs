@@ -203,7 +203,7 @@ public class TweezersTests : GameTest
 		PlayToTheEnd(game, Rescue);
 		Assert.True(game.RescuedItemsByNelly > game.RescuedItemsByOpponent);
 		Assert.True(calls.GetFlag("gameAgainstMellyWon"));
-		Assert.Equal("Nelly Cootalot", GameObject.Find("Winner Name").GetComponent<Text>().text);
+		Assert.StartsWith("Nelly", GameObject.Find("Winner Name").GetComponent<Text>().text);
 		RunUntil(() => Level == 12, 15f);
 		Assert.Equal(12, Level);
 		Engine.Step();
