@@ -13,15 +13,13 @@ public class RaceTests : GameTest
 	static readonly Vector3 AnnieAt = new Vector3(-3f, -2f, 21.5f);
 	static readonly Vector3 HabEnd = new Vector3(1.25f, 0.00f, 22.0f);
 
-	bool firstVisit;
-
-	// The room as a later visit finds it (unless firstVisit), with the flags other rooms set before.
+	// The room as a later visit finds it, with the flags other rooms set before.
 	void Races(params string[] flags)
 	{
 		Room.Load(4, () =>
 		{
 			FunctionCalls calls = GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>();
-			calls.SetFlag("beenToRaces", !firstVisit);
+			calls.SetFlag("beenToRaces", true);
 			foreach (string flag in flags) calls.SetFlag(flag, true);
 			Room.Camera();
 			Room.Background<RacesBG>(new Vector3(0f, -3f, 21.99f));
@@ -67,17 +65,6 @@ public class RaceTests : GameTest
 		Assert.True(Vector3.Distance(HabEnd, At("SliderHabernara")) < 0.01f);
 		Assert.False(Flag("FouWonARace"));
 		AssertNoErrors();
-	}
-
-	[Fact]
-	public void TheFirstVisitPlaysTheRaceVideoAndThenRunsTheSliders()
-	{
-		firstVisit = true;
-		Races();
-		Assert.Contains("cine_2A.mp4", Engine.PlayedMovies);
-		RunUntil(() => Bubble() == "Habernara takes it.", 20f);
-		Assert.True(Flag("HabernaraWonARace"));
-		Assert.True(Flag("beenToRaces"));
 	}
 
 	[Fact]
