@@ -74,13 +74,8 @@ public class MinigameTests : GameTest
 	// game end to the dealer's verdict.
 	static void PlayCards(int slot, string verdict)
 	{
-		Tap(HombreAt);
-		Tap(HombreAt + new Vector3(-0.5f, 0.3f, 0));
-		NCGUIGenericUIList list = GameObject.Find("NCootalotGUI").GetComponent<NCGUI>().DialogChoices;
-		RunUntil(() => list.gameObject.activeInHierarchy, 20f);
-		Engine.RunSeconds(0.5f);
-		NCGUIGenericUIListElement choice = Object.FindObjectsOfType<NCGUIGenericUIListElement>().Single(e => e.parent == list && e.GetComponent<Text>().text == "Let's play.");
-		choice.OnPointerClick(new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left });
+		Interact(HombreAt);
+		Choose("Let's play.");
 		RunUntil(() => Flag("shufflingFinished") && !BackgroundEventsClass.AnythingIsBlocked(), 30f);
 		Engine.RunSeconds(0.5f);
 		Tap(GameAt + new Vector3(SlotX[slot - 1], -1.66f, -0.6f));

@@ -47,11 +47,7 @@ public class RaceTests : GameTest
 	static void RunARace(string announcement)
 	{
 		Interact(LuckyAt);
-		NCGUIGenericUIList list = GameObject.Find("NCootalotGUI").GetComponent<NCGUI>().DialogChoices;
-		RunUntil(() => list.gameObject.activeInHierarchy, 20f);
-		Engine.RunSeconds(0.5f);
-		NCGUIGenericUIListElement choice = Object.FindObjectsOfType<NCGUIGenericUIListElement>().Single(e => e.parent == list && e.GetComponent<Text>().text == "Run a race.");
-		choice.OnPointerClick(new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left });
+		Choose("Run a race.");
 		RunUntil(() => Bubble() == announcement, 40f);
 		Assert.Equal(announcement, Bubble());
 	}

@@ -120,4 +120,14 @@ public static class Room
 	{
 		return string.Join(" | ", UnityEngine.Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
 	}
+
+	// Waits for the dialogue's choices, then clicks the one with this text as the event system does.
+	public static void Choose(string text)
+	{
+		NCGUIGenericUIList list = GameObject.Find("NCootalotGUI").GetComponent<NCGUI>().DialogChoices;
+		for (int frame = 0; frame < 1200 && !list.gameObject.activeInHierarchy; frame++) Engine.Step();
+		Engine.RunSeconds(0.5f);
+		NCGUIGenericUIListElement choice = UnityEngine.Object.FindObjectsOfType<NCGUIGenericUIListElement>().Single(e => e.parent == list && e.GetComponent<UnityEngine.UI.Text>().text == text);
+		choice.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { button = UnityEngine.EventSystems.PointerEventData.InputButton.Left });
+	}
 }
