@@ -34,7 +34,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { calls.Add(call); }
-		public void RemoveListener(UnityAction call) { calls.Remove(call); }
 		public void Invoke() { foreach (UnityAction a in calls.Cast<UnityAction>().ToArray()) a(); }
 	}
 
@@ -42,7 +41,6 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
 		// A listener without the parameter (set in a scene file as a method taking none) is called without it.
 		public void Invoke(T0 arg0) { foreach (Delegate d in calls.ToArray()) if (d is UnityAction<T0> a) a(arg0); else ((UnityAction)d)(); }
 	}

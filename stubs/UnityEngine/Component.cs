@@ -73,9 +73,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
 		public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
-		public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object parameter) { owner.BroadcastMessage(methodName, parameter); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { owner.BroadcastMessage(methodName, options); }
 	}
 
 	public class Behaviour : Component
@@ -89,7 +86,7 @@ namespace UnityEngine
 				if (isEnabled == value) return;
 				isEnabled = value;
 				if (this is MonoBehaviour mb && gameObject.activeInHierarchy && Engine.Awakened(mb))
-					Messages.Call(mb, value ? "OnEnable" : "OnDisable", null, false);
+					Messages.Call(mb, value ? "OnEnable" : "OnDisable", null);
 			}
 		}
 		public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
@@ -115,17 +112,12 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			object result = Messages.Invoke(this, methodName, value);
-			return result is IEnumerator routine ? Engine.StartCoroutine(this, routine, methodName) : null;
+			return result is IEnumerator routine ? Engine.StartCoroutine(this, routine) : null;
 		}
-		public void StopCoroutine(IEnumerator routine) { coroutines.ForEach(c => { if (c.routine == routine) c.finished = true; }); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.finished = true; }
-		public void StopCoroutine(string methodName) { coroutines.ForEach(c => { if (c.methodName == methodName) c.finished = true; }); }
 		public void StopAllCoroutines() { coroutines.ForEach(c => c.finished = true); }
 
 		public void Invoke(string methodName, float time) { invokes.Add(new Engine.Invocation(methodName, Time.time + time)); }
 		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.methodName == methodName); }
-		public bool IsInvoking() { return invokes.Count > 0; }
-		public bool IsInvoking(string methodName) { return invokes.Exists(i => i.methodName == methodName); }
 	}
 }

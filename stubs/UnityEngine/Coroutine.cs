@@ -11,15 +11,13 @@ namespace UnityEngine
 	{
 		readonly MonoBehaviour owner;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal readonly IEnumerator routine;
-		internal readonly string methodName;
 		internal bool finished;
 		object waitingFor;
 		float resumeAt;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			this.owner = owner; this.routine = routine; this.methodName = methodName;
+			this.owner = owner;
 			stack.Push(routine);
 		}
 
@@ -32,7 +30,6 @@ namespace UnityEngine
 				case WaitForSeconds w: return Time.time >= resumeAt;
 				case Coroutine c: return c.finished;
 				case AsyncOperation op: return op.isDone;
-				case CustomYieldInstruction y: return !y.keepWaiting;
 				default: return true;
 			}
 		}

@@ -131,7 +131,7 @@ namespace UnityEngine
 			Write("Scene loaded: " + s.index + " " + s.name + (s.build == null ? " (no scene data here: empty)" : ""));
 			if (s.build != null) BuildDeferred(s.build);
 			foreach (MonoBehaviour mb in Behaviours().ToArray())
-				if (mb.gameObject.activeInHierarchy) Messages.Call(mb, "OnLevelWasLoaded", s.index, false);
+				if (mb.gameObject.activeInHierarchy) Messages.Call(mb, "OnLevelWasLoaded", s.index);
 			foreach (AsyncOperation op in pendingOperations) op.Complete();
 			pendingOperations.Clear();
 		}
@@ -157,8 +157,8 @@ namespace UnityEngine
 		static void WakeOne(MonoBehaviour mb)
 		{
 			mb.awoken = true;
-			Messages.Call(mb, "Awake", null, false);
-			if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Messages.Call(mb, "OnEnable", null, false);
+			Messages.Call(mb, "Awake", null);
+			if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Messages.Call(mb, "OnEnable", null);
 		}
 
 		// ---- objects ----
@@ -187,14 +187,14 @@ namespace UnityEngine
 				foreach (MonoBehaviour mb in all)
 				{
 					if (!mb.awoken) WakeOne(mb);
-					else if (mb.enabled) Messages.Call(mb, "OnEnable", null, false);
+					else if (mb.enabled) Messages.Call(mb, "OnEnable", null);
 				}
 			}
 			else
 				foreach (MonoBehaviour mb in all)
 				{
 					mb.coroutines.ForEach(c => c.finished = true);
-					if (mb.awoken && mb.enabled) Messages.Call(mb, "OnDisable", null, false);
+					if (mb.awoken && mb.enabled) Messages.Call(mb, "OnDisable", null);
 				}
 		}
 
@@ -226,8 +226,8 @@ namespace UnityEngine
 			{
 				mb.coroutines.ForEach(r => r.finished = true);
 				mb.invokes.Clear();
-				if (mb.awoken && wasLive && mb.enabled) Messages.Call(mb, "OnDisable", null, false);
-				if (mb.awoken) Messages.Call(mb, "OnDestroy", null, false);
+				if (mb.awoken && wasLive && mb.enabled) Messages.Call(mb, "OnDisable", null);
+				if (mb.awoken) Messages.Call(mb, "OnDestroy", null);
 			}
 			c.destroyed = true;
 		}
@@ -288,9 +288,9 @@ namespace UnityEngine
 
 		// ---- coroutines ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName = null)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var co = new Coroutine(owner, routine, methodName);
+			var co = new Coroutine(owner, routine);
 			if (!owner.gameObject.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!"); co.finished = true; return co; }
 			owner.coroutines.Add(co);
 			co.Advance();
@@ -308,7 +308,7 @@ namespace UnityEngine
 				if (!mb.started && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed)
 				{
 					mb.started = true;
-					Messages.Call(mb, "Start", null, false);
+					Messages.Call(mb, "Start", null);
 				}
 			int fixedSteps = Time.FixedSteps();
 			for (int i = 0; i < fixedSteps; i++) Broadcast("FixedUpdate");
@@ -347,13 +347,13 @@ namespace UnityEngine
 		internal static void SendToAll(string message)
 		{
 			foreach (MonoBehaviour mb in Behaviours().ToArray())
-				if (mb.awoken && !mb.destroyed) Messages.Call(mb, message, null, false);
+				if (mb.awoken && !mb.destroyed) Messages.Call(mb, message, null);
 		}
 
 		static void Broadcast(string message)
 		{
 			foreach (MonoBehaviour mb in Behaviours().ToArray())
-				if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Messages.Call(mb, message, null, false);
+				if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Messages.Call(mb, message, null);
 		}
 		static void RunInvokes()
 		{
@@ -393,7 +393,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a message on a behaviour if it has one; true when it had.</summary>
-		internal static bool Call(MonoBehaviour mb, string name, object arg, bool passArg)
+		internal static bool Call(MonoBehaviour mb, string name, object arg)
 		{
 			MethodInfo m = Find(mb.GetType(), name);
 			if (m == null) return false;
@@ -414,7 +414,7 @@ namespace UnityEngine
 			try { result = m.Invoke(mb, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
 			if (result is IEnumerator routine && m.Name != "StartCoroutine" && (m.Name == "Start" || m.Name == "OnLevelWasLoaded" || m.Name == "Awake"))
-				Engine.StartCoroutine(mb, routine, m.Name);
+				Engine.StartCoroutine(mb, routine);
 			return result;
 		}
 	}

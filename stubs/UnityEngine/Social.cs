@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		class LocalUser : ILocalUser
 		{
-			public bool authenticated { get { return false; } }
 			public void Authenticate(Action<bool> callback) { callback?.Invoke(false); }
 		}
 

@@ -44,12 +44,6 @@ namespace UnityEngine
 
 		public void Encapsulate(Vector3 point) { SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point)); }
 
-		public bool IntersectRay(Ray ray)
-		{
-			float distance;
-			return IntersectRay(ray, out distance);
-		}
-
 		// Slab test along the ray (forward only). distance is to the entry point, or 0 when
 		// the ray starts inside the box.
 		public bool IntersectRay(Ray ray, out float distance)
