@@ -19,20 +19,18 @@ public class AchievementTests : GameTest
 			Room.Hotspot<GVillageSmallGravestoneScript>("SmallGravestone", StoneAt, new Vector2(1f, 1f));
 		});
 		Engine.RunSeconds(6f);
-		Calls().SetFlag("fancyGravestoneRead", true);
-		Calls().SetFlag("flimsyGravestoneRead", true);
+		Calls.SetFlag("fancyGravestoneRead", true);
+		Calls.SetFlag("flimsyGravestoneRead", true);
 	}
 
-	// A tap opens the picker; a tap on its right half examines. The lines take their time.
+	// The stone examined; the lines take their time.
 	static void ExamineStone()
 	{
-		Tap(StoneAt);
-		Tap(StoneAt + new Vector3(0.5f, 0.3f, 0));
+		Examine(StoneAt);
 		Engine.RunSeconds(12f);
 	}
 
-	static FunctionCalls Calls() { return Object.FindObjectOfType<FunctionCalls>(); }
-	static int Achievements() { return Calls().GetValueForSetting("noOfAchievements"); }
+	static int Achievements() { return Calls.GetValueForSetting("noOfAchievements"); }
 
 	[Fact]
 	public void AnAchievementIsMarkedAndCountedOnceEvenWhenEarnedAgain()
@@ -51,7 +49,7 @@ public class AchievementTests : GameTest
 	public void TheTwentiethAchievementBringsTimewaster()
 	{
 		Graveyard();
-		Calls().SetValueForSetting("noOfAchievements", 19);
+		Calls.SetValueForSetting("noOfAchievements", 19);
 		ExamineStone();
 		Assert.Equal(1, PlayerPrefs.GetInt("reportAchievement_Timewaster"));
 		Assert.Equal(21, Achievements());

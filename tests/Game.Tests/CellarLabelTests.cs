@@ -67,8 +67,6 @@ public class CellarLabelTests : GameTest
 
 	static bool Shows(string obj) { return GameObject.Find(obj).GetComponent<SpriteRenderer>().enabled; }
 
-	static bool Flag(string name) { return UnityEngine.Object.FindObjectOfType<FunctionCalls>().GetFlag(name); }
-
 	[Fact]
 	public void TheSixRightLabelsOnTheSixCasksSolveItAndLevel18Loads()
 	{
@@ -107,8 +105,7 @@ public class CellarLabelTests : GameTest
 	{
 		Cellar("", "Black=Label 1");
 		Assert.True(Shows("Black Label Sour"));
-		Tap(CaskAt("Black"));
-		Tap(CaskAt("Black") + new Vector3(-0.5f, 0.3f, 0));
+		Interact(CaskAt("Black"));
 		Engine.RunSeconds(8f);
 		Assert.Equal("Label 1", PlayerPrefs.GetString("InInventory", ""));
 		Assert.Equal(new[] { "Label 1" }, InventoryTests.Shown());
@@ -135,9 +132,7 @@ public class CellarLabelTests : GameTest
 	public void TheLabelsOnTheFloorArePickedUpIntoTheInventory()
 	{
 		Cellar("");
-		Vector3 pile = new Vector3(-4f, 3.5f, 21.5f);
-		Tap(pile);
-		Tap(pile + new Vector3(-0.5f, 0.3f, 0));
+		Interact(new Vector3(-4f, 3.5f, 21.5f));
 		Engine.RunSeconds(8f);
 		Assert.Equal(new[] { "Label 2", "Label 5", "Label 6" }, InventoryTests.Shown());
 		Assert.False(Shows("Label 2"));

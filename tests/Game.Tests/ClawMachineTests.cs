@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Room;
@@ -8,25 +7,8 @@ public class ClawMachineTests : GameTest
 {
 	static readonly Vector3 CraneAt = new Vector3(3f, 0f, 21.5f);
 	static readonly string[] Prizes = { "Mono", "Lep", "Bottle", "Baron", "Coot", "Ship" };
-	FunctionCalls calls;
 
-	// A part of the room the code finds by name, shows, hides and moves.
-	static GameObject Part(string name, Vector3 at, params System.Type[] more)
-	{
-		GameObject go = new GameObject(name, more.Concat(new[] { typeof(SpriteRenderer), typeof(MoveObject) }).ToArray());
-		go.transform.position = at;
-		return go;
-	}
-
-	static GameObject Animated(GameObject go)
-	{
-		go.AddComponent<Animator>().AddParameter("Direction", AnimatorControllerParameterType.Int);
-		go.GetComponent<Animator>().AddParameter("State", AnimatorControllerParameterType.Int);
-		go.AddComponent<AnimationPicker>();
-		return go;
-	}
-
-	static GameObject Animated(string name, Vector3 at) { return Animated(Part(name, at, typeof(ObjectInteractive))); }
+	static GameObject Animated(string name, Vector3 at) { return Room.Animated(Part(name, at, typeof(ObjectInteractive))); }
 
 	// The room with the crane, and the machine ("MG") above the view with its claw, prizes and
 	// buttons (placed where they show once it slides down).
@@ -38,7 +20,7 @@ public class ClawMachineTests : GameTest
 			Room.Background<TunnelOfLoveBG>(new Vector3(0f, -4f, 21.99f));
 			Room.Walkway("Floor", new Vector3(0f, -4.5f, 22f), new Vector2(16f, 2f));
 			Room.Hotspot<TOLCraneScript>("Crane", CraneAt, new Vector2(1f, 2f));
-			Animated(Room.Hotspot<ObjectInteractive>("Chica", new Vector3(-3f, 0f, 21.5f), new Vector2(1f, 2f)).gameObject);
+			Room.Animated(Room.Hotspot<ObjectInteractive>("Chica", new Vector3(-3f, 0f, 21.5f), new Vector2(1f, 2f)).gameObject);
 			foreach (string name in new[] { "Boardwalk", "Prizes", "wb3", "Go Back", "GameDark", "MonoDark", "MonoLight", "Chute Mono" }) Part(name, new Vector3(0f, 0f, 21.8f));
 			GameObject mg = Part("MG", new Vector3(0f, 0f, 21.5f));
 			Part("Grabber", new Vector3(-0.95f, 1f, 20.75f), typeof(ClawControllerScript)).transform.SetParent(mg.transform);
@@ -65,16 +47,14 @@ public class ClawMachineTests : GameTest
 			}
 			mg.transform.position = new Vector3(0f, 11f, 21.5f);
 		});
-		calls = GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>();
 		Engine.RunSeconds(6f);
 	}
 
 	// The machine is up once the crane's interact has walked Nelly over and slid it into view.
 	void StartTheMachine()
 	{
-		calls.SetFlag("spokenElChica", true);
-		Tap(CraneAt);
-		Tap(CraneAt + new Vector3(-0.5f, 0.3f, 0));
+		Calls.SetFlag("spokenElChica", true);
+		Interact(CraneAt);
 		GameObject mg = GameObject.Find("MG");
 		RunUntil(() => mg.transform.position.y < 0.0001f, 10f);
 		Assert.True(Vector3.Distance(mg.transform.position, new Vector3(0f, 0f, 21.5f)) < 0.01f, mg.transform.position.ToString());
@@ -106,15 +86,14 @@ public class ClawMachineTests : GameTest
 		GameObject.Find("Mono").SendMessage("TOLMonoPos", 1);
 		Grab();
 		Engine.RunSeconds(2f);
-		Assert.True(calls.GetFlag("monoLove"));
-		Assert.True(calls.GetFlag("justSolvedLove"));
+		Assert.True(Flag("monoLove"));
+		Assert.True(Flag("justSolvedLove"));
 		RunUntil(() => Bubble() != "", 20f);
 		Assert.Equal("A fine prize at last.", Bubble());
 		Assert.Equal(0f, GameObject.Find("Chica").GetComponent<SpriteRenderer>().material.color.a, 2);
 		Assert.Equal(11f, GameObject.Find("MG").transform.position.y, 2);
 		Engine.RunSeconds(5f);
-		Tap(CraneAt);
-		Tap(CraneAt + new Vector3(-0.5f, 0.3f, 0));
+		Interact(CraneAt);
 		RunUntil(() => Bubble() != "", 8f);
 		Assert.Equal("I've had my go.", Bubble());
 		AssertNoErrors();
@@ -136,7 +115,7 @@ public class ClawMachineTests : GameTest
 		Engine.RunSeconds(1f);
 		Assert.Equal(-2f, baron.position.y, 2);
 		Assert.Equal((int)AnimationPicker.AnimState.Interact, GameObject.Find("Baron").GetComponent<Animator>().GetInteger("State"));
-		Assert.False(calls.GetFlag("monoLove"));
+		Assert.False(Flag("monoLove"));
 		AssertNoErrors();
 	}
 

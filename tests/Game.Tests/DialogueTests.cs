@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 using Xunit;
 using static Room;
 
@@ -11,40 +8,22 @@ using static Room;
 // topic 3 starts the card game, topic 4 ends the talk.
 public class DialogueTests : GameTest
 {
-	static readonly Vector3 HombreAt = new Vector3(1f, -1f, 21.5f);
 	readonly List<string> said = new List<string>();
 	string talker, lastBubble = "";
 
 	void WalkOfShame()
 	{
-		Room.Load(28, () =>
-		{
-			Room.Camera();
-			Room.Background<WalkOfShameBG>(new Vector3(-3f, -4f, 21.99f));
-			Room.Walkway("Floor", new Vector3(0f, -4f, 22f), new Vector2(12f, 3f));
-			Room.Hotspot<WOSHombreScript>("Hombre", HombreAt, new Vector2(1f, 2f));
-			Room.Hotspot<ObjectInteractive>("Crate", new Vector3(-4f, -1f, 21.5f), new Vector2(1f, 1f));
-		});
-		Engine.RunSeconds(4f);
+		MinigameTests.WalkOfShame();
 		GameObject.FindWithTag("PersistentTag").GetComponent<BackgroundEventsClass>().Dialogue += d => { if (d.Talking) talker = d.Name; };
 	}
 
-	static void Talk() { Tap(HombreAt); Tap(HombreAt + new Vector3(-0.5f, 0.3f, 0)); }
-
-	static List<NCGUIGenericUIListElement> Choices()
-	{
-		NCGUIGenericUIList list = GameObject.Find("NCootalotGUI").GetComponent<NCGUI>().DialogChoices;
-		if (!list.gameObject.activeInHierarchy) return new List<NCGUIGenericUIListElement>();
-		return Object.FindObjectsOfType<NCGUIGenericUIListElement>().Where(e => e.parent == list && e.GetComponent<Text>().text != "").ToList();
-	}
-
-	static string[] ChoiceTexts() { return Choices().Select(e => e.GetComponent<Text>().text).ToArray(); }
+	static void Talk() { Interact(MinigameTests.HombreAt); }
 
 	// Lets the game run until choices show or the talk ends, noting each new line in the bubble with
 	// the speaker the talk event named.
 	void Run(float seconds)
 	{
-		for (float t = 0; t < seconds && (t < 1f || ChoiceTexts().Length == 0 && Gui.theMode != Gui.activeMode.Nothing); t += 1f / 60f)
+		for (float t = 0; t < seconds && (t < 1f || Choices().Length == 0 && Gui.theMode != Gui.activeMode.Nothing); t += 1f / 60f)
 		{
 			Engine.Step();
 			string bubble = Bubble();
@@ -55,14 +34,10 @@ public class DialogueTests : GameTest
 
 	void Pick(string text)
 	{
-		Engine.RunSeconds(0.5f);
-		NCGUIGenericUIListElement choice = Choices().Single(e => e.GetComponent<Text>().text == text);
-		choice.OnPointerClick(new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left });
+		Choose(text);
 		said.Clear();
 		Run(20f);
 	}
-
-	static bool Flag(string name) { return GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>().GetFlag(name); }
 
 	[Fact]
 	public void ATalkPlaysItsLinesOffersTopicsRunsCommandsAndEnds()
@@ -71,7 +46,7 @@ public class DialogueTests : GameTest
 		Talk();
 		Run(20f);
 		Assert.Equal(new[] { "Hombre: Roll up, find the lady.", "Nelly: Hello, card man." }, said);
-		Assert.Equal(new[] { "How does it work?", "Any tips?", "Let's play.", "Goodbye." }, ChoiceTexts());
+		Assert.Equal(new[] { "How does it work?", "Any tips?", "Let's play.", "Goodbye." }, Choices());
 
 		Pick("Any tips?");
 		Assert.Equal(new[] { "Nelly: Any tips?", "Hombre: That is all." }, said);
@@ -79,13 +54,13 @@ public class DialogueTests : GameTest
 		Assert.Equal(new[] { "Nelly: How does it work?", "Hombre: Watch the red queen." }, said);
 		Assert.True(Flag("askedGame"));
 		Assert.True(Flag("heardRules"));
-		Assert.Equal(new[] { "Any tips?", "Let's play.", "Goodbye." }, ChoiceTexts());
+		Assert.Equal(new[] { "Any tips?", "Let's play.", "Goodbye." }, Choices());
 		Pick("Any tips?");
 		Assert.Equal(new[] { "Nelly: Any tips?", "Hombre: Keep your eyes open.", "Hombre: That is all." }, said);
 		Assert.False(Flag("dHombre_root"));
 		Pick("Goodbye.");
 		Assert.Equal(new[] { "Nelly: Goodbye." }, said);
-		Assert.Empty(ChoiceTexts());
+		Assert.Empty(Choices());
 		Assert.True(Flag("dHombre_root"));
 		AssertNoErrors();
 
@@ -93,7 +68,7 @@ public class DialogueTests : GameTest
 		Talk();
 		Run(20f);
 		Assert.Equal(new[] { "Hombre: Roll up, find the lady.", "Nelly: Hello, card man." }, said);
-		Assert.Equal(new[] { "Any tips?", "Let's play.", "Goodbye." }, ChoiceTexts());
+		Assert.Equal(new[] { "Any tips?", "Let's play.", "Goodbye." }, Choices());
 	}
 
 	[Fact]

@@ -14,11 +14,8 @@ public class DockingBoardTests : GameTest
 		new Vector3(5.7f, -2.5f, 21f), new Vector3(1f, -2.5f, 21f), new Vector3(1f, 1f, 21f) };
 	static readonly Vector3 BackAt = new Vector3(-7f, -4f, 21f), LogBookAt = new Vector3(-3f, -4f, 21f);
 
-	FunctionCalls calls;
-
 	void Board()
 	{
-		Scenes.Register();
 		Room.Load(35, () =>
 		{
 			Room.Camera();
@@ -37,7 +34,6 @@ public class DockingBoardTests : GameTest
 			Room.Hotspot<DockingBoardBackScript>("Back", BackAt, new Vector2(1f, 1f)).tag = "TappableTag";
 			Room.Hotspot<DockingBoardLogBookScript>("LogBook", LogBookAt, new Vector2(1f, 1f)).tag = "TappableTag";
 		});
-		calls = GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>();
 		Engine.RunSeconds(12f);
 	}
 
@@ -52,14 +48,6 @@ public class DockingBoardTests : GameTest
 		Engine.RunSeconds(0.6f);
 	}
 
-	static void Tap(Vector3 world)
-	{
-		Engine.BeginTouch(Room.Screen(world));
-		Engine.Step();
-		Engine.EndTouch();
-		Engine.RunSeconds(0.5f);
-	}
-
 	static Vector3 At(string name) { return GameObject.Find(name).transform.position; }
 
 	[Fact]
@@ -68,7 +56,7 @@ public class DockingBoardTests : GameTest
 		Board();
 		for (int i = 0; i < 6; i++) Drag(Ships[i], Landers[i]);
 		Assert.True(Vector2.Distance(At(Ships[5]), Landers[5]) < 0.1f, At(Ships[5]).ToString());
-		Assert.True(calls.GetFlag("knowsRightShip"));
+		Assert.True(Flag("knowsRightShip"));
 		Engine.RunSeconds(3f);
 		Assert.Equal("Board line 4461.", Bubble());
 		Engine.RunSeconds(20f);
@@ -83,7 +71,7 @@ public class DockingBoardTests : GameTest
 		for (int i = 0; i < 5; i++) Drag(Ships[i], Landers[i]);
 		Drag(Ships[5], Landers[5] + new Vector3(0f, -0.6f, 0f));
 		Engine.RunSeconds(3f);
-		Assert.False(calls.GetFlag("knowsRightShip"));
+		Assert.False(Flag("knowsRightShip"));
 		Assert.Equal(35, SceneManager.GetActiveScene().buildIndex);
 	}
 
@@ -111,13 +99,13 @@ public class DockingBoardTests : GameTest
 	{
 		Board();
 		Tap(LogBookAt);
-		Assert.True(calls.GetFlag("knowsBaronDest"));
+		Assert.True(Flag("knowsBaronDest"));
 		Engine.RunSeconds(1f);
 		Assert.Equal("Board line 4595.", Bubble());
 		Engine.RunSeconds(6f);
 		Assert.NotNull(GameObject.Find("CloseUp Log Book"));
 		Assert.True(Program.Press("GotoTwo"));
-		Assert.Equal(2, calls.GetValueForSetting("currentLogBookPage"));
+		Assert.Equal(2, Calls.GetValueForSetting("currentLogBookPage"));
 		GameObject.Find("CloseUp Log Book").GetComponent<NCGUIOverlay>().CloseOverlay();
 		Engine.RunSeconds(1f);
 		Assert.Null(GameObject.Find("CloseUp Log Book"));

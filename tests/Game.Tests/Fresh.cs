@@ -15,6 +15,12 @@ public abstract class GameTest : IDisposable
 
 	protected GameTest()
 	{
+		Restart();
+	}
+
+	// As at process start, with this test's save folder (a test restarts to see what a new start reads).
+	protected void Restart()
+	{
 		ResetGameStatics();
 		Engine.Reset();
 		Engine.PersistentDataPath = SaveFolder;
@@ -56,6 +62,10 @@ public abstract class GameTest : IDisposable
 			return Activator.CreateInstance(t, value);
 		return value;
 	}
+
+	// The game's flags and settings, on the persistent object.
+	protected static FunctionCalls Calls { get { return GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>(); } }
+	protected static bool Flag(string name) { return Calls.GetFlag(name); }
 
 	protected static void RunUntil(Func<bool> done, float seconds)
 	{

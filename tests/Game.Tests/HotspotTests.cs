@@ -6,30 +6,12 @@ using static Room;
 
 public class HotspotTests : GameTest
 {
-	static readonly Vector3 BinAt = new Vector3(2f, -1f, 21.5f);
-	static readonly Vector3 CrateAt = new Vector3(-2f, -1f, 21.5f);
-	static readonly Vector3 DeskAt = new Vector3(0f, 1.5f, 21.5f);
-
-	void Cabin()
-	{
-		Room.Load(3, () =>
-		{
-			Room.Camera(typeof(FunAnimator));
-			Room.Background<CabinBG>(new Vector3(-3f, -3f, 21.99f));
-			Room.Walkway("Floor", new Vector3(0f, -3.5f, 22f), new Vector2(10f, 3f));
-			Room.Hotspot<CabinBinScript>("Bin", BinAt, new Vector2(1f, 1f));
-			Room.Hotspot<ObjectInteractive>("Crate", CrateAt, new Vector2(1f, 1f));
-			Room.Hotspot<CabinDeskScript>("Desk", DeskAt, new Vector2(1f, 1f));
-		});
-		Engine.RunSeconds(6f);
-	}
-
 	// A tap opens the picker over the hotspot; a tap on its right half examines, its left half interacts.
 
 	[Fact]
 	public void ExaminingTheBinShowsItsLineInTheBubbleUntilItsTimeRunsOut()
 	{
-		Cabin();
+		Cabin(true);
 		Examine(BinAt);
 		Engine.RunSeconds(0.5f);
 		Assert.Equal("Nothing in the bin but old rope.", Bubble());
@@ -41,7 +23,7 @@ public class HotspotTests : GameTest
 	[Fact]
 	public void InteractingWithTheBinWalksNellyThereFirstThenShowsItsLine()
 	{
-		Cabin();
+		Cabin(true);
 		GameObject nelly = GameObject.Find("Nelly");
 		Interact(BinAt);
 		Assert.Equal("", Bubble());
@@ -54,7 +36,7 @@ public class HotspotTests : GameTest
 	[Fact]
 	public void AHotspotWithoutItsOwnInteractGivesABaseLine()
 	{
-		Cabin();
+		Cabin(true);
 		Interact(CrateAt);
 		Engine.RunSeconds(0.5f);
 		Assert.Contains(Bubble(), new[] { "I'd rather not.", "That won't work.", "No.", "Nope." });
@@ -63,7 +45,7 @@ public class HotspotTests : GameTest
 	[Fact]
 	public void TheSameHotspotTappedAgainWithinTwoSecondsDoesNothing()
 	{
-		Cabin();
+		Cabin(true);
 		Examine(BinAt);
 		Engine.RunSeconds(0.2f);
 		Engine.Key(KeyCode.Return);
@@ -78,13 +60,14 @@ public class HotspotTests : GameTest
 		Assert.Equal("Nothing in the bin but old rope.", Bubble());
 	}
 
+	// The desk's line 3271 has an empty row in the test table.
 	[Fact]
-	public void ALineTheTableLacksShowsWhatFileLoaderGivesAndTheGameGoesOn()
+	public void ALineTheTableLeavesBlankShowsAnEmptyBubbleAndTheGameGoesOn()
 	{
-		Cabin();
+		Cabin(true);
 		Examine(DeskAt);
 		Engine.RunSeconds(0.5f);
-		Assert.Equal(FileLoader.GetLineContent(3271), Bubble());
+		Assert.Equal("", Bubble());
 		Engine.RunSeconds(3f);
 		Examine(BinAt);
 		Engine.RunSeconds(0.5f);

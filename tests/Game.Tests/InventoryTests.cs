@@ -64,8 +64,7 @@ public class InventoryTests : GameTest
 	public void CollectingTheHorseshoePutsItInTheInventoryAndHidesItAlsoOnTheNextVisit()
 	{
 		Cabin();
-		Tap(HorseshoeAt);
-		Tap(HorseshoeAt + new Vector3(-0.5f, 0.3f, 0));
+		Interact(HorseshoeAt);
 		Engine.RunSeconds(6f);
 		Assert.Equal("Horseshoe", PlayerPrefs.GetString("InInventory", ""));
 		Assert.Equal(new[] { "Horseshoe" }, Shown());

@@ -50,7 +50,7 @@ public class LeaveRoomTests : GameTest
 		Assert.Equal(new[] { 0, 3, 40, 2 }, ScenesLoaded());
 		Assert.Equal(3, PlayerPrefs.GetInt("previousRoom", 0));
 		Assert.Equal(2, PlayerPrefs.GetInt("currentLevel", 0));
-		Assert.True(Object.FindObjectOfType<FunctionCalls>().GetFlag("RubicundQuaySeenBefore"));
+		Assert.True(Flag("RubicundQuaySeenBefore"));
 		AssertNoErrors();
 	}
 
@@ -83,9 +83,8 @@ public class LeaveRoomTests : GameTest
 	// docking board (35), and back as the docking board's back button does.
 	void ToTheDockingBoardAndBack()
 	{
-		Object.FindObjectOfType<FunctionCalls>().SetFlag("clearedMess", true);
-		Tap(BoardAt);
-		Tap(BoardAt + new Vector3(-0.5f, 0.3f, 0));
+		Calls.SetFlag("clearedMess", true);
+		Interact(BoardAt);
 		Engine.RunSeconds(8f);
 		Assert.Equal(35, SceneManager.GetActiveScene().buildIndex);
 		Object.FindObjectOfType<BackgroundEventsClass>().LoadLevelForApp(3, false, 1f);
@@ -112,7 +111,7 @@ public class LeaveRoomTests : GameTest
 		// The first-visit scene holds the player's input while it plays.
 		Engine.RunSeconds(1.5f);
 		Assert.True(BackgroundEventsClass.TouchIsBlocked());
-		Assert.True(Object.FindObjectOfType<FunctionCalls>().GetFlag("3beenBefore"));
+		Assert.True(Flag("3beenBefore"));
 		Engine.RunSeconds(4f);
 		ToTheDockingBoardAndBack();
 		Engine.RunSeconds(1.5f);

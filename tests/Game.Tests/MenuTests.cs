@@ -21,18 +21,16 @@ public class MenuTests : GameTest
 		Engine.RunSeconds(8f);
 	}
 
-	static FunctionCalls Calls() { return GameObject.FindGameObjectWithTag("PersistentTag").GetComponent<FunctionCalls>(); }
-
 	[Fact]
 	public void NewGameReachesLevelOneWithACleanState()
 	{
 		StartMenu();
 		Assert.False(GameObject.Find("Load").GetComponent<Button>().enabled);
-		Calls().SetFlag("oldRunFlag", true);
+		Calls.SetFlag("oldRunFlag", true);
 		Choose("StartGame");
 		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
 		Assert.Contains("Scene loaded: 40 Loading", Engine.Log);
-		Assert.False(Calls().GetFlag("oldRunFlag"));
+		Assert.False(Flag("oldRunFlag"));
 		Assert.Equal(1, PlayerPrefs.GetInt("currentLevel"));
 		Assert.Equal(1, PlayerPrefs.GetInt("ContinueGamePossible"));
 		AssertNoErrors();

@@ -1,7 +1,4 @@
-using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 using Xunit;
 using static Room;
 
@@ -9,13 +6,15 @@ using static Room;
 // of the test table) and the organ's dial lock.
 public class MinigameTests : GameTest
 {
-	static readonly Vector3 HombreAt = new Vector3(1f, -1f, 21.5f);
+	internal static readonly Vector3 HombreAt = new Vector3(1f, -1f, 21.5f);
 	static readonly Vector3 OrganDoorAt = new Vector3(-5f, -1f, 21.5f);
 	static readonly Vector3 GameAt = new Vector3(-4.11f, 1.68f, 22.0f);
 	static readonly float[] SlotX = { -0.36f, 1.95f, 4.26f };
 	static readonly Vector3 LockAt = new Vector3(-1.85f, 0.14f, 20f);
 
-	void WalkOfShame()
+	// The walk of shame (28) with the dealer, Mono, a crate, the organ door, the card game and the
+	// dial lock (the dialogue's tests use it too).
+	internal static void WalkOfShame()
 	{
 		Room.Load(28, () =>
 		{
@@ -23,6 +22,7 @@ public class MinigameTests : GameTest
 			Room.Background<WalkOfShameBG>(new Vector3(-3f, -4f, 21.99f));
 			Room.Walkway("Floor", new Vector3(0f, -4f, 22f), new Vector2(12f, 3f));
 			Room.Hotspot<WOSHombreScript>("Hombre", HombreAt, new Vector2(1f, 2f));
+			Room.Hotspot<ObjectInteractive>("Crate", new Vector3(-4f, -1f, 21.5f), new Vector2(1f, 1f));
 			Room.Hotspot<WOSMonkeyScript>("Mono", new Vector3(3f, -1f, 21.5f), new Vector2(1f, 1f));
 			Room.Hotspot<WOSOrganDoorScript>("OrganDoor", OrganDoorAt, new Vector2(1f, 2f));
 			// The game board, parked above the view: the dealer's script and the four cards.
@@ -66,10 +66,6 @@ public class MinigameTests : GameTest
 		button.transform.localPosition = new Vector3(x, y, -0.1f);
 	}
 
-	static FunctionCalls Calls() { return GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>(); }
-
-	static bool Flag(string name) { return Calls().GetFlag(name); }
-
 	// Asks the dealer for a game, waits out the shuffle, taps the card in the slot and lets the
 	// game end to the dealer's verdict.
 	static void PlayCards(int slot, string verdict)
@@ -90,7 +86,7 @@ public class MinigameTests : GameTest
 		WalkOfShame();
 		for (int slot = 1; slot <= 3; slot++)
 		{
-			Calls().SetFlag("lost3Card", false);
+			Calls.SetFlag("lost3Card", false);
 			PlayCards(slot, "You lose, friend.");
 			Assert.True(Flag("lost3Card"));
 			Assert.False(Flag("monoShame"));
@@ -102,7 +98,7 @@ public class MinigameTests : GameTest
 	public void WithTheChangedTuneTheQueenStaysInSlotOneAndWins()
 	{
 		WalkOfShame();
-		Calls().SetFlag("changedTune", true);
+		Calls.SetFlag("changedTune", true);
 		PlayCards(1, "Fair and square.");
 		Assert.True(Flag("monoShame"));
 		Assert.True(Flag("justSolvedShame"));
@@ -114,9 +110,8 @@ public class MinigameTests : GameTest
 	// Opens the lock at the organ door (only after a lost game) and presses the dial's buttons.
 	static void PressDial(string presses)
 	{
-		Calls().SetFlag("lost3Card", true);
-		Tap(OrganDoorAt);
-		Tap(OrganDoorAt + new Vector3(-0.5f, 0.3f, 0));
+		Calls.SetFlag("lost3Card", true);
+		Interact(OrganDoorAt);
 		RunUntil(() => Vector3.Distance(GameObject.Find("Lock").transform.position, LockAt) < 0.01f, 15f);
 		foreach (char press in presses)
 		{

@@ -18,9 +18,8 @@ public class RaceTests : GameTest
 	{
 		Room.Load(4, () =>
 		{
-			FunctionCalls calls = GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>();
-			calls.SetFlag("beenToRaces", true);
-			foreach (string flag in flags) calls.SetFlag(flag, true);
+			Calls.SetFlag("beenToRaces", true);
+			foreach (string flag in flags) Calls.SetFlag(flag, true);
 			Room.Camera();
 			Room.Background<RacesBG>(new Vector3(0f, -3f, 21.99f));
 			Room.Walkway("Floor", new Vector3(1f, -2f, 22f), new Vector2(16f, 6f));
@@ -38,8 +37,6 @@ public class RaceTests : GameTest
 	{
 		new GameObject(name, typeof(SpriteRenderer), typeof(MoveObject)).transform.position = at;
 	}
-
-	static bool Flag(string name) { return GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>().GetFlag(name); }
 
 	static Vector3 At(string slider) { return GameObject.Find(slider).transform.position; }
 

@@ -83,6 +83,42 @@ public static class Room
 		return hotspot;
 	}
 
+	// A part of the room the code finds by name, shows, hides and moves.
+	public static GameObject Part(string name, Vector3 at, params Type[] more)
+	{
+		GameObject go = new GameObject(name, more.Concat(new[] { typeof(SpriteRenderer), typeof(MoveObject) }).ToArray());
+		go.transform.position = at;
+		return go;
+	}
+
+	// An object the game animates by name: a renderer, and an animator with the picker's parameters.
+	public static GameObject Animated(GameObject go)
+	{
+		if (!go.GetComponent<SpriteRenderer>()) go.AddComponent<SpriteRenderer>();
+		Animator animator = go.AddComponent<Animator>();
+		animator.AddParameter("Direction", AnimatorControllerParameterType.Int);
+		animator.AddParameter("State", AnimatorControllerParameterType.Int);
+		go.AddComponent<AnimationPicker>();
+		return go;
+	}
+
+	// The cabin (3) with the bin, a crate and, if asked, the desk, loaded and settled.
+	public static readonly Vector3 BinAt = new Vector3(2f, -1f, 21.5f), CrateAt = new Vector3(-2f, -1f, 21.5f), DeskAt = new Vector3(0f, 1.5f, 21.5f);
+
+	public static void Cabin(bool desk)
+	{
+		Load(3, () =>
+		{
+			Camera(typeof(FunAnimator));
+			Background<CabinBG>(new Vector3(-3f, -3f, 21.99f));
+			Walkway("Floor", new Vector3(0f, -3.5f, 22f), new Vector2(10f, 3f));
+			Hotspot<CabinBinScript>("Bin", BinAt, new Vector2(1f, 1f));
+			Hotspot<ObjectInteractive>("Crate", CrateAt, new Vector2(1f, 1f));
+			if (desk) Hotspot<CabinDeskScript>("Desk", DeskAt, new Vector2(1f, 1f));
+		});
+		Engine.RunSeconds(6f);
+	}
+
 	// An inventory item's prefab (an engine asset under "InventoryItemPrefabs/<lowercase name>Prefab"):
 	// its sprite is the icon, its script answers when the item is examined or used on another.
 	public static void Item(string name, Type script = null)
@@ -119,6 +155,14 @@ public static class Room
 	public static string Bubble()
 	{
 		return string.Join(" | ", UnityEngine.Object.FindObjectsOfType<NCGUISpeakBox>().Select(b => b.content.text));
+	}
+
+	// The texts of the dialogue's choices that show (none while the list is hidden).
+	public static string[] Choices()
+	{
+		NCGUIGenericUIList list = GameObject.Find("NCootalotGUI").GetComponent<NCGUI>().DialogChoices;
+		if (!list.gameObject.activeInHierarchy) return new string[0];
+		return UnityEngine.Object.FindObjectsOfType<NCGUIGenericUIListElement>().Where(e => e.parent == list).Select(e => e.GetComponent<UnityEngine.UI.Text>().text).Where(t => t != "").ToArray();
 	}
 
 	// Waits for the dialogue's choices, then clicks the one with this text as the event system does.

@@ -28,8 +28,6 @@ public class SaveLoadTests : GameTest
 		Engine.RunSeconds(10f);
 	}
 
-	static FunctionCalls Calls { get { return GameObject.Find("PersistentSettings").GetComponent<FunctionCalls>(); } }
-
 	// Escape opens the pause menu; its Save button shows the file panel in save mode.
 	static NCGUIDialogWindow OpenSavePanel()
 	{
@@ -111,8 +109,8 @@ public class SaveLoadTests : GameTest
 	void AssertAsSaved()
 	{
 		Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
-		Assert.True(Calls.GetFlag("hatchOpen"));
-		Assert.False(Calls.GetFlag("lampLit"));
+		Assert.True(Flag("hatchOpen"));
+		Assert.False(Flag("lampLit"));
 		Assert.Equal(new[] { "rope" }, Inventory.GetInventoryStatic().Keys);
 		AssertNoErrors();
 	}
@@ -144,10 +142,7 @@ public class SaveLoadTests : GameTest
 	public void AfterARestartTheStartMenusLoadGivesTheSame()
 	{
 		SaveAChangedGame();
-		ResetGameStatics();
-		Engine.Reset();
-		Engine.PersistentDataPath = SaveFolder;
-		Engine.ResourceFolders.Add(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Data", "Resources"));
+		Restart();
 		StartMenu();
 		Assert.True(Program.Press("Load"));
 		Program.Send("IntroSequence", "TriggerPrimedTransition", null);

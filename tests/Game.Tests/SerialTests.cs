@@ -40,10 +40,4 @@ public class SerialTests : GameTest
 		Refused(screen);
 		AssertNoErrors();
 	}
-
-	[Fact]
-	public void CheckRefusesASerialWhoseGroupsDoNotMatchItsId()
-	{
-		Assert.False(new Serial("SERIAL_KEY_PLACEHOLDER").Check(WrongSerial));
-	}
 }

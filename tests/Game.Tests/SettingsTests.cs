@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,8 +7,6 @@ using static Room;
 
 public class SettingsTests : GameTest
 {
-	static readonly Vector3 BinAt = new Vector3(2f, -1f, 21.5f);
-
 	// The start as the build has it, to the start menu; its Settings button opens the settings.
 	static void StartMenu()
 	{
@@ -32,15 +29,6 @@ public class SettingsTests : GameTest
 		Assert.NotNull(GameObject.Find("SettingsMenuOverlay"));
 	}
 
-	void Restart()
-	{
-		ResetGameStatics();
-		Engine.Reset();
-		Engine.PersistentDataPath = SaveFolder;
-		Engine.ResourceFolders.Add(Path.Combine(AppContext.BaseDirectory, "Data", "Resources"));
-		StartMenu();
-	}
-
 	static void Press(string name, int times = 1)
 	{
 		for (int i = 0; i < times; i++) Assert.True(Program.Press(name));
@@ -56,18 +44,12 @@ public class SettingsTests : GameTest
 		return value;
 	}
 
-	// From the start menu into the cabin, then the bin examined: a tap opens the picker, a tap on its right half examines.
+	// From the start menu into the cabin, then the bin examined.
 	static void ExamineTheBinInTheCabin()
 	{
 		GameObject.Find("PersistentSettings").GetComponent<BackgroundEventsClass>().LoadLevelForApp(3);
 		Engine.RunSeconds(10f);
-		foreach (Vector3 at in new[] { BinAt, BinAt + new Vector3(0.5f, 0.3f, 0) })
-		{
-			Engine.BeginTouch(Room.Screen(at));
-			Engine.Step();
-			Engine.EndTouch();
-			Engine.RunSeconds(0.3f);
-		}
+		Examine(BinAt);
 		Engine.RunSeconds(0.2f);
 	}
 
@@ -92,6 +74,7 @@ public class SettingsTests : GameTest
 		Assert.Equal(-80f, Mixer("EffectsVolume"));
 		PlayerPrefs.Save();
 		Restart();
+		StartMenu();
 		Assert.Equal(-80f, Mixer("EffectsVolume"));
 		AssertNoErrors();
 	}
@@ -110,6 +93,7 @@ public class SettingsTests : GameTest
 		Assert.True(PersistentScript.UseBloom);
 		PlayerPrefs.Save();
 		Restart();
+		StartMenu();
 		Assert.Equal(2, QualitySettings.GetQualityLevel());
 		Assert.Equal(60, Application.targetFrameRate);
 		AssertNoErrors();

@@ -7,14 +7,6 @@ using static Room;
 public class ShootingGalleryTests : GameTest
 {
 	static readonly Vector3 GalleryAt = new Vector3(-2f, -1f, 21.5f);
-	FunctionCalls calls;
-
-	static GameObject Part(string name, Vector3 at, params System.Type[] more)
-	{
-		GameObject go = new GameObject(name, more.Concat(new[] { typeof(SpriteRenderer), typeof(MoveObject) }).ToArray());
-		go.transform.position = at;
-		return go;
-	}
 
 	// A figure that flips up to be shot: hidden, lying down and out of reach until the game shows it.
 	static void Figure(string name, Vector3 at, System.Type script, Transform mg)
@@ -55,15 +47,13 @@ public class ShootingGalleryTests : GameTest
 			}
 			mg.transform.position = new Vector3(0f, 15f, 21.5f);
 		});
-		calls = GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>();
 		Engine.RunSeconds(8f);
 	}
 
 	// The gallery's interact walks Nelly to the counter, slides the gallery in, and the game runs.
 	ChamberOfHorrorsBG StartTheGallery()
 	{
-		Tap(GalleryAt);
-		Tap(GalleryAt + new Vector3(-0.5f, 0.3f, 0));
+		Interact(GalleryAt);
 		ChamberOfHorrorsBG gallery = GameObject.Find("Background").GetComponent<ChamberOfHorrorsBG>();
 		RunUntil(() => gallery.gameRunning, 15f);
 		Assert.True(gallery.gameRunning);
@@ -95,8 +85,8 @@ public class ShootingGalleryTests : GameTest
 		for (int i = 0; i < 12; i++) Shoot("Target");
 		Assert.Equal(12, gallery.noOfHits);
 		Engine.RunSeconds(5f);
-		Assert.True(calls.GetFlag("monoFear"));
-		Assert.True(calls.GetFlag("justSolvedHorror"));
+		Assert.True(Flag("monoFear"));
+		Assert.True(Flag("justSolvedHorror"));
 		Assert.Equal(1, PlayerPrefs.GetInt("reportAchievement_Bang! Bang!"));
 		Engine.RunSeconds(10f);
 		Assert.Equal(0f, GameObject.Find("Naranja").GetComponent<SpriteRenderer>().material.color.a, 2);
@@ -114,7 +104,7 @@ public class ShootingGalleryTests : GameTest
 		RunUntil(() => Bubble() != "", 6f);
 		Assert.Equal("Not a clean round.", Bubble());
 		RunUntil(() => Bubble() == "Maybe next time.", 6f);
-		Assert.False(calls.GetFlag("monoFear"));
+		Assert.False(Flag("monoFear"));
 	}
 
 	[Fact]
@@ -123,8 +113,8 @@ public class ShootingGalleryTests : GameTest
 		ChamberOfHorrors();
 		ChamberOfHorrorsBG gallery = StartTheGallery();
 		Lose(gallery, () => { Tap(new Vector3(0f, -2.5f, 21.5f)); Engine.RunSeconds(0.8f); });
-		Assert.Equal(1, calls.GetValueForSetting("cohMisses"));
-		Assert.False(calls.GetFlag("missedAtRange"));
+		Assert.Equal(1, Calls.GetValueForSetting("cohMisses"));
+		Assert.False(Flag("missedAtRange"));
 		AssertNoErrors();
 	}
 
@@ -133,13 +123,13 @@ public class ShootingGalleryTests : GameTest
 	{
 		ChamberOfHorrors();
 		Lose(StartTheGallery(), () => Shoot("Innocent"));
-		Assert.True(calls.GetFlag("missedAtRange"));
-		Assert.Equal(1, calls.GetValueForSetting("cohMisses"));
+		Assert.True(Flag("missedAtRange"));
+		Assert.Equal(1, Calls.GetValueForSetting("cohMisses"));
 		Engine.RunSeconds(5f);
 		StartTheGallery();
 		for (int i = 0; i < 12; i++) Shoot("Target");
 		Engine.RunSeconds(5f);
-		Assert.True(calls.GetFlag("monoFear"));
+		Assert.True(Flag("monoFear"));
 		Assert.Equal(0, PlayerPrefs.GetInt("reportAchievement_Bang! Bang!"));
 		AssertNoErrors();
 	}

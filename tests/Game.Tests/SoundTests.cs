@@ -10,27 +10,13 @@ using static Room;
 public class SoundTests : GameTest
 {
 	static readonly Vector3 SpryAt = new Vector3(3f, -1f, 21.5f);
-	static readonly Vector3 DeskAt = new Vector3(0f, 1.5f, 21.5f);
-	static readonly Vector3 BinAt = new Vector3(2f, -1f, 21.5f);
-
-	// A tap opens the picker; a tap on its left half interacts, on its right half examines.
-	static void Interact(Vector3 at) { Tap(at); Tap(GameObject.Find("Picker(Clone)").transform.position + new Vector3(-0.5f, 0, 0)); }
-	static void Examine(Vector3 at) { Tap(at); Tap(GameObject.Find("Picker(Clone)").transform.position + new Vector3(0.5f, 0, 0)); }
 
 	static AudioSource EffectsSource() { return Object.FindObjectOfType<EffectsPlayer>().GetComponent<AudioSource>(); }
 
 	[Fact]
 	public void ASoundEffectPlaysOnTheEffectsSourceAndAMissingVoiceIsSkippedTheSecondTime()
 	{
-		Room.Load(3, () =>
-		{
-			Room.Camera(typeof(FunAnimator));
-			Room.Background<CabinBG>(new Vector3(-3f, -3f, 21.99f));
-			Room.Walkway("Floor", new Vector3(0f, -3.5f, 22f), new Vector2(10f, 3f));
-			Room.Hotspot<CabinDeskScript>("Desk", DeskAt, new Vector2(1f, 1f));
-			Room.Hotspot<CabinBinScript>("Bin", BinAt, new Vector2(1f, 1f));
-		});
-		Engine.RunSeconds(6f);
+		Cabin(true);
 		AudioSource effects = EffectsSource();
 		Interact(DeskAt);
 		Engine.RunSeconds(4f);
@@ -99,7 +85,7 @@ public class SoundTests : GameTest
 		CourtHouse();
 		List<string> heard = Listen(26f);
 		Assert.Equal(new[] { "intro", "verse_01", "Oh the sea is wide", "and the wind is cold", "A sailor sings", "of ropes and gold", "and home he goes", "vamp" }, heard.Take(8));
-		Assert.StartsWith("verse_01|", Object.FindObjectOfType<FunctionCalls>().GetSettingsString("playedVersesBySpry"));
+		Assert.StartsWith("verse_01|", Calls.GetSettingsString("playedVersesBySpry"));
 		AssertNoErrors();
 	}
 

@@ -4,25 +4,11 @@ using Xunit;
 
 public class TutorialTests : GameTest
 {
-	static readonly Vector3 BinAt = new Vector3(2f, -1f, 21.5f);
-	static readonly Vector3 CrateAt = new Vector3(-2f, -1f, 21.5f);
-
 	void Cabin()
 	{
-		Scenes.Register();
-		Room.Load(3, () =>
-		{
-			Room.Camera(typeof(FunAnimator));
-			Room.Background<CabinBG>(new Vector3(-3f, -3f, 21.99f));
-			Room.Walkway("Floor", new Vector3(0f, -3.5f, 22f), new Vector2(10f, 3f));
-			Room.Hotspot<CabinBinScript>("Bin", BinAt, new Vector2(1f, 1f));
-			Room.Hotspot<ObjectInteractive>("Crate", CrateAt, new Vector2(1f, 1f));
-		});
-		Engine.RunSeconds(6f);
+		Room.Cabin(false);
 		Engine.MovePointer(Room.Screen(new Vector3(0f, -3.5f, 22f)));
 	}
-
-	static FunctionCalls Calls { get { return GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>(); } }
 
 	[Fact]
 	public void ATutorialShowsTheFirstTimeAndNotAgainInTheSameSavedGame()
@@ -65,7 +51,7 @@ public class TutorialTests : GameTest
 		Renderer[] marks = Object.FindObjectsOfType<SpriteRenderer>().Where(r => r.name.StartsWith("TheX")).ToArray();
 		Assert.Equal(2, marks.Length);
 		Assert.All(marks, m => Assert.True(m.enabled));
-		Assert.Contains(marks, m => Vector2.Distance(m.transform.position, BinAt) < 0.1f);
+		Assert.Contains(marks, m => Vector2.Distance(m.transform.position, Room.BinAt) < 0.1f);
 		Engine.RunSeconds(3f);
 		Assert.All(marks, m => Assert.False(m.enabled));
 		AssertNoErrors();

@@ -10,14 +10,6 @@ public class TweezersTests : GameTest
 	static readonly string[] Items = { "Sword", "Eye", "Leg", "Boot", "Bottle", "Hook" };
 	static readonly Vector3 TweezerAt = new Vector3(-5.16f, 2.28f, 22f);
 	static readonly Vector3 BoardAt = new Vector3(2f, 0f, 21.5f);
-	FunctionCalls calls;
-
-	static GameObject Part(string name, Vector3 at, params System.Type[] more)
-	{
-		GameObject go = new GameObject(name, more.Concat(new[] { typeof(SpriteRenderer), typeof(MoveObject) }).ToArray());
-		go.transform.position = at;
-		return go;
-	}
 
 	static GameObject Zone(string name, Vector3 at, Vector2 size, Transform parent)
 	{
@@ -31,14 +23,6 @@ public class TweezersTests : GameTest
 	static Vector3 ItemAt(string item) { int i = System.Array.IndexOf(Items, item); return new Vector3(-4f + 1.6f * i, -1f, 21f); }
 	static Vector3 DangerAt(string item) { return ItemAt(item) + new Vector3(0f, 1.5f, -1f); }
 	static Vector3 RescueAt(string item) { return ItemAt(item) + new Vector3(0f, 4f, -1f); }
-
-	static GameObject Animated(GameObject go)
-	{
-		go.AddComponent<Animator>().AddParameter("Direction", AnimatorControllerParameterType.Int);
-		go.GetComponent<Animator>().AddParameter("State", AnimatorControllerParameterType.Int);
-		go.AddComponent<AnimationPicker>();
-		return go;
-	}
 
 	// Level 38: the board with six items, each with its attach point and, in its "Stuff", the
 	// danger edge and the rescue area; the player's tweezer with its point; the opponent's tweezer.
@@ -80,9 +64,7 @@ public class TweezersTests : GameTest
 	void Open(int level, System.Action build)
 	{
 		Engine.RegisterScene(38, "Tweezers", Board);
-		Scenes.Register();
 		Room.Load(level, build);
-		calls = GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>();
 		Engine.RunSeconds(6f);
 	}
 
@@ -100,8 +82,7 @@ public class TweezersTests : GameTest
 	// From a room: tap the board, pick Interact, and the tweezers game loads.
 	AmpBG StartTheGame()
 	{
-		Tap(BoardAt);
-		Tap(BoardAt + new Vector3(-0.5f, 0.3f, 0));
+		Interact(BoardAt);
 		RunUntil(() => Level == 38, 15f);
 		Assert.Equal(38, Level);
 		Engine.Step();
@@ -138,22 +119,6 @@ public class TweezersTests : GameTest
 	{
 		Engine.EndTouch();
 		Engine.RunSeconds(0.5f);
-	}
-
-	[Fact]
-	public void SavingAnItemThroughRescueScoresAndPassesTheTurn()
-	{
-		Quartermaster();
-		AmpBG game = StartTheGame();
-		OpponentTurn(game);
-		string item = NextItem();
-		Carry(item, RescueAt(item));
-		Lift();
-		Assert.Equal(1, game.RescuedItemsByNelly);
-		Assert.False(GameObject.Find(item).GetComponent<SpriteRenderer>().enabled);
-		Assert.True(game.AiActive);
-		Assert.Equal("1", GameObject.Find("Player 1 Score").GetComponent<Text>().text);
-		AssertNoErrors();
 	}
 
 	static string NextItem() { return Items.First(i => GameObject.Find(i).GetComponent<SpriteRenderer>().enabled); }
@@ -200,14 +165,23 @@ public class TweezersTests : GameTest
 		Quartermaster();
 		AmpBG game = StartTheGame();
 		Assert.Equal("Melly", GameObject.Find("Player 2 Label").GetComponent<Text>().text);
+		// The first turns: the opponent's, then the player's rescue, which scores and passes the turn.
+		OpponentTurn(game);
+		string item = NextItem();
+		Carry(item, RescueAt(item));
+		Lift();
+		Assert.Equal(1, game.RescuedItemsByNelly);
+		Assert.False(GameObject.Find(item).GetComponent<SpriteRenderer>().enabled);
+		Assert.True(game.AiActive);
+		Assert.Equal("1", GameObject.Find("Player 1 Score").GetComponent<Text>().text);
 		PlayToTheEnd(game, Rescue);
 		Assert.True(game.RescuedItemsByNelly > game.RescuedItemsByOpponent);
-		Assert.True(calls.GetFlag("gameAgainstMellyWon"));
+		Assert.True(Flag("gameAgainstMellyWon"));
 		Assert.StartsWith("Nelly", GameObject.Find("Winner Name").GetComponent<Text>().text);
 		RunUntil(() => Level == 12, 15f);
 		Assert.Equal(12, Level);
 		Engine.Step();
-		Assert.True(calls.GetFlag("gameMellyWon"));
+		Assert.True(Flag("gameMellyWon"));
 		RunUntil(() => Bubble() != "", 10f);
 		Assert.Equal("Beaten fair and square.", Bubble());
 		AssertNoErrors();
@@ -221,8 +195,8 @@ public class TweezersTests : GameTest
 	public void AgainstVanZandtOnlyTheSwitchedDeviceMakesAWinnableGame()
 	{
 		Open(13, Office);
-		calls.SetFlag("AmpPlayedBefore", true); // the game against Melly came first
-		calls.SetFlag("lightingCandle", true);
+		Calls.SetFlag("AmpPlayedBefore", true); // the game against Melly came first
+		Calls.SetFlag("lightingCandle", true);
 		AmpBG game = StartTheGame();
 		Engine.RunSeconds(4f);
 		Assert.False(game.AiActive);
@@ -232,14 +206,14 @@ public class TweezersTests : GameTest
 		Tap(GameObject.Find("DeviceCUSwitch").transform.position);
 		RunUntil(() => Level == 13, 15f);
 		Engine.RunSeconds(6f);
-		Assert.True(calls.GetFlag("gameWinnable"));
+		Assert.True(Flag("gameWinnable"));
 		game = StartTheGame();
 		Assert.Equal("Van Zandt", GameObject.Find("Player 2 Label").GetComponent<Text>().text);
 		PlayToTheEnd(game, Rescue);
 		Assert.Equal(6, game.RescuedItemsByNelly);
 		RunUntil(() => Level == 13, 15f);
 		Engine.Step();
-		Assert.True(calls.GetFlag("gameZandtWon"));
+		Assert.True(Flag("gameZandtWon"));
 		AssertNoErrors();
 	}
 
@@ -250,7 +224,7 @@ public class TweezersTests : GameTest
 	{
 		Quartermaster();
 		Engine.RegisterScene(13, "Room 13", Office);
-		calls.SetSettingsString("AmpPlayer", "VanZandt");
+		Calls.SetSettingsString("AmpPlayer", "VanZandt");
 		UnityEngine.SceneManagement.SceneManager.LoadScene(38);
 		Engine.RunSeconds(0.5f);
 		AmpBG game = GameObject.Find("Background").GetComponent<AmpBG>();
@@ -266,11 +240,11 @@ public class TweezersTests : GameTest
 			Assert.Null(GameObject.Find(item).transform.parent);
 		});
 		Assert.Equal(0, game.RescuedItemsByNelly);
-		Assert.False(calls.GetFlag("gameAgainstVanZandtWon"));
+		Assert.False(Flag("gameAgainstVanZandtWon"));
 		RunUntil(() => Level == 13, 15f);
 		Engine.Step();
 		Assert.Equal(13, Level);
-		Assert.False(calls.GetFlag("gameZandtWon"));
+		Assert.False(Flag("gameZandtWon"));
 		AssertNoErrors();
 	}
 }

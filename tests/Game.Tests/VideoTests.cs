@@ -28,7 +28,7 @@ public class VideoTests : GameTest
 		RacesBG races = Races();
 		Assert.Equal(new[] { "cine_2A.mp4" }, Engine.PlayedMovies);
 		Assert.False(races.MovieActive);
-		Assert.False(Object.FindObjectOfType<FunctionCalls>().GetFlag("displayingMovie"));
+		Assert.False(Flag("displayingMovie"));
 		Engine.RunSeconds(8f);
 		Assert.True(Vector2.Distance(GameObject.Find("SliderFou").transform.position, new Vector2(1.58f, 1.03f)) < 0.05f);
 		Assert.True(Vector2.Distance(GameObject.Find("Nelly").transform.position, new Vector2(2.05f, -3.42f)) < 0.3f, GameObject.Find("Nelly").transform.position.ToString());

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Room;
@@ -11,12 +10,9 @@ public class VolcanoTests : GameTest
 	static readonly Vector3 BaronAt = new Vector3(-7f, -1f, 21.5f), BaronessAt = new Vector3(-4.5f, -1f, 21.5f), ZandtAt = new Vector3(-2f, -1f, 21.5f);
 	static readonly Vector3 FallenAt = new Vector3(2f, -1f, 21.5f), Vent4At = new Vector3(5f, -1f, 21.5f);
 
-	FunctionCalls calls;
-
 	// The crater after the chest's cutscene: the minigame runs and Nelly holds the locket.
 	void Crater()
 	{
-		Scenes.Register();
 		NCPlayerPrefs.SetInt("beenInVolcanoBefore", 1);
 		Room.Load(33, () =>
 		{
@@ -42,23 +38,12 @@ public class VolcanoTests : GameTest
 				new GameObject(name, typeof(SpriteRenderer), typeof(MoveObject));
 		});
 		Engine.RunSeconds(3f);
-		calls = GameObject.FindWithTag("PersistentTag").GetComponent<FunctionCalls>();
 		GameObject.Find("Chest").GetComponent<VCChestScript>().Minigame();
-		calls.CollectToInventoryDirectly("Locket");
+		Calls.CollectToInventoryDirectly("Locket");
 		Engine.RunSeconds(2f);
 	}
 
-	// An object the game animates by name: its animator with the picker's parameters.
-	static void Animated(GameObject go)
-	{
-		if (!go.GetComponent<SpriteRenderer>()) go.AddComponent<SpriteRenderer>();
-		Animator animator = go.AddComponent<Animator>();
-		animator.AddParameter("Direction", AnimatorControllerParameterType.Int);
-		animator.AddParameter("State", AnimatorControllerParameterType.Int);
-		go.AddComponent<AnimationPicker>();
-	}
-
-	static void Interact(Vector3 at, float then = 1.5f) { Tap(at); Tap(at + new Vector3(-0.5f, 0.3f, 0)); Engine.RunSeconds(then); }
+	static void Interact(Vector3 at, float then = 1.5f) { Room.Interact(at); Engine.RunSeconds(then); }
 	void Use(string item, Vector3 at) { GameObject.FindWithTag("PersistentTag").GetComponent<PersistentScript>().SetActiveInventory(item); Tap(at); Engine.RunSeconds(2.5f); }
 	// The beam target's animation reaches its event: the message the engine sends.
 	static void BeamEvent(string method) { GameObject.Find("BeamTarget").SendMessage(method); Engine.RunSeconds(0.35f); }
@@ -70,14 +55,14 @@ public class VolcanoTests : GameTest
 		Interact(LightAt);
 		Assert.Equal("Crater line 5009.", Bubble());
 		Engine.RunSeconds(3f);
-		Assert.False(calls.GetFlag("rayGunning"));
+		Assert.False(Flag("rayGunning"));
 		Use("Locket", LightAt);
-		Assert.True(calls.GetFlag("rayGunning"));
+		Assert.True(Flag("rayGunning"));
 		Assert.True(GameObject.Find("ShaftOfGold").GetComponent<LineRenderer>().enabled);
 		Interact(BaronAt);
-		Assert.True(calls.GetFlag("BaronDistracted"));
+		Assert.True(Flag("BaronDistracted"));
 		Engine.RunSeconds(4f);
-		Assert.False(calls.GetFlag("BaronDistracted"));
+		Assert.False(Flag("BaronDistracted"));
 		AssertNoErrors();
 	}
 
@@ -93,25 +78,25 @@ public class VolcanoTests : GameTest
 		Assert.Equal((int)AnimationPicker.AnimState.Alt1, GameObject.Find("BeamTarget").GetComponent<Animator>().GetInteger("State"));
 		BeamEvent("DropStalag1");
 		BeamEvent("DropStalag1");
-		Assert.True(calls.GetFlag("vent0filled"));
+		Assert.True(Flag("vent0filled"));
 		Interact(Stalac2At);
 		BeamEvent("DropStalag2");
-		Assert.True(calls.GetFlag("vent2filled"));
+		Assert.True(Flag("vent2filled"));
 		// Zandt first: the last stalactite then tilts without overflowing, and drops the fallen one.
 		Interact(ZandtAt, 0.5f);
 		Interact(Stalac3At, 1.1f);
 		BeamEvent("DropStalag3");
 		Interact(BaronAt, 0.5f);
 		Interact(BaronessAt, 0.5f);
-		Assert.True(calls.GetFlag("allVillainsBlinded"));
+		Assert.True(Flag("allVillainsBlinded"));
 		Interact(FallenAt);
 		Engine.RunSeconds(2f);
 		Assert.True(GameObject.FindWithTag("PersistentTag").GetComponent<PersistentScript>().IsInInventory("Stalactite"));
 		Use("Stalactite", Vent4At);
 		Engine.RunSeconds(3f);
-		Assert.True(calls.GetFlag("vent3filled"));
-		Assert.True(calls.GetFlag("winMinigame"));
-		Assert.False(calls.GetFlag("minigameRunning"));
+		Assert.True(Flag("vent3filled"));
+		Assert.True(Flag("winMinigame"));
+		Assert.False(Flag("minigameRunning"));
 		AssertNoErrors();
 	}
 
@@ -119,7 +104,7 @@ public class VolcanoTests : GameTest
 	public void AStalactiteOverAFilledVentDoesNothing()
 	{
 		Crater();
-		calls.SetFlag("vent0filled", true);
+		Calls.SetFlag("vent0filled", true);
 		Beam();
 		Interact(Stalac1At, 0.5f);
 		Assert.Equal("Crater line 4370.", Bubble());
@@ -137,8 +122,8 @@ public class VolcanoTests : GameTest
 		BeamEvent("DropStalag3");
 		Interact(BaronAt, 0.5f);
 		Interact(FallenAt);
-		Assert.True(calls.GetFlag("nellyPeeking"));
-		Assert.False(calls.GetFlag("rayGunning"));
+		Assert.True(Flag("nellyPeeking"));
+		Assert.False(Flag("rayGunning"));
 		Assert.False(GameObject.FindWithTag("PersistentTag").GetComponent<PersistentScript>().IsInInventory("Stalactite"));
 		AssertNoErrors();
 	}
