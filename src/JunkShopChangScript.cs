@@ -85,9 +85,9 @@ public class JunkShopChangScript : ObjectInteractive {
 
 	private void SebFlyAway ()
 	{
-		QueueAnimationWithNameForObjectName("Sebastian", "Right");
+		QueueAnimationWithNameForObjectName("Right", "Sebastian");
 		QueueWait(0.1f);
-		QueueAnimationWithNameForObjectName("Sebastian", "Interact");
+		QueueAnimationWithNameForObjectName("Interact", "Sebastian");
 		QueueMoveObjectToPosition("Sebastian", new Vector3(8f, -2f, 21.9f), 2f);
 	
 	}

@@ -36,7 +36,7 @@ public class PierBG : BackgroundClassInteractive
 		}	
 
 		// Sebastian is posed on every visit, even when hidden afterwards.
-		QueueAnimationWithNameForObjectName("Sebastian", "LeftDownward");
+		QueueAnimationWithNameForObjectName("LeftDownward", "Sebastian");
 
 		// First visit only: starts the act afresh with an empty inventory and no map, and hides
 		// Sebastian's collider until the intro.

@@ -14,7 +14,7 @@ public class RacesLuckyScript : ObjectInteractive
 		SetFlag("talkingToLucky", true);
 		MoveNellyToPosition(new Vector3(6.08f, 0.0125f, 20), true);
 		QueueAnimationForProtagonist("RightUpward");
-		QueueAnimationWithNameForObjectName("Lucky", "ModifiedIdle");
+		QueueAnimationWithNameForObjectName("ModifiedIdle", "Lucky");
 		// Once admiralWonRace is set, Lucky only speaks fixed lines and the dialogue tree is never
 		// opened.
 		if (!GetFlag("admiralWonRace"))

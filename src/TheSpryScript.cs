@@ -384,9 +384,8 @@ public class TheSpryScript : ObjectInteractive {
 			QueueReportAchievement("Folk Hero");
 		} else {
 			var newEntry = completeList + name + "|";
-			// The check tests the whole new string, not the name alone, so a verse already in the
-			// middle of the list can be appended again.
-			if (!completeList.Contains(newEntry)) {
+			// A verse already in the list is not added again.
+			if (Array.IndexOf(completeList.Split('|'), name) < 0) {
 				SetSettingsString("playedVersesBySpry", newEntry);
 			}
 		}		
