@@ -38,6 +38,7 @@ public static class Scenes
 		Engine.RegisterPrefab("InterimCamera", () => new GameObject("InterimCamera", typeof(Camera)));
 		Engine.RegisterPrefab("GUI/Overlays/SettingsMenuOverlay", SettingsMenuOverlay);
 		Engine.RegisterPrefab("GUI/Overlays/RoguesGalleryOverlay", RoguesGalleryOverlay);
+		Engine.RegisterPrefab("VignetteSpriteMobile", () => new GameObject("VignetteSpriteMobile", typeof(SpriteRenderer)));
 	}
 
 	// The logbook close-up: its page animator and the buttons that turn to and read each page.
@@ -232,10 +233,12 @@ public static class Scenes
 	}
 
 	// The hint button and the map button: each click tells NCGUI, which Gui reads in its Update.
+	// The map button is hidden until the game shows it.
 	static void HintAndMapButtons(NCGUI gui)
 	{
 		gui.hintButton.onClick.AddListener(gui.HintClicked);
 		gui.MapButton.AddComponent<Button>().onClick.AddListener(gui.MapClicked);
+		gui.MapButton.SetActive(false);
 	}
 
 	// The inventory's pull-tab drawer: a tap on it pulls it out, and pulled out it has the list shown.
@@ -397,6 +400,7 @@ public static class Scenes
 		overlay.PauseGameOnLoad = true;
 		Button(go, "SaveGame", overlay.SaveGameOverlay);
 		Button(go, "LoadGame", overlay.LoadGameOverlay);
+		Button(go, "Settings", () => overlay.TryPushOverlay("SettingsMenuOverlay"));
 		Button(go, "Resume", overlay.CloseOverlay);
 		Button(go, "QuitToStartMenu", overlay.QuitGame);
 		return go;
