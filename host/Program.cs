@@ -2,13 +2,15 @@ using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 // The start: sets up the engine stand-in, loads build scene 0 as the engine does, runs the player
 // loop and turns typed lines on standard input into input:
 //   click X Y | rclick X Y | tap X Y   a left click, right click or touch at a screen point
 //   key NAME                           a key (Escape, Return, Space, M, the arrows)
-//   press NAME                         the named object's button, as a click on it does
+//   press NAME                         a left click on the named control (a list entry: its text or hover name)
+//   type NAME TEXT                     typing TEXT into the named field
 //   event NAME METHOD [ARG]            an animation event: the message sent to the named object (not while its animator is off)
 //   wait SECONDS                       let the game run
 //   quit
@@ -52,7 +54,8 @@ public static class Program
 			case "rclick": Engine.Click(new Vector2(Number(word[1]), Number(word[2])), 1); break;
 			case "tap": Engine.BeginTouch(new Vector2(Number(word[1]), Number(word[2]))); Engine.Step(); Engine.EndTouch(); Engine.Step(); break;
 			case "key": Engine.Key((KeyCode)Enum.Parse(typeof(KeyCode), word[1], true)); break;
-			case "press": Press(word[1]); break;
+			case "press": Press(string.Join(" ", word.Skip(1))); break;
+			case "type": Type(word[1], string.Join(" ", word.Skip(2))); break;
 			case "event": Send(word[1], word[2], word.Length > 3 ? word[3] : null); break;
 			case "wait": Engine.RunSeconds(Number(word[1])); return;
 			case "quit": Application.Quit(); return;
@@ -62,13 +65,32 @@ public static class Program
 		ShowText();
 	}
 
-	// A named button's onClick, as a click on it does; a button that is switched off does nothing.
+	// A left click on a named control as the event system delivers it: OnPointerClick to its
+	// enabled handlers, which do nothing when not interactable. The entries of a list share one
+	// name: an entry is named by the text it shows or the name it hovers with.
 	public static bool Press(string name)
 	{
+		GameObject go = GameObject.Find(name) ?? UnityEngine.Object.FindObjectsOfType<NCGUIGenericUIListElement>()
+			.Where(e => e.HoverString == name || (e.GetComponent<Text>() != null && e.GetComponent<Text>().text == name)).Select(e => e.gameObject).FirstOrDefault();
+		IPointerClickHandler[] handlers = go ? go.GetComponents<IPointerClickHandler>().Where(h => ((Behaviour)h).isActiveAndEnabled).ToArray() : new IPointerClickHandler[0];
+		if (handlers.Length == 0) { Console.WriteLine("Nothing to press: " + name); return false; }
+		var click = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
+		foreach (IPointerClickHandler handler in handlers) handler.OnPointerClick(click);
+		return true;
+	}
+
+	// Typing into a named field: a click selects its text, then each key replaces the selection or
+	// adds its character, a frame apart, so that the field's code sees each change.
+	public static bool Type(string name, string text)
+	{
 		GameObject go = GameObject.Find(name);
-		Button button = go ? go.GetComponent<Button>() : null;
-		if (button == null || !button.enabled || !button.interactable) { Console.WriteLine("No button to press: " + name); return false; }
-		button.onClick.Invoke();
+		InputField field = go ? go.GetComponent<InputField>() : null;
+		if (field == null || !field.isActiveAndEnabled || !field.interactable) { Console.WriteLine("No field to type in: " + name); return false; }
+		for (int i = 0; i < text.Length; i++)
+		{
+			field.text = (i == 0 ? "" : field.text) + text[i];
+			Engine.Step();
+		}
 		return true;
 	}
 
@@ -79,8 +101,11 @@ public static class Program
 		// A switched-off animator plays nothing, so it sends no event.
 		Animator animator = go.GetComponent<Animator>();
 		if (animator != null && !animator.enabled) { Console.WriteLine("Animator off: " + name); return; }
-		if (argument == null) go.SendMessage(method);
-		else go.SendMessage(method, argument);
+		if (argument == null) { go.SendMessage(method); return; }
+		// The argument takes the receiving method's parameter type, as an animation event's does.
+		Type type = go.GetComponents<MonoBehaviour>().SelectMany(b => b.GetType().GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance))
+			.Where(m => m.Name == method && m.GetParameters().Length == 1).Select(m => m.GetParameters()[0].ParameterType).FirstOrDefault() ?? typeof(string);
+		go.SendMessage(method, Convert.ChangeType(argument, type, CultureInfo.InvariantCulture));
 	}
 
 	static string shown = "";

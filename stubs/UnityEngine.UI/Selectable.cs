@@ -79,7 +79,7 @@ namespace UnityEngine.UI
 			get { return value; }
 			set { string v = value ?? ""; if (this.value == v) return; this.value = v; onValueChanged.Invoke(v); }
 		}
-		// Ends an edit with the keyboard; the host gives no typing to fields, so there is never one to end.
+		// Ends an edit with the keyboard; the host types key by key and leaves no edit open.
 		public void DeactivateInputField() { }
 	}
 }
