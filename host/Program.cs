@@ -65,17 +65,21 @@ public static class Program
 		ShowText();
 	}
 
-	// A left click on a named control as the event system delivers it: OnPointerClick to its
-	// enabled handlers, which do nothing when not interactable. The entries of a list share one
-	// name: an entry is named by the text it shows or the name it hovers with.
+	// A left click on a named control as the event system delivers it: the press selects it when
+	// it is interactable, then OnPointerClick goes to its enabled handlers, which do nothing when
+	// not interactable; what one throws is logged. The entries of a list share one name: an entry
+	// is named by the text it shows or its hover name.
 	public static bool Press(string name)
 	{
 		GameObject go = GameObject.Find(name) ?? UnityEngine.Object.FindObjectsOfType<NCGUIGenericUIListElement>()
 			.Where(e => e.HoverString == name || (e.GetComponent<Text>() != null && e.GetComponent<Text>().text == name)).Select(e => e.gameObject).FirstOrDefault();
 		IPointerClickHandler[] handlers = go ? go.GetComponents<IPointerClickHandler>().Where(h => ((Behaviour)h).isActiveAndEnabled).ToArray() : new IPointerClickHandler[0];
 		if (handlers.Length == 0) { Console.WriteLine("Nothing to press: " + name); return false; }
+		Selectable selectable = go.GetComponent<Selectable>();
+		if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(selectable != null && selectable.isActiveAndEnabled && selectable.IsInteractable() ? go : null);
 		var click = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
-		foreach (IPointerClickHandler handler in handlers) handler.OnPointerClick(click);
+		foreach (IPointerClickHandler handler in handlers)
+			try { handler.OnPointerClick(click); } catch (Exception e) { Debug.LogException(e); }
 		return true;
 	}
 

@@ -51,6 +51,15 @@ public class PauseTests : GameTest
 		Engine.Click(Room.Screen(new Vector3(-4f, -3f, 22f)));
 		Engine.RunSeconds(2f);
 		Assert.Equal(paused, nelly.transform.position);
+		// Its Settings open over it, and Escape goes back to it.
+		Assert.True(Program.Press("Settings"));
+		Engine.RunSeconds(0.5f);
+		Assert.NotNull(GameObject.Find("SettingsMenuOverlay"));
+		Engine.Key(KeyCode.Escape);
+		Engine.RunSeconds(0.5f);
+		Assert.Null(GameObject.Find("SettingsMenuOverlay"));
+		Assert.NotNull(GameObject.Find("PauseMenuOverlay"));
+		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Program.Press("Resume"));
 		Engine.RunSeconds(0.5f);
 		Assert.Null(GameObject.Find("PauseMenuOverlay"));

@@ -83,19 +83,31 @@ public class SettingsTests : GameTest
 	public void AQualityChoiceIsSavedAppliedAndAppliedAgainAtTheNextStart()
 	{
 		StartMenu();
-		OpenSettings();
+		GameObject.Find("PersistentSettings").GetComponent<BackgroundEventsClass>().LoadLevelForApp(3);
+		Engine.RunSeconds(10f);
+		// In a room, from the pause menu's settings.
+		Engine.Key(KeyCode.Escape);
+		Engine.RunSeconds(0.5f);
+		Press("Settings");
+		Engine.RunSeconds(0.5f);
 		Assert.True(Toggle("ToggleBetter").isOn);
-		Toggle("ToggleBest").isOn = true;
-		Engine.Step();
+		Press("ToggleBest");
 		Assert.Equal(2, PlayerPrefs.GetInt("qualityLevel"));
 		Assert.Equal(2, QualitySettings.GetQualityLevel());
 		Assert.Equal(60, Application.targetFrameRate);
 		Assert.True(PersistentScript.UseBloom);
+		Assert.NotNull(GameObject.Find("VignetteSpriteMobile(Clone)"));
+		AssertNoErrors();
 		PlayerPrefs.Save();
 		Restart();
 		StartMenu();
 		Assert.Equal(2, QualitySettings.GetQualityLevel());
 		Assert.Equal(60, Application.targetFrameRate);
+		// Every room set up with the vignette.
+		GameObject.Find("PersistentSettings").GetComponent<BackgroundEventsClass>().LoadLevelForApp(3);
+		Engine.RunSeconds(10f);
+		Assert.NotNull(GameObject.Find("Nelly"));
+		Assert.NotNull(GameObject.Find("VignetteSpriteMobile(Clone)"));
 		AssertNoErrors();
 	}
 

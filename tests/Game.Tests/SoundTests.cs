@@ -103,6 +103,21 @@ public class SoundTests : GameTest
 		Assert.Equal(new[] { "Spare a coin for a tune?" }, said);
 	}
 
+	// Folk Hero comes after eleven different verses: verse 1, heard before, does not count again.
+	[Fact]
+	public void AVerseHeardAgainDoesNotCountTowardsFolkHero()
+	{
+		CourtHouse();
+		string earlier = string.Concat(new[] { 1, 3, 4, 5, 6, 7, 8, 9, 10, 11 }.Select(i => "verse_" + i.ToString("00") + "|"));
+		Calls.SetSettingsString("playedVersesBySpry", earlier);
+		Listen(26f);
+		Assert.Equal(earlier, Calls.GetSettingsString("playedVersesBySpry"));
+		Assert.Equal(0, PlayerPrefs.GetInt("reportAchievement_Folk Hero"));
+		RunUntil(() => PlayerPrefs.GetInt("reportAchievement_Folk Hero") == 1, 30f);
+		Assert.Equal(earlier + "verse_02|", Calls.GetSettingsString("playedVersesBySpry"));
+		Assert.Equal(1, PlayerPrefs.GetInt("reportAchievement_Folk Hero"));
+	}
+
 	// The German verses have their own melody: here their placeholders are a second longer.
 	[Fact]
 	public void InGermanSpryTakesTheGermanVerse()

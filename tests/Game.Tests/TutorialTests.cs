@@ -63,6 +63,7 @@ public class TutorialTests : GameTest
 		Cabin();
 		Calls.SetFlag("inSecondAct", true);
 		Engine.Key(KeyCode.M);
+		Program.Press("MapButton");
 		Engine.RunSeconds(0.5f);
 		Assert.Null(GameObject.Find("MapOverlay"));
 		Calls.SetFlag("gotMap", true);
