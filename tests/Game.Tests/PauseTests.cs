@@ -11,14 +11,7 @@ public class PauseTests : GameTest
 	{
 		PlayerPrefs.SetInt("currentLevel", 3);
 		PlayerPrefs.SetInt("ContinueGamePossible", 1);
-		Scenes.Start();
-		Engine.RegisterScene(3, "Room 3", () =>
-		{
-			Room.Camera(typeof(FunAnimator));
-			Room.Background<CabinBG>(new Vector3(-3f, -3f, 21.99f));
-			Room.Walkway("Floor", new Vector3(0f, -3f, 22f), new Vector2(10f, 2f));
-		});
-		Engine.RunSeconds(12f);
+		Room.StartMenu();
 		Continue();
 		Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
 		return GameObject.Find("Nelly");

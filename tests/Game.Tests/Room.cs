@@ -107,7 +107,13 @@ public static class Room
 
 	public static void Cabin(bool desk)
 	{
-		Load(3, () =>
+		Load(3, CabinScene(desk));
+		Engine.RunSeconds(6f);
+	}
+
+	static Action CabinScene(bool desk)
+	{
+		return () =>
 		{
 			Camera(typeof(FunAnimator));
 			Background<CabinBG>(new Vector3(-3f, -3f, 21.99f));
@@ -115,8 +121,15 @@ public static class Room
 			Hotspot<CabinBinScript>("Bin", BinAt, new Vector2(1f, 1f));
 			Hotspot<ObjectInteractive>("Crate", CrateAt, new Vector2(1f, 1f));
 			if (desk) Hotspot<CabinDeskScript>("Desk", DeskAt, new Vector2(1f, 1f));
-		});
-		Engine.RunSeconds(6f);
+		};
+	}
+
+	// The start as the build has it, with the cabin (without the desk) as scene 3, to the start menu.
+	public static void StartMenu()
+	{
+		Scenes.Start();
+		Engine.RegisterScene(3, "Room 3", CabinScene(false));
+		Engine.RunSeconds(12f);
 	}
 
 	// An inventory item's prefab (an engine asset under "InventoryItemPrefabs/<lowercase name>Prefab"):

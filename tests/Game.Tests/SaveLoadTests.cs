@@ -9,16 +9,9 @@ public class SaveLoadTests : GameTest
 	// The start as the build has it, with the cabin (level 3) and two items, to the start menu.
 	void StartMenu()
 	{
-		Scenes.Start();
 		Engine.RegisterPrefab("InventoryItemPrefabs/ropePrefab", () => new GameObject("ropePrefab", typeof(SpriteRenderer)));
 		Engine.RegisterPrefab("InventoryItemPrefabs/hookPrefab", () => new GameObject("hookPrefab", typeof(SpriteRenderer)));
-		Engine.RegisterScene(3, "Room 3", () =>
-		{
-			Room.Camera(typeof(FunAnimator));
-			Room.Background<CabinBG>(new Vector3(-3f, -3f, 21.99f));
-			Room.Walkway("Floor", new Vector3(0f, -3.5f, 22f), new Vector2(10f, 3f));
-		});
-		Engine.RunSeconds(12f);
+		Room.StartMenu();
 	}
 
 	void Cabin()

@@ -7,20 +7,6 @@ using static Room;
 
 public class SettingsTests : GameTest
 {
-	// The start as the build has it, to the start menu; its Settings button opens the settings.
-	static void StartMenu()
-	{
-		Scenes.Start();
-		Engine.RegisterScene(3, "Room 3", () =>
-		{
-			Room.Camera(typeof(FunAnimator));
-			Room.Background<CabinBG>(new Vector3(-3f, -3f, 21.99f));
-			Room.Walkway("Floor", new Vector3(0f, -3.5f, 22f), new Vector2(10f, 3f));
-			Room.Hotspot<CabinBinScript>("Bin", BinAt, new Vector2(1f, 1f));
-		});
-		Engine.RunSeconds(12f);
-	}
-
 	static void OpenSettings()
 	{
 		Assert.True(Program.Press("Settings"));

@@ -30,14 +30,7 @@ public class StartTests : GameTest
 	[Fact]
 	public void TypedLinesSetTheLanguageSearchTheGalleryAndLoadASaveByItsName()
 	{
-		Scenes.Start();
-		Engine.RegisterScene(3, "Room 3", () =>
-		{
-			Room.Camera(typeof(FunAnimator));
-			Room.Background<CabinBG>(new Vector3(-3f, -3f, 21.99f));
-			Room.Walkway("Floor", new Vector3(0f, -3.5f, 22f), new Vector2(10f, 3f));
-		});
-		Engine.RunSeconds(12f);
+		Room.StartMenu();
 		GameObject.Find("PersistentSettings").GetComponent<BackgroundEventsClass>().LoadLevelForApp(3);
 		Engine.RunSeconds(10f);
 		Lines("key Escape", "wait 0.5", "press SaveGame", "wait 1", "type SaveName Harbour", "press Accept", "wait 1.5");
