@@ -132,6 +132,13 @@ public static class Room
 		Engine.RunSeconds(12f);
 	}
 
+	// From the start menu into the cabin, as the game changes level.
+	public static void EnterCabin()
+	{
+		GameObject.Find("PersistentSettings").GetComponent<BackgroundEventsClass>().LoadLevelForApp(3);
+		Engine.RunSeconds(10f);
+	}
+
 	// An inventory item's prefab (an engine asset under "InventoryItemPrefabs/<lowercase name>Prefab"):
 	// its sprite is the icon, its script answers when the item is examined or used on another.
 	public static void Item(string name, Type script = null)

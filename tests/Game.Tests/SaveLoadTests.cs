@@ -17,8 +17,7 @@ public class SaveLoadTests : GameTest
 	void Cabin()
 	{
 		StartMenu();
-		GameObject.Find("PersistentSettings").GetComponent<BackgroundEventsClass>().LoadLevelForApp(3);
-		Engine.RunSeconds(10f);
+		Room.EnterCabin();
 	}
 
 	// Escape opens the pause menu; its Save button shows the file panel in save mode.

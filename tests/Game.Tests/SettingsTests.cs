@@ -33,8 +33,7 @@ public class SettingsTests : GameTest
 	// From the start menu into the cabin, then the bin examined.
 	static void ExamineTheBinInTheCabin()
 	{
-		GameObject.Find("PersistentSettings").GetComponent<BackgroundEventsClass>().LoadLevelForApp(3);
-		Engine.RunSeconds(10f);
+		Room.EnterCabin();
 		Examine(BinAt);
 		Engine.RunSeconds(0.2f);
 	}
@@ -69,8 +68,7 @@ public class SettingsTests : GameTest
 	public void AQualityChoiceIsSavedAppliedAndAppliedAgainAtTheNextStart()
 	{
 		StartMenu();
-		GameObject.Find("PersistentSettings").GetComponent<BackgroundEventsClass>().LoadLevelForApp(3);
-		Engine.RunSeconds(10f);
+		Room.EnterCabin();
 		// In a room, from the pause menu's settings.
 		Engine.Key(KeyCode.Escape);
 		Engine.RunSeconds(0.5f);
@@ -90,8 +88,7 @@ public class SettingsTests : GameTest
 		Assert.Equal(2, QualitySettings.GetQualityLevel());
 		Assert.Equal(60, Application.targetFrameRate);
 		// Every room set up with the vignette.
-		GameObject.Find("PersistentSettings").GetComponent<BackgroundEventsClass>().LoadLevelForApp(3);
-		Engine.RunSeconds(10f);
+		Room.EnterCabin();
 		Assert.NotNull(GameObject.Find("Nelly"));
 		Assert.NotNull(GameObject.Find("VignetteSpriteMobile(Clone)"));
 		AssertNoErrors();

@@ -31,8 +31,7 @@ public class StartTests : GameTest
 	public void TypedLinesSetTheLanguageSearchTheGalleryAndLoadASaveByItsName()
 	{
 		Room.StartMenu();
-		GameObject.Find("PersistentSettings").GetComponent<BackgroundEventsClass>().LoadLevelForApp(3);
-		Engine.RunSeconds(10f);
+		Room.EnterCabin();
 		Lines("key Escape", "wait 0.5", "press SaveGame", "wait 1", "type SaveName Harbour", "press Accept", "wait 1.5");
 		Assert.Equal(new[] { "Harbour" }, NCPlayerPrefs.GetWrittenSaves());
 		Lines("key Escape", "wait 0.5", "press QuitToStartMenu", "wait 8");
