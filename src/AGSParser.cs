@@ -56,9 +56,9 @@ public class AGSParser : MonoBehaviour
             if (dotPos != -1)
             {
                 // Assumes the prefix "execute." sits at the very start, so its 8 characters are
-                // cut off. The length dotPos - 9 also drops the one character just before '(', so
-                // "execute.Wait (40)" yields "Wait".
-                funcName = funcName.Substring(8, dotPos - 9);
+                // cut off. Any space before '(' is trimmed, so "execute.Wait (40)" and
+                // "execute.Wait(40)" both yield "Wait".
+                funcName = funcName.Substring(8, dotPos - 8).Trim();
             }
 
             string param = string.Empty;

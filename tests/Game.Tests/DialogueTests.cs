@@ -96,7 +96,8 @@ public class DialogueTests : GameTest
 		Assert.Equal(AudioReverbPreset.Off, filter.reverbPreset);
 	}
 
-	// Name(a), execute.Name (a), obj.Name(a) (the object goes first), Name(a, b) and a bare Name.
+	// Name(a), execute.Name (a) and execute.Name(a), obj.Name(a) (the object goes first), Name(a, b)
+	// and a bare Name.
 	[Fact]
 	public void EachCommandFormReachesItsRoutineWithItsArgument()
 	{
@@ -106,12 +107,14 @@ public class DialogueTests : GameTest
 		Vector3 nellyWas = nelly.transform.position;
 		parser.ParseCommand("SetTrue(metDealer)");
 		parser.ParseCommand("execute.SetTrue (sawCards)");
+		parser.ParseCommand("execute.SetTrue(sawOdds)");
 		parser.ParseCommand("cNelly.MakeInvisible(Crate)");
 		parser.ParseCommand("WalkTo(500, 400)");
 		parser.ParseCommand("EnableMap");
 		Engine.RunSeconds(4f);
 		Assert.True(Flag("metDealer"));
 		Assert.True(Flag("sawCards"));
+		Assert.True(Flag("sawOdds"));
 		Assert.False(GameObject.Find("Crate").GetComponent<MoveObject>().GetVisible());
 		Assert.True(Vector3.Distance(nellyWas, nelly.transform.position) > 1f, nelly.transform.position.ToString());
 		Assert.True(Flag("gotMap"));
