@@ -89,12 +89,14 @@ public class AudioFadeController : MonoBehaviour
 
 		} else if (aSource.volume > 0.1F) {
 			goToMute = true;
+			goToUnmute = false;
 			// The fade starts from the current volume, so a mute begun mid-unmute keeps going down
 			// from where it is instead of jumping.
 			volumeAtMute = aSource.volume;
 			currentTime = 0.0F;
 		} else {
 			aSource.volume = 0.0F;
+			goToUnmute = false;
 			GameObject parent = gameObject;
 			if (parent) {
 				NCGUIOverlay overlayScript = parent.GetComponent<NCGUIOverlay>();
