@@ -369,6 +369,7 @@ public class BackgroundClassInteractive : ObjectInteractive
 
             _startVolume = theBGMusic.volume;
             _targetVolume = volume;
+            duckingActive = true;
             _tD = 0;
             _timeToDuck = duration;
 
@@ -498,15 +499,14 @@ public class BackgroundClassInteractive : ObjectInteractive
                 
                 if (!duckingActive)
                 {
-                    // SmoothStep clamps _tD at 1, so the volume stays at the target while _tD
-                    // keeps rising until it reaches _timeToDuck. Example: a 1.5 s duck reaches
-                    // full volume change after 1.5 s and completes when _tD reaches 1.5, after
-                    // 2.25 s.
+                    // _tD rises by deltaTime / _timeToDuck, so it reaches 1 after _timeToDuck
+                    // seconds. Example: a 1.5 s duck reaches full volume change and completes
+                    // after 1.5 s.
                     float vol = Mathf.Lerp(_startVolume, _targetVolume, Mathf.SmoothStep(0f, 1f, _tD));
                     theBGMusic.volume = vol;
 
                     // If we have time up and are near the target volume then we can complete the process
-                    if (_tD >= _timeToDuck)
+                    if (_tD >= 1f)
                     {
                         // Completion also requires the volume to be within 0.05 of the target.
                         // Ducking ends in duckingActive = true so that a later UnDuckNow is
@@ -531,7 +531,7 @@ public class BackgroundClassInteractive : ObjectInteractive
                     theBGMusic.volume = vol;
 
                     // If we have time up and are near the target volume then we can complete the process
-                    if (_tD >= _timeToDuck)
+                    if (_tD >= 1f)
                     {
                         if (Math.Abs(vol - _targetVolume) < 0.05f)
                         {
@@ -1244,6 +1244,7 @@ public class BackgroundClassInteractive : ObjectInteractive
         { 
             MoveFromPositionToGoal(pos.x, pos.y, true, true, false, exact, exactSize, false, nelly, true, start);
         }
+        importantPositionToGetTo = Vector3zero;
 
     }
 
@@ -1302,7 +1303,7 @@ public class BackgroundClassInteractive : ObjectInteractive
             float currentPositionX = 0;
             // A remembered planned position wins over the live one, so queued moves get the facing
             // for where they will start.
-            if (currentPositions[ProtagonistName] != Vector3zero)
+            if (currentPositions.ContainsKey(ProtagonistName) && currentPositions[ProtagonistName] != Vector3zero)
             {
                 Vector3 currentPos = currentPositions[ProtagonistName];
                 currentPositionY = currentPos.y;
@@ -3398,9 +3399,14 @@ public class BackgroundClassInteractive : ObjectInteractive
     public void AddWalkway(GameObject ww)
     {
         int count = walkways.Count;
-        // A new walkway is named after the current count, and its bounds are added only if that
-        // name is not already indexed.
+        // A new walkway is named after the current count, raised until the name is not already
+        // indexed, and its bounds are added only if that name is not already indexed.
         string wwName = "Walkway" + (count);
+        while (walkwaynameToBounds.ContainsKey(wwName))
+        {
+            count++;
+            wwName = "Walkway" + (count);
+        }
         ww.name = wwName;
         ww.transform.position = new Vector3(ww.transform.position.x, ww.transform.position.y, 21.99f);
         walkways.Add(ww);

@@ -79,6 +79,27 @@ public class SoundTests : GameTest
 		return heard;
 	}
 
+	// The room's music fades in as it loads; a talk with voices then ducks it to 0.3 and back.
+	[Fact]
+	public void TheMusicFadesInWithTheRoomAndDucksForATalk()
+	{
+		Room.Load(12, () =>
+		{
+			Room.Camera();
+			Room.Background<BackgroundClassInteractive>(new Vector3(-3f, -3f, 21.99f));
+			Room.Walkway("Floor", new Vector3(0f, -3.5f, 22f), new Vector2(10f, 3f));
+		});
+		AudioSource music = GameObject.Find("Background").GetComponent<AudioSource>();
+		Engine.RunSeconds(5f);
+		Assert.Equal(1f, music.volume, 2);
+		Calls.DoDuckingForDialogues();
+		Engine.RunSeconds(1.5f);
+		Assert.Equal(0.3f, music.volume, 2);
+		Calls.UndoDuckingForDialogues();
+		Engine.RunSeconds(1.5f);
+		Assert.Equal(1f, music.volume, 2);
+	}
+
 	[Fact]
 	public void SpryPlaysTheIntroThenSingsAVerseWithItsLinesThenTheVamp()
 	{
