@@ -1177,11 +1177,11 @@ public class CameraController : MonoBehaviour
 				}
 				if (isNellyInTheMiddle)
 				{
-					if (goToPosition)
+					if (toMoveTo != Vector3zero && goToPosition)
 					{
 						finalCameraPosition = new Vector3(toMoveTo.x, toMoveTo.y, toMoveTo.z);
 					}
-					else
+					else if (toMoveTo != Vector3zero)
 					{
 						finalCameraPosition = new Vector3(toMoveTo.x, toMoveTo.y, previousCameraPos.z);
 					}
