@@ -45,6 +45,7 @@ public class ChinaTownBG : BackgroundClassInteractive {
 				QueueMakeInvisibleByName ("Door Open InFront");
 			} else if (nellyPos.x >= 0.2f) {
 				BeamAndResetNellyToPositionWithSize (new Vector3 (-1.37f, -4.4f, 21.99f),0.45f);
+				nellyPos = new Vector3 (-1.37f, -4.4f, 21.99f);
 				SetFlag ("nellyInsideJunkRestaurant", false);
 				if (GetFlag ("notFirstTimeRest") == true) {
 					QueueMakeVisibleByName ("Door Open InFront");
