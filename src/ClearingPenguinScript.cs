@@ -115,9 +115,8 @@ public class ClearingPenguinScript : ObjectInteractive
 					QueueDisplayStringWithNumber(3062);
 					QueueDisplayStringWithNumber(3063);
 					QueueSetFlag("snowbirdSoothed", true);
-					// Only "Candle Melty" is removed here, even when the held item was "Candle
-					// Lit".
-					theCalls.QueueRemoveFromInventory("Candle Melty");
+					// The candle actually held is removed here, whichever state it is in.
+					theCalls.QueueRemoveFromInventory(activeInventory);
 					ResetActiveItemInInventory();
 					QueueUnblockTouchEvent();
 				}
