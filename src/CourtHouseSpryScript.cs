@@ -338,6 +338,9 @@ public class CourtHouseSpryScript : ObjectInteractive {
         foreach(float h in lengths) {
             switchSingingQueue.Enqueue(h);
         }
+        if (timerForSingingQueue <= -0.9f) {
+            timerForSingingQueue = 0.0f;
+        }
 
         if ((spry != null) && (soundEffects != null)) {
             string verseName;
