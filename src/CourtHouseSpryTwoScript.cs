@@ -236,12 +236,18 @@ public class CourtHouseSpryTwoScript : ObjectInteractive {
     }
     
     /// <summary>
-    /// No animation step is queued here, so the verse animations keep running through the vamp.
+    /// An animation step lasting the vamp length is queued here, so the animations stay in step
+    /// with the sound.
     /// </summary>
     private void PlayVamp() {
         if ((spry != null) && (soundEffects != null)) {
             float length = soundEffects.GetSoundLength("vamp", true);
             float fudge = 0.05f;
+            AnimationStep vampAnimation = new AnimationStep();
+            vampAnimation.SetAnimationAsString("SecondModifiedInteract");
+            vampAnimation.SetAnimationGameObject(playingSpry);
+            vampAnimation.SetTimeAfterStart(length - fudge);
+            spryAnimationQueue.Enqueue(vampAnimation);
             
             AnimationStep vamp = new AnimationStep();
             vamp.PlaySound(soundEffects, "vamp", true);
