@@ -153,8 +153,8 @@ public class CreditsController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Runs every frame once the start timer reaches zero, so the cursor change and the close
-	/// button enable repeat each frame.
+	/// Runs every frame once the start timer reaches zero until the player leaves, so the cursor
+	/// change and the close button enable repeat each frame.
 	/// </summary>
 	void StartScroll()
 	{
@@ -186,7 +186,7 @@ public class CreditsController : MonoBehaviour {
 
 		float waitDelta = Time.deltaTime;
 
-		if(startWithTimer)
+		if(startWithTimer && !alreadyGoing)
 		{
 			if(timer > 0.0f)
 				timer -= waitDelta;
