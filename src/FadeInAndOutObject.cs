@@ -35,6 +35,9 @@ public class FadeInAndOutObject : MonoBehaviour
 			{
 				cg.alpha = 1f-(timer-TimeToFadeIn-TimeToStay)/TimeToDisappear;
 			}
+		}else
+		{
+			cg.alpha = 1f;
 		}
 	}
 
