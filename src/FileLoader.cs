@@ -179,7 +179,7 @@ public class FileLoader : MonoBehaviour
 				for (int i = 0; i < this.nos.Length; i++) {
 						this.nos [i] = i.ToString ();
 				}
-				this.LoadItAll ();
+				this.ReloadItAll ();
 				this.FillDialogueNameCache ();
 				this.Collect ();
 				initialized = true;
@@ -549,7 +549,7 @@ public class FileLoader : MonoBehaviour
 												}
 												// Data cells past the last header entry get an empty
 												// header and are ignored.
-												string text6 = (this.keysForColumns.Count < num6 + 1) ? string.Empty : this.keysForColumns [num6];
+												string text6 = this.keysForColumns.ContainsKey (num6) ? this.keysForColumns [num6] : string.Empty;
 												if (!string.Empty.Equals (text6)) {
 														if (!flag4 && text6.IndexOf ("key", StringComparison.OrdinalIgnoreCase) >= 0) {
 																dialogueLine.Index = text5;
