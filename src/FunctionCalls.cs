@@ -204,11 +204,11 @@ public partial class FunctionCalls : MonoBehaviour {
         }
         if (theProtagonist != null) {
             string name = theProtagonist.name;
-            // Strips Unity's clone suffix so later name lookups match. The cut ends one character
-            // before '(' to drop the separating space, so "Nelly (Clone)" becomes "Nelly".
+            // Strips Unity's clone suffix so later name lookups match. The cut ends at '(' and any
+            // separating space is trimmed, so "Nelly (Clone)" and "Nelly(Clone)" become "Nelly".
             if (name.IndexOf('(') > -1 && name.IndexOf("(Clone)", StringComparison.OrdinalIgnoreCase) >= 0) {
                 theProtagonist.name = name.Substring
-                (0, name.IndexOf('(')-1);
+                (0, name.IndexOf('(')).TrimEnd();
             }
             return theProtagonist;
         }
@@ -4135,7 +4135,7 @@ public partial class FunctionCalls : MonoBehaviour {
                 sebbyCol.transform.position = nonAni.transform.position;
                 sebbyCol.transform.localScale = nonAni.transform.localScale * 1.5f;
                 if(!animation.Equals(string.Empty)) {
-                    ChangeAnimationOfObject("SebastianAnim",animation,false);
+                    ChangeAnimationOfObject(animation,"SebastianAnim",false);
                 }
                 nonAni.GetComponent<Renderer>().enabled = false;
                 aniSeb.GetComponent<Renderer>().enabled = true;
@@ -4150,7 +4150,7 @@ public partial class FunctionCalls : MonoBehaviour {
                 sebbyCol.transform.position = aniSeb.transform.position;
                 sebbyCol.transform.localScale = aniSeb.transform.localScale * 1.5f;
                 if(!animation.Equals(string.Empty)) {
-                    ChangeAnimationOfObject(SebastianName,animation,false);
+                    ChangeAnimationOfObject(animation,SebastianName,false);
                 }
                 aniSeb.GetComponent<Renderer>().enabled = false;
                 nonAni.GetComponent<Renderer>().enabled = true;
