@@ -174,7 +174,7 @@ public class GVillageArmScript : ObjectInteractive
 	/// </summary>
 	public override void InteractInventory(RaycastHit hit, PositionAndNameEventArgs posAName, string activeInventory)
 	{
-		if(activeInventory.Equals("Hook") || activeInventory.Equals("Scupper") || activeInventory.Equals("Fork") || activeInventory.Equals("Grip"))
+		if((activeInventory.Equals("Hook") || activeInventory.Equals("Scupper") || activeInventory.Equals("Fork") || activeInventory.Equals("Grip")) && !GetFlag("hookOnArm"))
 		{
 			// Touch is blocked right away and again in the queue, so input stays off from the
 			// start until the queued unblock.

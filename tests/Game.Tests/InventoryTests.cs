@@ -107,6 +107,31 @@ public class InventoryTests : GameTest
 		AssertNoErrors();
 	}
 
+	// The village arm holds one attachment: another one used on it while the grip is mounted is
+	// turned away and stays in the inventory.
+	[Fact]
+	public void ASecondAttachmentOnTheArmStaysInTheInventory()
+	{
+		Room.Item("Hook");
+		PlayerPrefs.SetString("InInventory", "Hook");
+		Room.Load(12, () =>
+		{
+			Room.Camera();
+			Room.Background<BackgroundClassInteractive>(new Vector3(-3f, -3f, 21.99f));
+			Room.Walkway("Floor", new Vector3(0f, -3.5f, 22f), new Vector2(10f, 3f));
+			Room.Hotspot<GVillageArmScript>("Arm", BoardAt, new Vector2(1f, 1f));
+		});
+		Engine.RunSeconds(6f);
+		Calls.SetFlag("hookOnArm", true);
+		Calls.SetSettingsString("hookChosen", "Grip");
+		OpenInventory();
+		TakeItem("Hook");
+		Tap(BoardAt);
+		Engine.RunSeconds(6f);
+		Assert.Equal("Hook", PlayerPrefs.GetString("InInventory", ""));
+		Assert.Equal("Grip", Calls.GetSettingsString("hookChosen"));
+	}
+
 	[Fact]
 	public void AnItemExaminedThroughItsPickerGetsOneOfTheBaseReplies()
 	{
