@@ -62,9 +62,6 @@ public class GloomholmVillageBG : BackgroundClassInteractive {
 		    backFromClearing = true;
 	    }
 
-        // Set just before the check below, so the arm branch always runs.
-        SetFlag("armOut", true);
-
         if (GetFlag("armOut")) {
             MakeVisible("GloomholmVillage_arm");
 
