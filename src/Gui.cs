@@ -783,8 +783,11 @@ public partial class Gui : MonoBehaviour {
             }
         }
         else {
-            // theCalls is null in this branch, so this lookup cannot succeed.
-            GameObject bo = theCalls.FindBackgroundObject();
+            // theCalls is null in this branch, so it is looked up from the persistent object first.
+            GameObject thePersistence = GameObject.FindGameObjectWithTag("PersistentTag");
+            if (thePersistence != null)
+                theCalls = thePersistence.GetComponent<FunctionCalls>();
+            GameObject bo = theCalls != null ? theCalls.FindBackgroundObject() : null;
             if (bo)
                 bo.GetComponent<BackgroundClassInteractive>().MovieActive = true;
         }
