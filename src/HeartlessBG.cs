@@ -262,6 +262,9 @@ public class HeartlessBG : BackgroundClassInteractive
 
 				
 				cutscene = ObjectInteractive.theAppInfos.GetSetting ("cutscene");
+				if (cutscene <= 1) {
+						cutscene = 2;
+				}
 				
 				// Cutscenes 3 and 8 leave the scene once their video ends. Cutscenes 2 and 7
 				// continue with dialogue.
