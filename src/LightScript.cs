@@ -291,7 +291,8 @@ public class LightScript : MonoBehaviour
         if (myLight == null) {
             myLight = GetComponent<Light>();
         }
-        // Only sets the flag; it takes effect in Update, and only while unsuspended.
+        // Only sets flags; it takes effect in Update, and only while unsuspended.
+        checkedInvisibility = false;
         invisible = true;
     }
 
@@ -300,6 +301,7 @@ public class LightScript : MonoBehaviour
         if (myLight == null) {
             myLight = GetComponent<Light>();
         }
+        checkedInvisibility = false;
         invisible = false;
     }
 
