@@ -271,6 +271,7 @@ public class MoveObject : MonoBehaviour {
 		        	step = _tS;
 		        }
 		        else {
+		        	step = Mathf.Clamp01(_tS);
 		        	step = 1.0f - (step - 1.0f) * (step - 1.0f);
 		        }
 					}
@@ -497,6 +498,7 @@ public class MoveObject : MonoBehaviour {
 					_timeToMove = time;
 					_t = 0.0f;
 					move = true;
+					relativeToParent = false;
 				}
 			}
 		}
@@ -528,6 +530,7 @@ public class MoveObject : MonoBehaviour {
 					// shown code.
 					protagonist = true;
 					beginningMove = startOfMovement;
+					relativeToParent = false;
 				}
 			}
 		}
@@ -585,6 +588,7 @@ public class MoveObject : MonoBehaviour {
 				// Parent-relative mode treats the argument as the absolute local target. It
 				// applies only when the immediate parent carries a MoveObject, a check that is
 				// cached once it succeeds.
+				relativeToParent = false;
 				if(theRelativeToParent) {
 				//Use this for moving objects at parent of a parent, note that parent does not have MoveObject attached
 				//At the moment only DialogIcon uses it
@@ -1211,7 +1215,7 @@ public class MoveObject : MonoBehaviour {
 	/// </summary>
 	/// <param name="immediately">If set to <c>true</c> immediately.</param>
 	public void SetDestructSequence(bool immediately) {
-		SetDestructSequence(null, immediately);
+		SetDestructSequence(gameObject.name, immediately);
 	}
 
 	/// <summary>
@@ -1309,7 +1313,7 @@ public class MoveObject : MonoBehaviour {
     }
     
 		Vector3 distance = new Vector3(_target.x - myTransform.position.x, _target.y - myTransform.position.y, _target.z - myTransform.position.z);
-		float timeLeft = _timeToMove - _t;
+		float timeLeft = _timeToMove * (1.0f - _t);
 		return distance/timeLeft;
 	}
 
