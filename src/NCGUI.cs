@@ -89,7 +89,6 @@ public class NCGUI : MonoBehaviour
         else
         {
             me = this;
-            me.RefereshEventSystems();
             DontDestroyOnLoad(gameObject);
         }
         
@@ -100,6 +99,7 @@ public class NCGUI : MonoBehaviour
 
         TouchPlatform = PersistentScript.TouchPlatform;
         MobilePlatform = PersistentScript.MobilePlatform;
+        me.RefereshEventSystems();
 
         if (TouchPlatform)
         {
@@ -2070,7 +2070,10 @@ public class NCGUI : MonoBehaviour
             {
                 currentOverlay.transform.SetParent(OverlayLimbo);
                 currentOverlay = null;
-                PauseGame(false);
+                if (!queuedOverlay && loadingOverlayRequest == null)
+                {
+                    PauseGame(false);
+                }
                 bOverlayFlaggedForFlush = false;
             }
             else
@@ -2085,7 +2088,10 @@ public class NCGUI : MonoBehaviour
                     Resources.UnloadUnusedAssets();
                     GC.Collect();
                 }
-                PauseGame(false);
+                if (!queuedOverlay && loadingOverlayRequest == null)
+                {
+                    PauseGame(false);
+                }
             }
         }
     }

@@ -44,9 +44,14 @@ public class PauseTests : GameTest
 		Engine.Click(Room.Screen(new Vector3(-4f, -3f, 22f)));
 		Engine.RunSeconds(2f);
 		Assert.Equal(paused, nelly.transform.position);
-		// Its Settings open over it, and Escape goes back to it.
+		// Its Settings open over it, the game staying paused on every frame of the switch, and
+		// Escape goes back to it.
 		Assert.True(Program.Press("Settings"));
-		Engine.RunSeconds(0.5f);
+		for (int frame = 0; frame < 30; frame++)
+		{
+			Engine.Step();
+			Assert.Equal(0f, Time.timeScale);
+		}
 		Assert.NotNull(GameObject.Find("SettingsMenuOverlay"));
 		Engine.Key(KeyCode.Escape);
 		Engine.RunSeconds(0.5f);
