@@ -43,8 +43,8 @@ public class NCGUIConstantScroll : MonoBehaviour {
                             if (vrbt)
                             {
                                 vrbt.AfterCredits1();
-                                // Only this branch sets sent, so in the other branch AfterCredits1
-                                // is called again on every frame after the cutoff.
+                                // Setting sent keeps AfterCredits1 from being called again
+                                // on later frames after the cutoff.
                                 sent = true;
                             }
                         }
@@ -58,6 +58,7 @@ public class NCGUIConstantScroll : MonoBehaviour {
                             if (credits)
                             {
                                 credits.AfterCredits1();
+                                sent = true;
                             }
                         }
                     }
