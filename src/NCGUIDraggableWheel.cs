@@ -5,6 +5,7 @@ public class NCGUIDraggableWheel : MonoBehaviour {
 	
 	Vector2 DragFrom;
 	bool dragging;
+	bool stickDragging;
 	
 	
 	float speedfactor = 10.0f;
@@ -85,12 +86,19 @@ public class NCGUIDraggableWheel : MonoBehaviour {
 			if(stickval > 0.5f)
 			{
 				dragging=true;
+				stickDragging=true;
 				dragDelta+=2;
 			}
 			else if(stickval < -0.5f)
 			{
 				dragging=true;
+				stickDragging=true;
 				dragDelta-=2;
+			}
+			else if(stickDragging)
+			{
+				dragging=false;
+				stickDragging=false;
 			}
 		}
 		if(!dragging)
