@@ -201,6 +201,7 @@ public class NCGUIGenericUIList : MonoBehaviour
 		}
 		SpawnedElements.Clear();
 		iActiveElements = 0;
+		filterScan = 0;
 
 		if (OutputSelected)
 		{
@@ -1221,23 +1222,12 @@ public class NCGUIGenericUIList : MonoBehaviour
 		{
 			return;
 		}
-		// Near the left end the right arrow is hidden, near the right end the left one, and both
+		// Near the left end the left arrow is hidden, near the right end the right one, and both
 		// show in between.
 		bool shouldDisableLeftScroller = (horizontalScrollCurrent < 0.05f);
 		bool shouldDisableRightScroller = (horizontalScrollCurrent > 0.95f);
 
 		if (shouldDisableLeftScroller)
-		{
-			if (RightScroller && RightScroller.activeSelf)
-			{
-				RightScroller.SetActive(false);
-			}
-			if (LeftScroller && !LeftScroller.activeSelf)
-			{
-				LeftScroller.SetActive(true);
-			}
-		}
-		else if (shouldDisableRightScroller)
 		{
 			if (LeftScroller && LeftScroller.activeSelf)
 			{
@@ -1246,6 +1236,17 @@ public class NCGUIGenericUIList : MonoBehaviour
 			if (RightScroller && !RightScroller.activeSelf)
 			{
 				RightScroller.SetActive(true);
+			}
+		}
+		else if (shouldDisableRightScroller)
+		{
+			if (RightScroller && RightScroller.activeSelf)
+			{
+				RightScroller.SetActive(false);
+			}
+			if (LeftScroller && !LeftScroller.activeSelf)
+			{
+				LeftScroller.SetActive(true);
 			}
 		}
 		else
