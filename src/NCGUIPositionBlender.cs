@@ -49,6 +49,9 @@ public class NCGUIPositionBlender : MonoBehaviour
 		
 		// A request made mid-blend is queued and applied when the current blend ends, so a blend
 		// is never reversed partway.
+		if (show == bVisiblity) {
+			bFlipOnEnd = false;
+		}
 		if (show != bVisiblity) {
 			if (progress < 1f) {
 				bFlipOnEnd = true;
@@ -92,6 +95,7 @@ public class NCGUIPositionBlender : MonoBehaviour
 			// Requires Hidden to be set when StartHidden is on.
 			Body.transform.position = Hidden.transform.position;
 			progress = 1f;
+			bVisiblity = false;
 		}
 	}
 
