@@ -545,6 +545,9 @@ public class NCPlayerPrefs
 	{
 		CheckForInit();
 		PurgeSeenKey( key );
+		StoreCurrentKeylist( seenFloatKeys, 0 );
+		StoreCurrentKeylist( seenIntKeys, 1 );
+		StoreCurrentKeylist( seenStringKeys, 2 );
 		PlayerPrefs.DeleteKey( key );
 	}
 
