@@ -76,12 +76,12 @@ public class ObjectInteractive : MonoBehaviour
 	public bool NotLoadedCorrectly;
 	
 	/// <summary>
-	/// Returns false for levels 8, 25, 27 to 29 and 33 to 37, and true for every other level.
+	/// Returns true for levels 8, 25, 27 to 29 and 33 to 37, and false for every other level.
 	/// </summary>
 	bool PostProcessedLevelsContains()
 	{
 		int levelLoaded = PersistentScript.GetLoadedLevel();
-		return !(levelLoaded == 8 || levelLoaded == 25 || (levelLoaded >= 27 && levelLoaded <= 29) || (levelLoaded >= 33 && levelLoaded <= 37));
+		return (levelLoaded == 8 || levelLoaded == 25 || (levelLoaded >= 27 && levelLoaded <= 29) || (levelLoaded >= 33 && levelLoaded <= 37));
 	}
 	
 	// to toggle
@@ -440,7 +440,7 @@ public class ObjectInteractive : MonoBehaviour
 								if (theCalls != null)
 								{
 									// Touch events are blocked before Interact only for
-									// interactive objects outside the levels excluded by
+									// interactive objects outside the levels listed in
 									// PostProcessedLevelsContains; the unblock below is queued on
 									// the same condition.
 									if (interactiveObject && !PostProcessedLevelsContains())
