@@ -820,13 +820,14 @@ public class PersistentScript : MonoBehaviour {
 	        return;
 	    }
 
+	    dialogueName = dialogueName.Trim();
 	    List<int> enabled = GetEnabledForDialogueName(dialogueName);
 	    if(enabled.Contains(optionToTurnOn)){
 	        return;
 	    }
 
-	    // This name is not trimmed here, while GetEnabledForDialogueName trims it, so a padded
-	    // name can be read from one key and written to another.
+	    // The name is trimmed above, as GetEnabledForDialogueName trims it, so the same key is
+	    // read and written.
 	    string key = "enabledFor" + dialogueName;
 	    string current = NCPlayerPrefs.GetString(key, string.Empty);
 	    if(!current.Equals(string.Empty)){
@@ -872,7 +873,7 @@ public class PersistentScript : MonoBehaviour {
     	// The tests cover both orientations, since a ratio and its reciprocal are checked, for
     	// example 16:9 gives 1.78 and 9:16 gives 0.56. Only the first matching range sets its
     	// flag.
-    	if( aspectRatio > 1.7f || aspectRatio < 0.55f){
+    	if( aspectRatio > 1.7f || aspectRatio < 1f / 1.7f){
 			AspectRatioiPhone5 = true;
     	}else if( aspectRatio > 1.45f || aspectRatio < 0.67f){
 			AspectRatioiPhone4 = true;
@@ -1390,9 +1391,10 @@ public class PersistentScript : MonoBehaviour {
     
     public bool IsInInventory(string toCheck){
         string sis = NCPlayerPrefs.GetString("InInventory", string.Empty);
-        // Contains is a plain substring test on the joined string, so "key" counts as present when
-        // only "keyring" is stored.
-        if(string.IsNullOrEmpty(sis) || !sis.Contains(toCheck)){
+        // Items are compared whole, so "key" does not count as present when only "keyring" is
+        // stored.
+        List<string> items = GetInventoryAsList();
+        if(string.IsNullOrEmpty(sis) || items == null || !items.Contains(toCheck)){
             return false;
         }
         return true;       
@@ -1414,9 +1416,9 @@ public class PersistentScript : MonoBehaviour {
 			}
 			
 			foreach(string item in invList){
-				// Removal matches by case-insensitive substring, so removing "key" also drops
-				// every entry whose name contains "key", such as "keyring".
-				if(item.IndexOf(itemName, StringComparison.InvariantCultureIgnoreCase) < 0){
+				// Removal matches the whole name, ignoring case, so removing "key" keeps
+				// entries such as "keyring".
+				if(!string.Equals(item, itemName, StringComparison.InvariantCultureIgnoreCase)){
 					newList.Add(item);
 				}
 			}
@@ -1516,8 +1518,8 @@ public class PersistentScript : MonoBehaviour {
     }
     
     /// <summary>
-    /// The first call marks the value as set even when it came from NCPlayerPrefs, but the loaded
-    /// string is not cached, so later calls return activeInventory, which may be empty.
+    /// The first call marks the value as set and caches a value loaded from NCPlayerPrefs in
+    /// activeInventory, which later calls return.
     /// </summary>
     public string GetActiveInventory(){
         if(activeInventorySet){
@@ -1526,6 +1528,9 @@ public class PersistentScript : MonoBehaviour {
         
         activeInventorySet = true;
         
+        if(activeInventory.Equals(string.Empty)){
+            activeInventory = NCPlayerPrefs.GetString("ActiveInventory", string.Empty);
+        }
         if(!activeInventory.Equals(string.Empty)){
             return activeInventory;
         }else{

@@ -107,6 +107,20 @@ public class InventoryTests : GameTest
 		AssertNoErrors();
 	}
 
+	// Saved items are matched by their whole name: a candle given while "Candle Melty" is held
+	// is saved beside it.
+	[Fact]
+	public void AnItemWhoseNameIsPartOfAHeldOnesIsSavedToo()
+	{
+		Room.Item("Candle");
+		Room.Item("Candle Melty");
+		Cabin("Candle Melty");
+		GameObject.FindWithTag("PersistentTag").GetComponent<AGSParser>().ParseCommand("execute.InventoryCandle(Candle)");
+		Engine.RunSeconds(6f);
+		Assert.Equal("Candle Melty;Candle", PlayerPrefs.GetString("InInventory", ""));
+		Assert.Equal(new[] { "Candle", "Candle Melty" }, Shown());
+	}
+
 	// The village arm holds one attachment: another one used on it while the grip is mounted is
 	// turned away and stays in the inventory.
 	[Fact]
