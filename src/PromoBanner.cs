@@ -215,12 +215,16 @@ public class PromoBanner : MonoBehaviour {
 						} else {
 							StartCoroutine ("checkBanner", 0.1f);
 						}
+					} else {
+						DisplayPlaceholder();
 					}
 				}
 				catch {
 					Debug.Log ("no Internet");
 					DisplayPlaceholder();
 				}
+			} else {
+				DisplayPlaceholder();
 			}
 		}
 		else{
@@ -267,6 +271,8 @@ public class PromoBanner : MonoBehaviour {
 				// without a download.
 				File.WriteAllBytes (Application.persistentDataPath + "/" + filename, bytes);
 				bannerReady = true;
+			} else {
+				DisplayPlaceholder();
 			}
 		} else {
 			imageDownload = new WWW ("file://" + Application.persistentDataPath + "/" + filename);
