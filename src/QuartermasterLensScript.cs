@@ -63,8 +63,9 @@ public class QuartermasterLensScript : ObjectInteractive
 				QueueBlockTouchEvent();
 				QueueAnimationForProtagonist("Upward");
 				QueueHalflongInteractAnimation();
-				// Picks the coaster back out of the scope; the setting keeps "Tug" here.
+				// Picks the coaster back out of the scope, leaving it empty.
 				CollectToInventory("Coaster");
+				SetSettingsString("scope", "Empty");
 				QueueMakeInvisibleByName("Coaster");
 				QueueUnblockTouchEvent();
 			}
