@@ -216,7 +216,7 @@ public class RB3DScript : MonoBehaviour {
 				
 				// Z pulls the body toward a fixed depth 21 units in front of the main camera's Z.
 				// Camera.main is queried every step.
-				toGoFor = new Vector3(nellyPos.x - rb.position.x, nellyPos.y - rb.position.y, rb.position.z - (21f + Camera.main.transform.position.z));	//z distance should be fixed.
+				toGoFor = new Vector3(nellyPos.x - rb.position.x, nellyPos.y - rb.position.y, (21f + Camera.main.transform.position.z) - rb.position.z);	//z distance should be fixed.
 
 				if (disableVertical)
 				{
