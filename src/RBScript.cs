@@ -68,10 +68,10 @@ public class RBScript : MonoBehaviour {
 			if (rend)
 			{
 				isRenderer = true;
-				// This tests this object's own scale, not the background's. A Renderer size (plane
-				// scale times 10) is used only when that scale is outside 0.9 to 1.1; otherwise
-				// the SpriteRenderer, then the BoxCollider, is tried.
-				if (transform.localScale.x < 0.9f || transform.localScale.x > 1.1f)
+				// This tests the background's scale. A Renderer size (plane scale times 10) is
+				// used only when that scale is outside 0.9 to 1.1; otherwise the SpriteRenderer,
+				// then the BoxCollider, is tried.
+				if (background.transform.localScale.x < 0.9f || background.transform.localScale.x > 1.1f)
 				{
 					height = background.transform.localScale.z * 10;
 					width = background.transform.localScale.x * 10;
