@@ -16,7 +16,7 @@ public class SantianiaDeskScript : ObjectInteractive {
 			QueueWait( 0.2f );
 			QueueDoSoundEffect( "roll_top_desk", "Desk" );
 			QueueWait( 0.1f );
-			QueueMakeOnlyVisibleByName( "Desk" );
+			QueueMakeOnlyInvisibleByName( "Desk" );
 			QueueMakeVisibleByName( "PictureFrameImage" );
 			
 			QueueWait( 1f );
