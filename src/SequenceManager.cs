@@ -160,7 +160,9 @@ public class SequenceManager : MonoBehaviour {
 				}
 				break;
 			default:
-				state += 1;
+				Restore();
+				if (currentlyActive == this) currentlyActive = null;
+				Destroy(gameObject);
 				break;
 		}
 	}
