@@ -94,7 +94,7 @@ public class ShantyTownBG : BackgroundClassInteractive {
 				BeamAndResetNellyToPositionWithSize(new Vector3( 5.46f, -1.58f, 21.9f), 0.4f );
 				
 				
-				theCalls.BeamCamera(new Vector3( 5.46f, 2.23f, 2f ) );
+				theCalls.BeamCamera(new Vector3( 5.46f, -1.58f, 2f ) );
 				
 				
 				QueueAnimationWithNameForObjectName( "ModifiedAppear", "Sebastian" );
