@@ -87,30 +87,30 @@ public class StallsCavendishScript : ObjectInteractive
             {
                 MoveNellyToPosition(new Vector3(-4.42f, -3.6f, 21.9f), true);
                 QueueBlockTouchEvent();
-                // The else-if chain removes at most one extra drink, the first found in the order
-                // Huston, Tincture, Crab, Wheatgrass, Scotch, so drinkCount is 0 or 1.
+                // Each extra drink held (Huston, Tincture, Crab, Wheatgrass, Scotch) is removed
+                // and counted in drinkCount.
                 int drinkCount = 0;
                 if (ObjectIsInInventory("Huston"))
                 {
                     drinkCount++;
                     ObjectInteractive.theCalls.QueueRemoveFromInventory("Huston");
                 }
-                else if (ObjectIsInInventory("Tincture"))
+                if (ObjectIsInInventory("Tincture"))
                 {
                     drinkCount++;
                     ObjectInteractive.theCalls.QueueRemoveFromInventory("Tincture");
                 }
-                else if (ObjectIsInInventory("Crab"))
+                if (ObjectIsInInventory("Crab"))
                 {
                     drinkCount++;
                     ObjectInteractive.theCalls.QueueRemoveFromInventory("Crab");
                 }
-                else if (ObjectIsInInventory("Wheatgrass"))
+                if (ObjectIsInInventory("Wheatgrass"))
                 {
                     drinkCount++;
                     ObjectInteractive.theCalls.QueueRemoveFromInventory("Wheatgrass");
                 }
-                else if (ObjectIsInInventory("Scotch"))
+                if (ObjectIsInInventory("Scotch"))
                 {
                     drinkCount++;
                     ObjectInteractive.theCalls.QueueRemoveFromInventory("Scotch");
@@ -121,8 +121,7 @@ public class StallsCavendishScript : ObjectInteractive
                 }
                 else if (drinkCount > 1)
                 {
-                    // With that chain, drinkCount never goes above 1, so moreThanOneDrink is not
-                    // set here.
+                    // Two or more extra drinks were removed.
                     QueueSetFlag("moreThanOneDrink", true);
                 }
                 QueueAnimationForProtagonist("RightUpward");
