@@ -58,6 +58,7 @@ public class VCLightScript : ObjectInteractive {
 			if(slr){
 				raying = true;
 				slr.enabled = true;
+				lineCol = slr.material.color;
 				SetFlag("rayGunning", true);
 				startPos = new Vector3(9.6f, -1.75f, 21.5f);
 			}
