@@ -268,8 +268,8 @@ public class VanZandtOfficeBG : BackgroundClassInteractive {
 	
 	public void InvokeCloseDoor2()
 	{
-		// The warning line plays only if nothing interrupted the delay; the blow-out and close
-		// below are queued either way and check their own conditions.
+		// The warning line, blow-out and close are queued only if nothing interrupted the delay;
+		// otherwise the timer is cleared so it can be armed again.
 		if (!stopDoorTimer && theGui && theGui.GetActiveMode() == Gui.activeMode.Nothing && !GetFlag("doorVisible") && leftCandleAni != null && leftCandleAni.GetActiveState() == AnimationPicker.AnimState.Interact)
 		{
 			bool zandtPokeout = true;
@@ -304,13 +304,17 @@ public class VanZandtOfficeBG : BackgroundClassInteractive {
 				QueueAnimationWithNameForObjectName("SecondModifiedIdle", "Zandt");
 			}
 			QueueUnblockTouchEvent();
-		}
 
-		QueueBlockTouchEvent();
-		QueueInvokeInThisObject("BlowOutCandle");
-		QueueWait(1.0f);
-		QueueInvokeInThisObject("CloseTheDoor");
-		QueueUnblockTouchEvent();
+			QueueBlockTouchEvent();
+			QueueInvokeInThisObject("BlowOutCandle");
+			QueueWait(1.0f);
+			QueueInvokeInThisObject("CloseTheDoor");
+			QueueUnblockTouchEvent();
+		}
+		else
+		{
+			SetFlag("doorTimer", false);
+		}
 	}
 
 	/// <summary>
