@@ -24,7 +24,7 @@ public class WalkingPath {
 
 		for (int p=0;p<walkwayCount;p++){
 			parent = walkways[p];
-			parwno = GetNoForWalkwayObject(parent);
+			parwno = parent != null ? GetNoForWalkwayObject(parent) : -1;
 			if (parwno != -1 && parent != null){
 
 				List<int> connections = new List<int>();
