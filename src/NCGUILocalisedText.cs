@@ -23,22 +23,23 @@ public class NCGUILocalisedText : MonoBehaviour {
             {
                 //correct the localize ID. Mobile stuff has IDs less than 1000. Except, some of the new ones added after a certain date have numbers under a thousand, but always >= 600.
                 //which means that sometime in the future there might be a conflict with a very low-id code. Fingers crossed that it's after I've cleared up the back log of work. :/
-                if (LocaliseID < 1000)
+                int lineID = LocaliseID;
+                if (lineID < 1000)
                 {
-                    // The remap writes back into LocaliseID, so a second Localize call shifts it
-                    // again, e.g. 600 becomes 7600 then 8600.
-                    LocaliseID = LocaliseID + 7000;
+                    // The remap works on a local copy, so a second Localize call gives the same
+                    // line, e.g. 600 becomes 7600 each time.
+                    lineID = lineID + 7000;
                 }
-                else if (LocaliseID >= 6000 && LocaliseID < 7000)
+                else if (lineID >= 6000 && lineID < 7000)
                 {
-                    LocaliseID += 1000;
+                    lineID += 1000;
                 }
-                else if (LocaliseID >= 5000 && LocaliseID < 6000)
+                else if (lineID >= 5000 && lineID < 6000)
                 {
-                    LocaliseID += 1000;
+                    lineID += 1000;
                 }
 
-                string content = FileLoader.GetLineContent(LocaliseID);
+                string content = FileLoader.GetLineContent(lineID);
                 // Tags are only replaced when a '<' is present, saving three string passes on
                 // plain lines.
                 if (content.IndexOf('<') > -1)
