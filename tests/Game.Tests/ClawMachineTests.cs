@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Room;
 
-// Issue 17: the claw machine in the tunnel of love.
+// The claw machine in the tunnel of love.
 public class ClawMachineTests : GameTest
 {
 	static readonly Vector3 CraneAt = new Vector3(3f, 0f, 21.5f);

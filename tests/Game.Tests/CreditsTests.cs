@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The ending and the credits (issue 16).
+// The ending and the credits.
 public class CreditsTests : GameTest
 {
 	// A saved game at the volcano crater, continued from the start menu; the credits scene 41.

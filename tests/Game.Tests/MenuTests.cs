@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The start menu (issue 5): its buttons as the host presses them, then the menu animation's event.
+// The start menu: its buttons as the host presses them, then the menu animation's event.
 public class MenuTests : GameTest
 {
 	static void StartMenu()

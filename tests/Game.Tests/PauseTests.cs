@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The pause menu in a room (issue 13): Escape opens it, its buttons as the host presses them.
+// The pause menu in a room: Escape opens it, its buttons as the host presses them.
 public class PauseTests : GameTest
 {
 	// A saved game in the cabin, continued from the start menu.

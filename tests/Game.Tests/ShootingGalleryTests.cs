@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Room;
 
-// Issue 18: the shooting gallery in the chamber of horrors.
+// The shooting gallery in the chamber of horrors.
 public class ShootingGalleryTests : GameTest
 {
 	static readonly Vector3 GalleryAt = new Vector3(-2f, -1f, 21.5f);

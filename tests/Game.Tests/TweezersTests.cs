@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Room;
 
-// Issue 21: the tweezers game (level 38) against Melly (from room 12) and Van Zandt (from room 13).
+// The tweezers game (level 38) against Melly (from room 12) and Van Zandt (from room 13).
 public class TweezersTests : GameTest
 {
 	static readonly string[] Items = { "Sword", "Eye", "Leg", "Boot", "Bottle", "Hook" };
