@@ -123,39 +123,39 @@ public class FileLoader : MonoBehaviour
 		public void LoadItAll ()
 		{
 				currentLanguage = PersistentScript.GetStaticSystemLanguage ();
-				int num = 0;
-				string text = theLines [0];
-				string[] array = text.Split (this.delimiterChars2);
-				// Empty header cells still advance num, so column numbers stay aligned with the
+				int columnNo = 0;
+				string headerRow = theLines [0];
+				string[] headerCells = headerRow.Split (this.delimiterChars2);
+				// Empty header cells still advance columnNo, so column numbers stay aligned with the
 				// tab positions in data rows.
-				foreach (string text2 in array) {
-						if (text2 != null) {
-								if (!string.Empty.Equals (text2)) {
-										this.keysForColumns.Add (num, text2.Trim ());
-										if (!this.indexOfContentSet && text2.IndexOf ("context", StringComparison.OrdinalIgnoreCase) >= 0) {
-												this.indexOfContextInfo = num;
+				foreach (string headerCell in headerCells) {
+						if (headerCell != null) {
+								if (!string.Empty.Equals (headerCell)) {
+										this.keysForColumns.Add (columnNo, headerCell.Trim ());
+										if (!this.indexOfContentSet && headerCell.IndexOf ("context", StringComparison.OrdinalIgnoreCase) >= 0) {
+												this.indexOfContextInfo = columnNo;
 												this.indexOfContentSet = true;
-										} else if (!this.indexOfScriptSet && text2.IndexOf ("script", StringComparison.OrdinalIgnoreCase) >= 0) {
-												this.indexOfScriptName = num;
+										} else if (!this.indexOfScriptSet && headerCell.IndexOf ("script", StringComparison.OrdinalIgnoreCase) >= 0) {
+												this.indexOfScriptName = columnNo;
 												this.indexOfScriptSet = true;
-										} else if (!this.indexOfIndexSet && text2.IndexOf ("key", StringComparison.OrdinalIgnoreCase) >= 0) {
-												this.indexOfIndex = num;
+										} else if (!this.indexOfIndexSet && headerCell.IndexOf ("key", StringComparison.OrdinalIgnoreCase) >= 0) {
+												this.indexOfIndex = columnNo;
 												this.indexOfIndexSet = true;
-										} else if (!this.indexOfLanguageSet && text2.Trim ().Equals (this.currentLanguage)) {
-												this.indexOfLanguage = num;
+										} else if (!this.indexOfLanguageSet && headerCell.Trim ().Equals (this.currentLanguage)) {
+												this.indexOfLanguage = columnNo;
 												this.indexOfLanguageSet = true;
-										} else if (!this.currentLanguage.Equals ("EN") && !this.indexOfFallbackLanguageSet && text2.Trim ().Equals ("EN")) {
-												this.indexOfFallbackLanguage = num;
+										} else if (!this.currentLanguage.Equals ("EN") && !this.indexOfFallbackLanguageSet && headerCell.Trim ().Equals ("EN")) {
+												this.indexOfFallbackLanguage = columnNo;
 												this.indexOfFallbackLanguageSet = true;
-										} else if (!this.indexOfCodeSet && text2.IndexOf ("code", StringComparison.OrdinalIgnoreCase) >= 0) {
-												this.indexOfCode = num;
+										} else if (!this.indexOfCodeSet && headerCell.IndexOf ("code", StringComparison.OrdinalIgnoreCase) >= 0) {
+												this.indexOfCode = columnNo;
 												this.indexOfCodeSet = true;
-										} else if (!this.indexOfSpeakerSet && text2.IndexOf ("speaker", StringComparison.OrdinalIgnoreCase) >= 0) {
-												this.indexOfSpeaker = num;
+										} else if (!this.indexOfSpeakerSet && headerCell.IndexOf ("speaker", StringComparison.OrdinalIgnoreCase) >= 0) {
+												this.indexOfSpeaker = columnNo;
 												this.indexOfSpeakerSet = true;
 										}
 								}
-								num++;
+								columnNo++;
 						}
 				}
 		}
@@ -172,8 +172,8 @@ public class FileLoader : MonoBehaviour
 		{
 				lastFileLoader = this;
 				TextAsset textAsset = Resources.Load ("Dialogues4") as TextAsset;
-				string @string = Encoding.UTF8.GetString (textAsset.bytes);
-				this.theLines = @string.Split (this.delimiterChars);
+				string fileText = Encoding.UTF8.GetString (textAsset.bytes);
+				this.theLines = fileText.Split (this.delimiterChars);
 				// Caches the strings "0" to "7499" so that key comparisons in GetContentForLineNo
 				// do not allocate a new string per lookup.
 				for (int i = 0; i < this.nos.Length; i++) {
@@ -192,27 +192,27 @@ public class FileLoader : MonoBehaviour
 		/// </summary>
 		private void FillDialogueNameCache ()
 		{
-				int num = this.indexOfScriptName;
-				string text = null;
-				string text2 = null;
-				string[] array = null;
-				int num2 = 0;
-				int num3 = this.theLines.Length;
-				while (num2 < num3) {
-						text = this.theLines [num2];
-						if (!string.IsNullOrEmpty (text)) {
-								array = text.Split (this.delimiterChars2);
-								if (array.Length > num) {
-										text2 = array [num];
-										if (text2.IndexOf (' ') > 0) {
-												text2 = text2.Trim ();
+				int scriptColumnNo = this.indexOfScriptName;
+				string rowText = null;
+				string scriptCell = null;
+				string[] rowCells = null;
+				int rowNo = 0;
+				int rowCount = this.theLines.Length;
+				while (rowNo < rowCount) {
+						rowText = this.theLines [rowNo];
+						if (!string.IsNullOrEmpty (rowText)) {
+								rowCells = rowText.Split (this.delimiterChars2);
+								if (rowCells.Length > scriptColumnNo) {
+										scriptCell = rowCells [scriptColumnNo];
+										if (scriptCell.IndexOf (' ') > 0) {
+												scriptCell = scriptCell.Trim ();
 										}
-										if (!string.Empty.Equals (text2)) {
-												this.AddToCache (text2, num2);
+										if (!string.Empty.Equals (scriptCell)) {
+												this.AddToCache (scriptCell, rowNo);
 										}
 								}
 						}
-						num2++;
+						rowNo++;
 				}
 		}
 
@@ -226,12 +226,12 @@ public class FileLoader : MonoBehaviour
 								i
 						});
 				} else {
-						List<int> list = this.dialoguenamesToLinenumbers [dialoguename];
-						if (list.Contains (i)) {
+						List<int> lineNumbers = this.dialoguenamesToLinenumbers [dialoguename];
+						if (lineNumbers.Contains (i)) {
 								return;
 						}
-						list.Add (i);
-						this.dialoguenamesToLinenumbers [dialoguename] = list;
+						lineNumbers.Add (i);
+						this.dialoguenamesToLinenumbers [dialoguename] = lineNumbers;
 				}
 		}
 
@@ -270,13 +270,13 @@ public class FileLoader : MonoBehaviour
 				if (!this.indexOfLanguageSet) {
 						this.StartIt ();
 				}
-				string text = this.GetContentForLineNo (lineNo, this.indexOfLanguage);
-				if (!string.IsNullOrEmpty (text)) {
-						text = text.Trim ();
+				string content = this.GetContentForLineNo (lineNo, this.indexOfLanguage);
+				if (!string.IsNullOrEmpty (content)) {
+						content = content.Trim ();
 				} else {
-						text = this.GetContentForLineNo (lineNo, this.indexOfFallbackLanguage);
+						content = this.GetContentForLineNo (lineNo, this.indexOfFallbackLanguage);
 				}
-				return text;
+				return content;
 		}
 
 		public string GetCodeForLineNo (int lineNo)
@@ -309,7 +309,7 @@ public class FileLoader : MonoBehaviour
 				if (this.theLines == null || this.theLines.Length == 0 || this.theLines.Length <= lineNo) {
 						return string.Empty;
 				}
-				string text = this.NoToString (lineNo);
+				string lineKey = this.NoToString (lineNo);
 				if (this.theLines [lineNo] != null) {
 						// Re-splits only when the requested row changes, so repeated column reads
 						// on one row share one split.
@@ -317,84 +317,84 @@ public class FileLoader : MonoBehaviour
 								this.theLineParts = this.theLines [lineNo].Split (this.delimiterChars2);
 								this.currentLineNo = lineNo;
 						}
-						int num = this.theLineParts.Length;
-						if (num > indexOfType && num > this.indexOfIndex && this.theLineParts [this.indexOfIndex].Equals (text)) {
-								string text2 = this.theLineParts [indexOfType];
-								if (text2.IndexOf ('"') == -1) {
-										return text2;
+						int cellCount = this.theLineParts.Length;
+						if (cellCount > indexOfType && cellCount > this.indexOfIndex && this.theLineParts [this.indexOfIndex].Equals (lineKey)) {
+								string content = this.theLineParts [indexOfType];
+								if (content.IndexOf ('"') == -1) {
+										return content;
 								}
-								return this.CleanLine (text2);
+								return this.CleanLine (content);
 						}
 				}
-				int num2 = 0;
+				int nearStart = 0;
 				// The near window runs from 10 rows before to 24 rows after, clamped to the table.
 				if (lineNo >= 10 && this.theLines.Length > lineNo) {
-						num2 = lineNo - 10;
+						nearStart = lineNo - 10;
 				}
-				int num3 = lineNo + 25;
-				if (this.theLines.Length < num3) {
-						num3 = this.theLines.Length;
+				int nearEnd = lineNo + 25;
+				if (this.theLines.Length < nearEnd) {
+						nearEnd = this.theLines.Length;
 				}
-				for (int i = num2; i < num3; i++) {
-						string cellInLine = this.GetCellInLine (this.indexOfIndex, i);
-						if (cellInLine != null && cellInLine.Equals (text)) {
-								string text2 = this.GetCellInLine (indexOfType, i);
-								if (text2.IndexOf ('"') != -1) {
-										text2 = this.CleanLine (text2);
+				for (int i = nearStart; i < nearEnd; i++) {
+						string keyCell = this.GetCellInLine (this.indexOfIndex, i);
+						if (keyCell != null && keyCell.Equals (lineKey)) {
+								string content = this.GetCellInLine (indexOfType, i);
+								if (content.IndexOf ('"') != -1) {
+										content = this.CleanLine (content);
 								}
-								return text2;
+								return content;
 						}
 				}
-				int num4;
-				if (this.theLines.Length > num3 + 100) {
-						num4 = num3 + 100;
+				int aheadEnd;
+				if (this.theLines.Length > nearEnd + 100) {
+						aheadEnd = nearEnd + 100;
 				} else {
-						num4 = this.theLines.Length - 1;
+						aheadEnd = this.theLines.Length - 1;
 				}
-				for (int j = num3; j <= num4; j++) {
-						string cellInLine2 = this.GetCellInLine (this.indexOfIndex, j);
-						if (cellInLine2 != null && cellInLine2.Equals (text)) {
-								string text3 = this.GetCellInLine (indexOfType, j);
-								if (text3.IndexOf ('"') != -1) {
-										text3 = this.CleanLine (text3);
+				for (int j = nearEnd; j <= aheadEnd; j++) {
+						string keyCell = this.GetCellInLine (this.indexOfIndex, j);
+						if (keyCell != null && keyCell.Equals (lineKey)) {
+								string content = this.GetCellInLine (indexOfType, j);
+								if (content.IndexOf ('"') != -1) {
+										content = this.CleanLine (content);
 								}
-								return text3;
+								return content;
 						}
 				}
-				int num5;
-				if (num2 > 100) {
-						num5 = num2 - 100;
+				int behindStart;
+				if (nearStart > 100) {
+						behindStart = nearStart - 100;
 				} else {
-						num5 = 0;
+						behindStart = 0;
 				}
-				for (int k = num5; k < num2; k++) {
-						string cellInLine3 = this.GetCellInLine (this.indexOfIndex, k);
-						if (cellInLine3 != null && cellInLine3.Equals (text)) {
-								string text4 = this.GetCellInLine (indexOfType, k);
-								if (text4.IndexOf ('"') != -1) {
-										text4 = this.CleanLine (text4);
+				for (int k = behindStart; k < nearStart; k++) {
+						string keyCell = this.GetCellInLine (this.indexOfIndex, k);
+						if (keyCell != null && keyCell.Equals (lineKey)) {
+								string content = this.GetCellInLine (indexOfType, k);
+								if (content.IndexOf ('"') != -1) {
+										content = this.CleanLine (content);
 								}
-								return text4;
+								return content;
 						}
 				}
-				for (int l = 0; l < num5; l++) {
-						string cellInLine4 = this.GetCellInLine (this.indexOfIndex, l);
-						if (cellInLine4 != null && cellInLine4.Equals (text)) {
-								string text5 = this.GetCellInLine (indexOfType, l);
-								if (text5.IndexOf ('"') != -1) {
-										text5 = this.CleanLine (text5);
+				for (int l = 0; l < behindStart; l++) {
+						string keyCell = this.GetCellInLine (this.indexOfIndex, l);
+						if (keyCell != null && keyCell.Equals (lineKey)) {
+								string content = this.GetCellInLine (indexOfType, l);
+								if (content.IndexOf ('"') != -1) {
+										content = this.CleanLine (content);
 								}
-								return text5;
+								return content;
 						}
 				}
-				for (int m = num4; m < this.theLines.Length; m++) {
-						string cellInLine5 = this.GetCellInLine (this.indexOfIndex, m);
-						if (cellInLine5 != null && cellInLine5.Equals (text)) {
-								string text6 = this.GetCellInLine (indexOfType, m);
-								if (text6.IndexOf ('"') != -1) {
-										text6 = this.CleanLine (text6);
+				for (int m = aheadEnd; m < this.theLines.Length; m++) {
+						string keyCell = this.GetCellInLine (this.indexOfIndex, m);
+						if (keyCell != null && keyCell.Equals (lineKey)) {
+								string content = this.GetCellInLine (indexOfType, m);
+								if (content.IndexOf ('"') != -1) {
+										content = this.CleanLine (content);
 								}
-								return text6;
+								return content;
 						}
 				}
 				return string.Empty;
@@ -417,8 +417,8 @@ public class FileLoader : MonoBehaviour
 
 		public string GetCell (int cellNo, string cell)
 		{
-				string[] array = cell.Split (this.delimiterChars2);
-				return array [cellNo];
+				string[] cells = cell.Split (this.delimiterChars2);
+				return cells [cellNo];
 		}
 
 		/// <summary>
@@ -431,203 +431,202 @@ public class FileLoader : MonoBehaviour
 				if (scriptName.IndexOf (' ') != -1) {
 						scriptName = scriptName.Trim ();
 				}
-				List<string> list = null;
+				List<string> matchingRows = null;
 				if (this.dialoguenamesToLinenumbers.ContainsKey (scriptName)) {
-						List<int> list2 = this.dialoguenamesToLinenumbers [scriptName];
-						list = new List<string> (list2.Count);
-						int num = this.theLines.Length;
+						List<int> lineNumbers = this.dialoguenamesToLinenumbers [scriptName];
+						matchingRows = new List<string> (lineNumbers.Count);
+						int rowCount = this.theLines.Length;
 						int i = 0;
-						int count = list2.Count;
-						while (i < count) {
-								int num2 = list2 [i];
-								if (num2 < num) {
-										list.Add (this.theLines [num2]);
+						int lineNumberCount = lineNumbers.Count;
+						while (i < lineNumberCount) {
+								int rowNo = lineNumbers [i];
+								if (rowNo < rowCount) {
+										matchingRows.Add (this.theLines [rowNo]);
 								}
 								i++;
 						}
 				} else {
-						list = new List<string> (10);
+						matchingRows = new List<string> (10);
 						// Checking the first two characters with IndexOf is a cheap filter run
 						// before the case-insensitive substring search on each row.
 						if (scriptName.Length >= 2) {
-								string text = null;
-								char[] array = scriptName.ToCharArray ();
-								char c = array [0];
-								char c2 = array [1];
-								int num3 = -1;
-								int num4 = -1;
-								int num5 = this.theLines.Length;
-								for (int j = 0; j < num5; j++) {
-										text = this.theLines [j];
-										if (!string.IsNullOrEmpty (text)) {
-												num3 = text.IndexOf (c);
-												if (num3 >= 0) {
-														num4 = text.IndexOf (c2);
-														if (num4 >= 0 && text.IndexOf (scriptName, StringComparison.OrdinalIgnoreCase) >= 0) {
-																list.Add (text);
+								string rowText = null;
+								char[] scriptNameChars = scriptName.ToCharArray ();
+								char firstChar = scriptNameChars [0];
+								char secondChar = scriptNameChars [1];
+								int firstCharIndex = -1;
+								int secondCharIndex = -1;
+								int rowCount = this.theLines.Length;
+								for (int j = 0; j < rowCount; j++) {
+										rowText = this.theLines [j];
+										if (!string.IsNullOrEmpty (rowText)) {
+												firstCharIndex = rowText.IndexOf (firstChar);
+												if (firstCharIndex >= 0) {
+														secondCharIndex = rowText.IndexOf (secondChar);
+														if (secondCharIndex >= 0 && rowText.IndexOf (scriptName, StringComparison.OrdinalIgnoreCase) >= 0) {
+																matchingRows.Add (rowText);
 														}
 												}
 										}
 								}
 						} else {
-								foreach (string text2 in this.theLines) {
-										if (text2.IndexOf (scriptName, StringComparison.OrdinalIgnoreCase) >= 0) {
-												list.Add (text2);
+								foreach (string rowText in this.theLines) {
+										if (rowText.IndexOf (scriptName, StringComparison.OrdinalIgnoreCase) >= 0) {
+												matchingRows.Add (rowText);
 										}
 								}
 						}
 				}
-				if (list.Count == 0) {
-						foreach (string text3 in this.theLines) {
-								if (text3.IndexOf (scriptName, StringComparison.OrdinalIgnoreCase) >= 0) {
-										list.Add (text3);
+				if (matchingRows.Count == 0) {
+						foreach (string rowText in this.theLines) {
+								if (rowText.IndexOf (scriptName, StringComparison.OrdinalIgnoreCase) >= 0) {
+										matchingRows.Add (rowText);
 								}
 						}
 				}
-				int count2 = list.Count;
-				if (count2 == 0) {
+				int matchingRowCount = matchingRows.Count;
+				if (matchingRowCount == 0) {
 						return null;
 				}
 				DialoguePlan dialoguePlan = new DialoguePlan ();
-				List<string> list3 = new List<string> (3);
-				Dictionary<int, DialogueChunk> dictionary = new Dictionary<int, DialogueChunk> (10);
-				List<int> list4 = new List<int> (3);
+				List<string> participants = new List<string> (3);
+				Dictionary<int, DialogueChunk> chunks = new Dictionary<int, DialogueChunk> (10);
+				List<int> possibleNextTopics = new List<int> (3);
 				DialogueChunk dialogueChunk = new DialogueChunk ();
-				// flag marks that no chunk has been opened yet. flag2 stays true until the first
-				// row belonging to the script is processed, so options on that first row go to the
-				// plan and later ones go to the current chunk.
-				bool flag = true;
-				bool flag2 = true;
-				string[] array2 = null;
-				for (int k = 0; k < count2; k++) {
-						string text4 = list [k];
-						if (!string.IsNullOrEmpty (text4)) {
-								array2 = text4.Split (this.delimiterChars2);
+				// noChunkOpened marks that no chunk has been opened yet. onFirstScriptRow stays true
+				// until the first row belonging to the script is processed, so options on that first
+				// row go to the plan and later ones go to the current chunk.
+				bool noChunkOpened = true;
+				bool onFirstScriptRow = true;
+				string[] rowCells = null;
+				for (int k = 0; k < matchingRowCount; k++) {
+						string rowText = matchingRows [k];
+						if (!string.IsNullOrEmpty (rowText)) {
+								rowCells = rowText.Split (this.delimiterChars2);
 								DialogueLine dialogueLine = new DialogueLine (this.currentLanguage);
-								if (array2 != null && array2 [this.indexOfScriptName].IndexOf (scriptName, StringComparison.OrdinalIgnoreCase) >= 0) {
+								if (rowCells != null && rowCells [this.indexOfScriptName].IndexOf (scriptName, StringComparison.OrdinalIgnoreCase) >= 0) {
 										// A non-empty context cell closes the open chunk and
 										// starts a new one. A numeric context sets the chunk
 										// number. Any other text names the chunk and steps
 										// currentContext by one. currentContext is an instance
 										// field, so it carries on from earlier calls.
-										if (!array2 [this.indexOfContextInfo].Equals (string.Empty)) {
-												if (!flag) {
-														dialogueChunk.SetPossibleNextTopicsAsInt (list4);
-														dictionary.Add (this.currentContext, dialogueChunk);
+										if (!rowCells [this.indexOfContextInfo].Equals (string.Empty)) {
+												if (!noChunkOpened) {
+														dialogueChunk.SetPossibleNextTopicsAsInt (possibleNextTopics);
+														chunks.Add (this.currentContext, dialogueChunk);
 														dialogueChunk = new DialogueChunk ();
 												} else {
-														flag = false;
+														noChunkOpened = false;
 														dialogueChunk = new DialogueChunk ();
 														dialogueChunk.FirstItemOfDiscussion = true;
 												}
 												int chunkNo;
-												if (int.TryParse (array2 [this.indexOfContextInfo], out chunkNo)) {
+												if (int.TryParse (rowCells [this.indexOfContextInfo], out chunkNo)) {
 														dialogueChunk.ChunkNo = chunkNo;
 														this.currentContext = dialogueChunk.ChunkNo;
 												} else {
-														dialogueChunk.Name = array2 [this.indexOfContextInfo];
+														dialogueChunk.Name = rowCells [this.indexOfContextInfo];
 														this.currentContext++;
 												}
 										}
-										int num6 = 0;
-										int num7 = array2.Length;
-										bool flag3 = false;
-										bool flag4 = false;
-										bool flag5 = false;
-										bool flag6 = false;
-										bool flag7 = false;
-										bool flag8 = false;
-										bool flag9 = false;
-										bool flag10 = false;
-										bool flag11 = false;
-										bool flag12 = false;
-										bool flag13 = false;
-										for (int l = 0; l < num7; num6++, l++) {
-												string text5 = array2 [l];
-												if (text5.IndexOf (' ') > -1) {
-														text5 = text5.Trim ();
+										int columnNo = 0;
+										int cellCount = rowCells.Length;
+										bool scriptSeen = false;
+										bool keySeen = false;
+										bool contextSeen = false;
+										bool codeSeen = false;
+										bool reverbSeen = false;
+										bool speakerSeen = false;
+										bool executeAfterSeen = false;
+										bool executeSeen = false;
+										bool optionOnSeen = false;
+										bool optionOffSeen = false;
+										for (int l = 0; l < cellCount; columnNo++, l++) {
+												string cell = rowCells [l];
+												if (cell.IndexOf (' ') > -1) {
+														cell = cell.Trim ();
 												}
 												// Data cells past the last header entry get an empty
 												// header and are ignored.
-												string text6 = this.keysForColumns.ContainsKey (num6) ? this.keysForColumns [num6] : string.Empty;
-												if (!string.Empty.Equals (text6)) {
-														if (!flag4 && text6.IndexOf ("key", StringComparison.OrdinalIgnoreCase) >= 0) {
-																dialogueLine.Index = text5;
-																flag4 = true;
-														} else if (!flag3 && text6.IndexOf ("script", StringComparison.OrdinalIgnoreCase) >= 0) {
-																dialogueLine.Script = text5;
-																flag3 = true;
-														} else if (!flag5 && text6.IndexOf ("context", StringComparison.OrdinalIgnoreCase) >= 0) {
-																dialogueLine.Context = text5;
-																flag5 = true;
-														} else if (!flag6 && text6.IndexOf ("code", StringComparison.OrdinalIgnoreCase) >= 0) {
-																dialogueLine.ID = text5;
-																flag6 = true;
-														} else if (!flag7 && text6.IndexOf ("reverb", StringComparison.OrdinalIgnoreCase) >= 0) {
-																dialogueLine.Reverb = text5;
-																flag7 = true;
+												string headerCell = this.keysForColumns.ContainsKey (columnNo) ? this.keysForColumns [columnNo] : string.Empty;
+												if (!string.Empty.Equals (headerCell)) {
+														if (!keySeen && headerCell.IndexOf ("key", StringComparison.OrdinalIgnoreCase) >= 0) {
+																dialogueLine.Index = cell;
+																keySeen = true;
+														} else if (!scriptSeen && headerCell.IndexOf ("script", StringComparison.OrdinalIgnoreCase) >= 0) {
+																dialogueLine.Script = cell;
+																scriptSeen = true;
+														} else if (!contextSeen && headerCell.IndexOf ("context", StringComparison.OrdinalIgnoreCase) >= 0) {
+																dialogueLine.Context = cell;
+																contextSeen = true;
+														} else if (!codeSeen && headerCell.IndexOf ("code", StringComparison.OrdinalIgnoreCase) >= 0) {
+																dialogueLine.ID = cell;
+																codeSeen = true;
+														} else if (!reverbSeen && headerCell.IndexOf ("reverb", StringComparison.OrdinalIgnoreCase) >= 0) {
+																dialogueLine.Reverb = cell;
+																reverbSeen = true;
 														} else {
 																// "optiono" matches both optionon and optionoff
 																// headers. Once both kinds have been seen on a row,
 																// later option columns fall through to the checks
 																// below.
-																if (!flag12 || !flag13) {
-																		if (text6.IndexOf ("optiono", StringComparison.OrdinalIgnoreCase) >= 0) {
-																				string[] array3 = text5.Split (this.delimiterChars3);
-																				int num8 = array3.Length;
+																if (!optionOnSeen || !optionOffSeen) {
+																		if (headerCell.IndexOf ("optiono", StringComparison.OrdinalIgnoreCase) >= 0) {
+																				string[] optionEntries = cell.Split (this.delimiterChars3);
+																				int optionEntryCount = optionEntries.Length;
 																				int m = 0;
-																				while (m < num8) {
-																						string text7 = array3 [m];
-																						if (!string.IsNullOrEmpty (text7)) {
+																				while (m < optionEntryCount) {
+																						string optionEntry = optionEntries [m];
+																						if (!string.IsNullOrEmpty (optionEntry)) {
 																								// A conditional entry looks like "if(name)3": the
 																								// text between the parentheses is the key, and the
 																								// number after ')' is the value. An entry whose tail
 																								// does not parse is logged and skipped.
-																								if (text7.IndexOf ('(') >= 0 && text7.IndexOf ("if", StringComparison.OrdinalIgnoreCase) >= 0) {
-																										int num9 = text7.IndexOf (')');
-																										string s = text7.Substring (num9 + 1, text7.Length - (num9 + 1));
-																										int num10;
-																										if (!int.TryParse (s, out num10)) {
-																												Debug.Log ("ParseError: " + text7.Substring (num9 + 1, text7.Length - (num9 + 1)));
+																								if (optionEntry.IndexOf ('(') >= 0 && optionEntry.IndexOf ("if", StringComparison.OrdinalIgnoreCase) >= 0) {
+																										int closeParenIndex = optionEntry.IndexOf (')');
+																										string valueText = optionEntry.Substring (closeParenIndex + 1, optionEntry.Length - (closeParenIndex + 1));
+																										int optionValue;
+																										if (!int.TryParse (valueText, out optionValue)) {
+																												Debug.Log ("ParseError: " + optionEntry.Substring (closeParenIndex + 1, optionEntry.Length - (closeParenIndex + 1)));
 																										} else {
-																												int num11 = text7.IndexOf ('(');
-																												if (num9 > num11) {
-																														string text8 = text7.Substring (num11 + 1, num9 - (num11 + 1));
-																														if (text6.IndexOf ("optionoff", StringComparison.OrdinalIgnoreCase) >= 0) {
-																																if (flag2) {
-																																		dialoguePlan.AddToConditionalOptionsToTurnOff (new KeyValuePair<string, int> (text8, num10));
+																												int openParenIndex = optionEntry.IndexOf ('(');
+																												if (closeParenIndex > openParenIndex) {
+																														string conditionKey = optionEntry.Substring (openParenIndex + 1, closeParenIndex - (openParenIndex + 1));
+																														if (headerCell.IndexOf ("optionoff", StringComparison.OrdinalIgnoreCase) >= 0) {
+																																if (onFirstScriptRow) {
+																																		dialoguePlan.AddToConditionalOptionsToTurnOff (new KeyValuePair<string, int> (conditionKey, optionValue));
 																																} else {
-																																		dialogueChunk.AddToConditionalOptionsToTurnOff (new KeyValuePair<string, int> (text8, num10));
+																																		dialogueChunk.AddToConditionalOptionsToTurnOff (new KeyValuePair<string, int> (conditionKey, optionValue));
 																																}
-																																flag13 = true;
+																																optionOffSeen = true;
 																														}
-																														if (text6.IndexOf ("optionon", StringComparison.OrdinalIgnoreCase) >= 0) {
-																																if (flag2) {
-																																		dialoguePlan.AddToConditionalOptionsToTurnOn (new KeyValuePair<string, int> (text8, num10));
+																														if (headerCell.IndexOf ("optionon", StringComparison.OrdinalIgnoreCase) >= 0) {
+																																if (onFirstScriptRow) {
+																																		dialoguePlan.AddToConditionalOptionsToTurnOn (new KeyValuePair<string, int> (conditionKey, optionValue));
 																																} else {
-																																		dialogueChunk.AddToConditionalOptionsToTurnOn (new KeyValuePair<string, int> (text8, num10));
+																																		dialogueChunk.AddToConditionalOptionsToTurnOn (new KeyValuePair<string, int> (conditionKey, optionValue));
 																																}
-																																flag12 = true;
+																																optionOnSeen = true;
 																														}
 																												}
 																										}
 																								} else {
 																										int optionIndex;
-																										if (int.TryParse (text7, out optionIndex)) {
-																												if (text6.IndexOf ("optionoff", StringComparison.OrdinalIgnoreCase) >= 0) {
-																														if (flag2) {
+																										if (int.TryParse (optionEntry, out optionIndex)) {
+																												if (headerCell.IndexOf ("optionoff", StringComparison.OrdinalIgnoreCase) >= 0) {
+																														if (onFirstScriptRow) {
 																																dialoguePlan.AddToOptionsToTurnOff (optionIndex);
 																														} else {
 																																dialogueChunk.AddToOptionsToTurnOff (optionIndex);
 																														}
-																														flag13 = true;
-																												} else if (text6.IndexOf ("optionon", StringComparison.OrdinalIgnoreCase) >= 0) {
-																														if (flag2) {
+																														optionOffSeen = true;
+																												} else if (headerCell.IndexOf ("optionon", StringComparison.OrdinalIgnoreCase) >= 0) {
+																														if (onFirstScriptRow) {
 																																dialoguePlan.AddToOptionsToTurnOn (optionIndex);
 																														} else {
 																																dialogueChunk.AddToOptionsToTurnOn (optionIndex);
 																														}
-																														flag12 = true;
+																														optionOnSeen = true;
 																												}
 																										}
 																								}
@@ -639,65 +638,65 @@ public class FileLoader : MonoBehaviour
 																				continue;
 																		}
 																}
-																if (!flag8 && text6.IndexOf ("speaker", StringComparison.OrdinalIgnoreCase) >= 0) {
-																		flag8 = true;
-																		dialogueLine.Speaker = text5;
+																if (!speakerSeen && headerCell.IndexOf ("speaker", StringComparison.OrdinalIgnoreCase) >= 0) {
+																		speakerSeen = true;
+																		dialogueLine.Speaker = cell;
 																		// Participants keep each speaker once, in order of
 																		// first appearance.
-																		if (!list3.Contains (text5)) {
-																				list3.Add (text5);
+																		if (!participants.Contains (cell)) {
+																				participants.Add (cell);
 																		}
 																} else {
 																		// Only two-letter headers equal to the current
 																		// language or "EN" are stored as line text.
-																		if (text6.Length == 2 && (text6.Equals (this.currentLanguage) || text6.Equals ("EN"))) {
-																				if (text5.IndexOf ('"') != -1) {
-																						text5 = this.CleanLine (text5);
+																		if (headerCell.Length == 2 && (headerCell.Equals (this.currentLanguage) || headerCell.Equals ("EN"))) {
+																				if (cell.IndexOf ('"') != -1) {
+																						cell = this.CleanLine (cell);
 																				}
-																				dialogueLine.SetLine (text6, text5);
-																		} else if (!flag9 && text6.IndexOf ("executeafter", StringComparison.OrdinalIgnoreCase) >= 0) {
-																				if (!text5.Equals (string.Empty)) {
+																				dialogueLine.SetLine (headerCell, cell);
+																		} else if (!executeAfterSeen && headerCell.IndexOf ("executeafter", StringComparison.OrdinalIgnoreCase) >= 0) {
+																				if (!cell.Equals (string.Empty)) {
 																						// Several commands are separated by ':'. For
 																						// example, "a: b" yields "a" and "b", and empty
 																						// pieces are dropped.
-																						if (text5.IndexOf (':') >= 0) {
-																								string[] array4 = text5.Split (this.delimiterChars4);
-																								for (int n = array4.Length, i = 0; i < n; i++) {
-																										string text9 = array4 [i];
-																										if (!string.IsNullOrEmpty (text9)) {
-																												if (text9.IndexOf (' ') > -1) {
-																														text9 = text9.Trim ();
+																						if (cell.IndexOf (':') >= 0) {
+																								string[] commands = cell.Split (this.delimiterChars4);
+																								for (int commandCount = commands.Length, i = 0; i < commandCount; i++) {
+																										string command = commands [i];
+																										if (!string.IsNullOrEmpty (command)) {
+																												if (command.IndexOf (' ') > -1) {
+																														command = command.Trim ();
 																												}
-																												dialogueLine.AddToExecuteAfter (text9);
+																												dialogueLine.AddToExecuteAfter (command);
 																										}
 																								}
 																						} else {
-																								dialogueLine.AddToExecuteAfter (text5);
+																								dialogueLine.AddToExecuteAfter (cell);
 																						}
 																				}
-																				flag9 = true;
-																		} else if (!flag10 && text6.IndexOf ("execute", StringComparison.OrdinalIgnoreCase) >= 0 && !text5.Equals (string.Empty)) {
-																				if (text5.IndexOf (':') >= 0) {
-																						string[] array5 = text5.Split (this.delimiterChars4);
-																						for (int num12 = array5.Length, j = 0; j < num12; j++) {
-																								string text10 = array5 [j];
-																								if (!string.IsNullOrEmpty (text10)) {
-																										if (text10.IndexOf (' ') > -1) {
-																												text10 = text10.Trim ();
+																				executeAfterSeen = true;
+																		} else if (!executeSeen && headerCell.IndexOf ("execute", StringComparison.OrdinalIgnoreCase) >= 0 && !cell.Equals (string.Empty)) {
+																				if (cell.IndexOf (':') >= 0) {
+																						string[] commands = cell.Split (this.delimiterChars4);
+																						for (int commandCount = commands.Length, j = 0; j < commandCount; j++) {
+																								string command = commands [j];
+																								if (!string.IsNullOrEmpty (command)) {
+																										if (command.IndexOf (' ') > -1) {
+																												command = command.Trim ();
 																										}
-																										dialogueLine.AddToExecute (text10);
+																										dialogueLine.AddToExecute (command);
 																								}
 																						}
 																				} else {
-																						dialogueLine.AddToExecute (text5);
+																						dialogueLine.AddToExecute (cell);
 																				}
-																				flag10 = true;
+																				executeSeen = true;
 																		}
 																}
 														}
 												}
 										}
-										flag2 = false;
+										onFirstScriptRow = false;
 								}
 								// Every non-empty row collected is added as an instruction,
 								// including rows whose script cell did not match.
@@ -706,13 +705,13 @@ public class FileLoader : MonoBehaviour
 				}
 				// Closes the last chunk. Its number is overwritten with currentContext, so a chunk
 				// named by text gets the stepped counter.
-				if (!flag) {
+				if (!noChunkOpened) {
 						dialogueChunk.ChunkNo = this.currentContext;
-						dialogueChunk.SetPossibleNextTopicsAsInt (list4);
-						dictionary.Add (this.currentContext, dialogueChunk);
+						dialogueChunk.SetPossibleNextTopicsAsInt (possibleNextTopics);
+						chunks.Add (this.currentContext, dialogueChunk);
 				}
-				dialoguePlan.TheChunks = dictionary;
-				dialoguePlan.Participants = list3;
+				dialoguePlan.TheChunks = chunks;
+				dialoguePlan.Participants = participants;
 				dialoguePlan.ScriptName = scriptName;
 				return dialoguePlan;
 		}
