@@ -1390,11 +1390,10 @@ public class PersistentScript : MonoBehaviour {
     }
     
     public bool IsInInventory(string toCheck){
-        string sis = NCPlayerPrefs.GetString("InInventory", string.Empty);
         // Items are compared whole, so "key" does not count as present when only "keyring" is
         // stored.
         List<string> items = GetInventoryAsList();
-        if(string.IsNullOrEmpty(sis) || items == null || !items.Contains(toCheck)){
+        if(items == null || !items.Contains(toCheck)){
             return false;
         }
         return true;       
@@ -1528,13 +1527,11 @@ public class PersistentScript : MonoBehaviour {
         
         activeInventorySet = true;
         
-        if(activeInventory.Equals(string.Empty)){
-            activeInventory = NCPlayerPrefs.GetString("ActiveInventory", string.Empty);
-        }
         if(!activeInventory.Equals(string.Empty)){
             return activeInventory;
         }else{
-            return NCPlayerPrefs.GetString("ActiveInventory", string.Empty);    
+            activeInventory = NCPlayerPrefs.GetString("ActiveInventory", string.Empty);
+            return activeInventory;
         }
     }
      
