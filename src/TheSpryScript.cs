@@ -47,7 +47,7 @@ public class TheSpryScript : ObjectInteractive {
 	private bool stopping;
 	/// <summary>
 	/// Set when an overlay interrupted playback; FixedUpdate uses it to restart the sequence once
-	/// stopping has been cleared.
+	/// stopping has been cleared and the overlay has closed.
 	/// </summary>
 	private bool breaked;
 
@@ -279,8 +279,9 @@ public class TheSpryScript : ObjectInteractive {
 	}
 
 	void Update() {
-		// Only reacts once per break; stopping stays true until SwitchToStatic runs.
-		if (NCGUI.isAnyOverlayActive() && !stopping) {
+		// Only reacts once per break: stopping stays true until SwitchToStatic runs, and breaked
+		// until the overlay has closed.
+		if (NCGUI.isAnyOverlayActive() && !stopping && !breaked) {
 			breaked = true;
 			BreakNow();
 			return;
@@ -290,9 +291,9 @@ public class TheSpryScript : ObjectInteractive {
 
 	/// <summary> Updates Spry's singing-/playing-/talking-state and triggers animations, subtitles and sound loading/playing according to the current play sequence. </summary>
 	void FixedUpdate() {
-		// Runs after SwitchToStatic cleared stopping, resuming the sequence chosen by the current
-		// flags from the start.
-		if (breaked && !stopping) {
+		// Runs after SwitchToStatic cleared stopping and the overlay has closed, resuming the
+		// sequence chosen by the current flags from the start.
+		if (breaked && !stopping && !NCGUI.isAnyOverlayActive()) {
 			breaked = false;
 			PrepareSequence();
 		}

@@ -124,6 +124,23 @@ public class SoundTests : GameTest
 		Assert.Equal(new[] { "Spare a coin for a tune?" }, said);
 	}
 
+	// An overlay over the song stops it once; when the overlay closes, the song starts again.
+	[Fact]
+	public void AnOverlayStopsTheSongAndItStartsAgainWhenTheOverlayCloses()
+	{
+		CourtHouse();
+		Listen(8f);
+		AudioSource[] sources = GameObject.Find("Spry").GetComponentsInChildren<AudioSource>();
+		TutorialManager.ShowTutorial("Clue");
+		Engine.RunSeconds(1.5f);
+		Assert.DoesNotContain(sources, s => s.isPlaying);
+		Assert.False(Object.FindObjectOfType<BackgroundEventsClass>().blockTouchForSeconds);
+		Assert.True(Program.Press("FreeToScene"));
+		Engine.RunSeconds(12f);
+		Assert.Contains(sources, s => s.isPlaying && s.LastPlayed.name == "verse_01");
+		AssertNoErrors();
+	}
+
 	// Folk Hero comes after eleven different verses: verse 1, heard before, does not count again.
 	[Fact]
 	public void AVerseHeardAgainDoesNotCountTowardsFolkHero()
