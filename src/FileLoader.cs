@@ -59,16 +59,15 @@ public class FileLoader : MonoBehaviour
 		private static FileLoader lastFileLoader;
 
 		/// <summary>
-		/// Picks a branch by where the first c/C, s/S or n/N falls, and a letter counts only past
-		/// position 0. For example, "script" has 'c' at 1, so it is checked against the context and
-		/// code columns. Returns -1 when nothing matches or the column was never found in the
-		/// header.
+		/// Picks a branch by whether the type holds a c/C, s/S or n/N, at any position. For example,
+		/// "script" has 'c' at 1, so it is checked against the context and code columns. Returns -1
+		/// when nothing matches or the column was never found in the header.
 		/// </summary>
 		public int GetIndexOfType (string type)
 		{
-				if (type.IndexOf ('c') <= 0 && type.IndexOf ('C') <= 0) {
-						if (type.IndexOf ('s') <= 0 && type.IndexOf ('S') <= 0) {
-								if (type.IndexOf ('n') > 0 || type.IndexOf ('N') > 0) {
+				if (type.IndexOf ('c') < 0 && type.IndexOf ('C') < 0) {
+						if (type.IndexOf ('s') < 0 && type.IndexOf ('S') < 0) {
+								if (type.IndexOf ('n') >= 0 || type.IndexOf ('N') >= 0) {
 										if (this.indexOfIndexSet && type.IndexOf ("index", StringComparison.OrdinalIgnoreCase) >= 0) {
 												return this.indexOfIndex;
 										}
