@@ -878,7 +878,7 @@ public class ObjectInteractive : MonoBehaviour
 
 	public void MakeVisibleByTag(string tagName)
 	{
-		theCalls.MakeVisible(tagName);
+		theCalls.MakeVisibleByTag(tagName);
 	}
 	
 	public void DisableCollider(string objectName)
