@@ -687,10 +687,11 @@ public class MoveObject : MonoBehaviour {
     else {
       _startSize = myTransform.localScale;
       // Only x decides whether to animate. y follows x's ratio and z is kept. For example, start
-      // (2,4,1) and target (3,…) give a ratio of 1.5 and a final size of (3,6,1).
+      // (2,4,1) and target (3,…) give a ratio of 1.5 and a final size of (3,6,1). From an x of
+      // zero there is no ratio, so x and y are taken from the target as given.
       if(grow || Math.Abs(_startSize.x - newTargetSize.x) > 0.001f) {
   			float xRatio = newTargetSize.x / _startSize.x;
-      	_targetSize = new Vector3(_startSize.x*xRatio, _startSize.y*xRatio, _startSize.z);
+      	_targetSize = _startSize.x != 0 ? new Vector3(_startSize.x*xRatio, _startSize.y*xRatio, _startSize.z) : new Vector3(newTargetSize.x, newTargetSize.y, _startSize.z);
       	_timeToGrow = time;
       	_tS = 0.0f;
       	grow = true;
