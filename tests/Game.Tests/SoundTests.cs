@@ -124,7 +124,8 @@ public class SoundTests : GameTest
 		Assert.Equal(new[] { "Spare a coin for a tune?" }, said);
 	}
 
-	// An overlay over the song stops it once; when the overlay closes, the song starts again.
+	// An overlay over the song stops it once, and the song is not restarted (blocking input) while
+	// the overlay stays open; when it closes, the song starts again.
 	[Fact]
 	public void AnOverlayStopsTheSongAndItStartsAgainWhenTheOverlayCloses()
 	{
